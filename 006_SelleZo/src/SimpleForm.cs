@@ -3,7 +3,7 @@ using RalveTor.Communicator;
 using RalveTor.IO;
 using RalveTor.Windows.Forms;
 using SelleZo.Properties;
-using Program;
+using static SelleZo.Program;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -42,9 +42,9 @@ namespace SelleZo
             this.InitializeComponent();
 
             this._sysConfig = sysConfig;
-            // The stored communication type is always replaced with USB. Initialize copies it to
-            // the communicator.
-            this._sysConfig.CommunicationType = CommunicateType.USB;
+            // The stored communication type is always replaced with the engineering cable.
+            // Initialize copies it to the communicator.
+            this._sysConfig.CommunicationType = CommunicateType.Engineering;
 
             this._info = info;
             this._device = this._info.CreateDevice();

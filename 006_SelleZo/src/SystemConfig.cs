@@ -18,7 +18,7 @@ namespace SelleZo
 		public string RecordingPath { get; set; } = String.Empty;
 		public int? TreeDistance { get; set; }
 		public int? HelpDistance { get; set; }
-		public CommunicateType CommunicationType { get; set; } = CommunicateType.Network;
+		public CommunicateType CommunicationType { get; set; } = CommunicateType.Ethernet;
 
 		public SystemConfig()
 		{

@@ -1,0 +1,70 @@
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace SelleZo
+{
+    public partial class SimpleForm
+    {
+        /// <summary>
+        /// The splash that Program.Main shows while it loads the settings and the plug-ins.
+        /// </summary>
+        internal static readonly SplashWindow splashWindow = new SplashWindow();
+    }
+
+    /// <summary>
+    /// A splash screen with the product name and version. It runs on its own background UI
+    /// thread, so the main thread keeps loading, and a startup error that never closes it does
+    /// not keep the process alive.
+    /// </summary>
+    internal class SplashWindow
+    {
+        private Thread _thread;
+        private Form _form;
+        private readonly ManualResetEvent _shown = new ManualResetEvent(false);
+
+        public void ShowThread()
+        {
+            this._thread = new Thread(() =>
+            {
+                this._form = new Form
+                {
+                    FormBorderStyle = FormBorderStyle.None,
+                    StartPosition = FormStartPosition.CenterScreen,
+                    ClientSize = new Size(400, 160),
+                    BackColor = Color.White,
+                    ShowInTaskbar = false,
+                    TopMost = true,
+                };
+                this._form.Controls.Add(new Label
+                {
+                    Dock = DockStyle.Fill,
+                    TextAlign = ContentAlignment.MiddleCenter,
+                    Font = new Font(FontFamily.GenericSansSerif, 14F),
+                    Text = VersionDialog.ProductAndVersion,
+                });
+                this._form.Shown += (sender, e) => this._shown.Set();
+                Application.Run(this._form);
+            });
+            this._thread.SetApartmentState(ApartmentState.STA);
+            this._thread.IsBackground = true;
+            this._thread.Start();
+        }
+
+        public void CloseThread()
+        {
+            if (this._thread == null)
+            {
+                return;
+            }
+
+            // Closed through its own thread, which then leaves its message loop and ends.
+            if (this._shown.WaitOne(5000))
+            {
+                this._form.Invoke((MethodInvoker)this._form.Close);
+            }
+            this._thread.Join(5000);
+            this._thread = null;
+        }
+    }
+}
