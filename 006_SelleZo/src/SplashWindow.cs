@@ -1,6 +1,8 @@
 using System.Drawing;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using SelleZo.Properties;
 
 namespace SelleZo
 {
@@ -41,7 +43,7 @@ namespace SelleZo
                     Dock = DockStyle.Fill,
                     TextAlign = ContentAlignment.MiddleCenter,
                     Font = new Font(FontFamily.GenericSansSerif, 14F),
-                    Text = VersionDialog.ProductAndVersion,
+                    Text = $"{Resources.General_ProductName}\nVersion {Assembly.GetExecutingAssembly().GetName().Version}",
                 });
                 this._form.Shown += (sender, e) => this._shown.Set();
                 Application.Run(this._form);
