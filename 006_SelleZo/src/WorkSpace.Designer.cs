@@ -6,10 +6,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using SelleZo.Properties;
 using RalveTor;
-using RalveTor.ComponentModel;
 using RalveTor.Communicator;
-using RalveTor.Configuration;
-using RalveTor.Text;
 using RalveTor.Windows.Forms;
 using SelleZo.Data;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RalveTor.Collections.Generic;
-using RalveTor.Windows.Printing;
 
 namespace Common.Device
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using RalveTor.Collections.Generic;
-using RalveTor.Windows.Printing;
 
 namespace Common.Device
 {

@@ -1,0 +1,151 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace RalveTor.Windows.Forms
+{
+	/// <summary>
+	/// An up-down box that refuses keys that would not leave a number of the allowed shape, shows
+	/// its value as <see cref="DecimalPlaceFormat"/> says, and treats a typed value outside its range
+	/// as <see cref="ValidateAction"/> says. It always holds its value within Minimum..Maximum.
+	/// </summary>
+	public class CustomNumericUpDown : NumericUpDown
+	{
+		private bool allowExponent;
+
+		private DecimalPlaceFormat decimalPlaceFormat;
+
+		public CustomNumericUpDown()
+		{
+			this.Maximum = 99999;
+			this.Minimum = -99999;
+		}
+
+		/// <summary>
+		/// Whether cut, copy and paste work in the box.
+		/// </summary>
+		public bool AllowClipboard
+		{
+			get { return this.EditBox.ShortcutsEnabled; }
+			set { this.EditBox.ShortcutsEnabled = value; }
+		}
+
+		/// <summary>
+		/// Whether numbers are typed and shown in exponent notation; then DecimalDigits and
+		/// DecimalPlace are ignored, and ExponentMinimum..ExponentMaximum is the range checked.
+		/// </summary>
+		public bool AllowExponent
+		{
+			get
+			{
+				return this.allowExponent;
+			}
+			set
+			{
+				this.allowExponent = value;
+				this.UpdateEditText();
+			}
+		}
+
+		public bool AllowMinus { get; set; } = true;
+
+		/// <summary>
+		/// The number of integer digits that can be typed.
+		/// </summary>
+		public int DecimalDigits { get; set; } = 3;
+
+		/// <summary>
+		/// The number of digits after the point.
+		/// </summary>
+		public int DecimalPlace
+		{
+			get { return this.DecimalPlaces; }
+			set { this.DecimalPlaces = value; }
+		}
+
+		public DecimalPlaceFormat DecimalPlaceFormat
+		{
+			get
+			{
+				return this.decimalPlaceFormat;
+			}
+			set
+			{
+				this.decimalPlaceFormat = value;
+				this.UpdateEditText();
+			}
+		}
+
+		public double ExponentMaximum { get; set; } = 99999;
+
+		public double ExponentMinimum { get; set; } = -99999;
+
+		public ValidateRangeAction ValidateAction { get; set; } = ValidateRangeAction.OnFocusLost;
+
+		private TextBoxBase EditBox
+		{
+			get { return this.Controls.OfType<TextBoxBase>().First(); }
+		}
+
+		/// <summary>
+		/// Takes the value, unless the range action refuses it.
+		/// </summary>
+		public void SetValue(double value)
+		{
+			var checkedValue = this.AllowExponent
+				? NumericText.Check(value, this.ExponentMinimum, this.ExponentMaximum, this.ValidateAction)
+				: NumericText.Check(value, (double)this.Minimum, (double)this.Maximum, this.ValidateAction);
+			if (checkedValue.HasValue)
+			{
+				this.Value = (decimal)checkedValue.Value.RoundingRange((double)this.Minimum, (double)this.Maximum);
+			}
+		}
+
+		/// <summary>
+		/// The number in the text rounded to an integer, or null when the text is no such number.
+		/// </summary>
+		public int? GetInt32()
+		{
+			return NumericText.TryParse(this.Text, out var value) && value.IsRanged(int.MinValue, int.MaxValue)
+				? (int?)Math.Round(value)
+				: null;
+		}
+
+		protected override void OnTextBoxKeyPress(object source, KeyPressEventArgs e)
+		{
+			if (!char.IsControl(e.KeyChar)
+				&& !NumericText.IsTypable(NumericText.AfterKeyPress(this.EditBox, e.KeyChar), this.AllowMinus, this.AllowExponent, this.DecimalDigits, this.DecimalPlace))
+			{
+				e.Handled = true;
+				return;
+			}
+
+			// The base class refuses the exponent characters, so they skip it.
+			if (!this.AllowExponent || "eE+".IndexOf(e.KeyChar) < 0)
+			{
+				base.OnTextBoxKeyPress(source, e);
+			}
+		}
+
+		/// <summary>
+		/// Takes the typed number through the range action; a refused value or text that is not a
+		/// number brings the previous value back.
+		/// </summary>
+		protected override void ValidateEditText()
+		{
+			if (NumericText.TryParse(this.Text, out var typed))
+			{
+				this.SetValue(typed);
+			}
+
+			this.UserEdit = false;
+			this.UpdateEditText();
+		}
+
+		protected override void UpdateEditText()
+		{
+			this.ChangingText = true;
+			this.Text = NumericText.Format((double)this.Value, this.DecimalPlaces, this.DecimalPlaceFormat, this.AllowExponent);
+		}
+	}
+}

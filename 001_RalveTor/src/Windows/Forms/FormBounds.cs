@@ -1,0 +1,36 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace RalveTor.Windows.Forms
+{
+	/// <summary>
+	/// A window's position, size and state, in a form that XML serialization can store.
+	/// </summary>
+	public class FormBounds
+	{
+		public Point Location { get; set; }
+
+		public Size Size { get; set; }
+
+		public FormWindowState WindowState { get; set; }
+
+		/// <summary>
+		/// Takes the form's normal bounds and its state; a minimized form counts as normal.
+		/// </summary>
+		public FormBounds SetFormBounds(Form form)
+		{
+			var bounds = form.WindowState == FormWindowState.Normal ? form.Bounds : form.RestoreBounds;
+			this.Location = bounds.Location;
+			this.Size = bounds.Size;
+			this.WindowState = form.WindowState == FormWindowState.Minimized ? FormWindowState.Normal : form.WindowState;
+			return this;
+		}
+
+		public void ApplyTo(Form form)
+		{
+			form.StartPosition = FormStartPosition.Manual;
+			form.Bounds = new Rectangle(this.Location, this.Size);
+			form.WindowState = this.WindowState;
+		}
+	}
+}

@@ -1,0 +1,20 @@
+namespace RalveTor.Windows.Forms
+{
+	/// <summary>
+	/// When and how a numeric box treats a value outside its range.
+	/// </summary>
+	public enum ValidateRangeAction
+	{
+		/// <summary>The value is taken as it is.</summary>
+		None,
+
+		/// <summary>When the box loses focus, a value out of range is refused and the previous value comes back.</summary>
+		OnFocusLost,
+
+		/// <summary>When the box loses focus, a value out of range is moved to the nearest limit.</summary>
+		Clamp,
+
+		/// <summary>When editing finishes (Enter, or the box loses focus), a value out of range is refused.</summary>
+		DoFinish,
+	}
+}
