@@ -11,10 +11,11 @@ root=$(cd "$(dirname "$0")/.." && pwd)
 out=$root/006_SelleZo/src/bin/Debug/net48
 [ -f "$out/SelleZo.exe" ] || dotnet build "$root/006_SelleZo/src/SelleZo.csproj" >&2
 
-# A file named on the command line is opened from the working folder, so it is made absolute.
+# A file named on the command line is opened from the working folder, so its path is made
+# relative to it (the program takes an argument that starts with "/" for a switch).
 args=()
 for a in "$@"; do
-	if [ -e "$a" ]; then args+=("$(realpath "$a")"); else args+=("$a"); fi
+	if [ -e "$a" ]; then args+=("$(realpath --relative-to="$out" "$a")"); else args+=("$a"); fi
 done
 cd "$out"
 
