@@ -25,7 +25,7 @@ namespace ZensaTor.Win.C1FlexGrid
 		/// <summary>
 		/// 許可された場合に、Delete キーの押下でセルの内容をクリアするかどうかを示す値を保持します。
 		/// </summary>
-		private bool _allowCellDelete;
+		private bool _allowCellDelete = DefaultAllowCellDelete;
 
 		/// <summary>
 		/// Windows フォーム デザイナ サポート用の変数です。
