@@ -49,8 +49,8 @@ namespace Common.Parameter
         }
 
         /// <summary>
-        /// Commits only for Round or Enter; Enter skips the range check because
-        /// C1EditorValueIsValid has already run it.
+        /// Commits only for Round or Enter; a Round value is range-checked again here after
+        /// C1EditorValueIsValid.
         /// </summary>
         public object C1EditorGetValue()
         {
@@ -201,9 +201,8 @@ namespace Common.Parameter
                 return true;
             }
 
-            // Only the Enter path (mode Escape at this point is rare) reaches validation; in
-            // practice Round returns early and is checked later.
-            if (_mode != ConfirmMode.Escape)
+            // Only Round (the editor losing focus) is checked here, as in the sibling editors.
+            if (_mode != ConfirmMode.Round)
             {
                 return true;
             }
