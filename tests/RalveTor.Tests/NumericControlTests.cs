@@ -14,7 +14,7 @@ namespace RalveTor.Tests
 
 		private class UpDown : CustomNumericUpDown
 		{
-			public void LoseFocus() => this.ValidateEditText();
+			public void LoseFocus() => this.OnValidating(new CancelEventArgs());
 		}
 
 		[Fact]

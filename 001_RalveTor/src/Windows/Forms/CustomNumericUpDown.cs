@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -142,10 +143,26 @@ namespace RalveTor.Windows.Forms
 			this.UpdateEditText();
 		}
 
+		/// <summary>
+		/// Takes typed text before the box and its containers report themselves validated.
+		/// </summary>
+		protected override void OnValidating(CancelEventArgs e)
+		{
+			if (this.UserEdit)
+			{
+				this.ValidateEditText();
+			}
+
+			base.OnValidating(e);
+		}
+
 		protected override void UpdateEditText()
 		{
+			// ChangingText keeps this change from counting as typing; an unchanged text raises no
+			// TextChanged to clear it, so it is cleared here.
 			this.ChangingText = true;
 			this.Text = NumericText.Format((double)this.Value, this.DecimalPlaces, this.DecimalPlaceFormat, this.AllowExponent);
+			this.ChangingText = false;
 		}
 	}
 }

@@ -26,5 +26,13 @@ namespace RalveTor.Windows.Forms
 		public Label UnitLabel { get; }
 
 		public CustomNumericUpDown UpDownControl { get; }
+
+		/// <summary>
+		/// The size it is given, so a tool strip that hosts it keeps that size.
+		/// </summary>
+		public override Size GetPreferredSize(Size proposedSize)
+		{
+			return this.Size;
+		}
 	}
 }
