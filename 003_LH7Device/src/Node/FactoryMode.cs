@@ -1,5 +1,4 @@
 using C1.Win.C1FlexGrid;
-using C1.Win.C1FlexGrid.Util;
 using Common;
 using Common.Device;
 using Common.Parameter;

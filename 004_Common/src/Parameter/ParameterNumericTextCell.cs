@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using C1.Win.C1FlexGrid;
-using C1.Win.C1FlexGrid.Util.BaseControls;
 
 using RalveTor;
 using RalveTor.Windows.Forms;
