@@ -58,12 +58,13 @@ namespace Common.Tests
 
 				grid.Press(Keys.F2);
 				editor.Text = "30.5";
-				grid.Focus();
+				grid.PressInEditor(Keys.Enter);
 				Assert.Equal(30.5, record.Value);
 				Assert.True(record.IsEdited);
 				Assert.Same(cell.Edited, grid.GetCellStyle(1, 1));
 
-				// Leaving the editor with 99.9 (above 50) brings up the error box and keeps the edit open.
+				// 99.9 is above 50: ending the edit without a key (here by starting another one)
+				// brings up the error box and keeps the edit open.
 				grid.Press(Keys.F2);
 				editor.Text = "99.9";
 				bool shown = false;
@@ -76,7 +77,7 @@ namespace Common.Tests
 						box?.Close();
 					};
 					closer.Start();
-					grid.Focus();
+					grid.Press(Keys.F2);
 				}
 				Assert.True(shown);
 				Assert.True(editor.Visible);
