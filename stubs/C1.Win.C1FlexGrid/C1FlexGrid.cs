@@ -713,15 +713,19 @@ namespace C1.Win.C1FlexGrid
 			}));
 		}
 
+		private static readonly MethodInfo EditorOnKeyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
+
 		/// <summary>
 		/// Lets the editor finish on its keys (Enter, Tab, Escape...) before a form or dialog
-		/// takes them.
+		/// takes them; the editor still sees the key first, so it can check or round its value.
 		/// </summary>
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
 			IC1EmbeddedEditor embedded = this._editor as IC1EmbeddedEditor;
-			if (embedded != null && this._editor.ContainsFocus && embedded.C1EditorKeyDownFinishEdit(new KeyEventArgs(keyData)))
+			KeyEventArgs key = new KeyEventArgs(keyData);
+			if (embedded != null && this._editor.ContainsFocus && embedded.C1EditorKeyDownFinishEdit(key))
 			{
+				EditorOnKeyDown.Invoke(this._editor, new object[] { key });
 				this.FinishEditing();
 				return true;
 			}

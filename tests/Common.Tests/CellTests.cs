@@ -63,7 +63,14 @@ namespace Common.Tests
 				Assert.True(record.IsEdited);
 				Assert.Same(cell.Edited, grid.GetCellStyle(1, 1));
 
-				// 99.9 is above 50: ending the edit without a key (here by starting another one)
+				// 99.9 is above 50: Enter refuses it and the previous value stays.
+				grid.Press(Keys.F2);
+				editor.Text = "99.9";
+				grid.PressInEditor(Keys.Enter);
+				Assert.False(editor.Visible);
+				Assert.Equal(30.5, record.Value);
+
+				// Ending the edit on 99.9 without a key (here by starting another one)
 				// brings up the error box and keeps the edit open.
 				grid.Press(Keys.F2);
 				editor.Text = "99.9";
