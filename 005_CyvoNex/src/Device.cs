@@ -15,6 +15,7 @@ using Common.Parameter;
 using CyvoNex.Node;
 using CyvoNex.Properties;
 using DeviceResources = CyvoNex.Properties.Device;
+using SettingPanel = CyvoNex.Node.SettingPanel;
 
 namespace CyvoNex
 {
@@ -361,8 +362,8 @@ namespace CyvoNex
                 ParameterManager pm = new ParameterManager();
                 // ReadAll covers a far wider span than Read: 10000 holding registers from 40001
                 // and 300 input registers from 30004.
-                pm.ReadDevice(comm, 40001, DeviceFunction.READ_HOLDING_REGISTERS, this.Address, 10000, this.Collection);
-                pm.ReadDevice(comm, 30004, DeviceFunction.READ_INPUT_REGISTERS, this.Address, 300, this.Collection);
+                pm.ReadDevice(comm, 40001, DeviceFunction.AnalogConfigRead, this.Address, 10000, this.Collection);
+                pm.ReadDevice(comm, 30004, DeviceFunction.AnalogInputRead, this.Address, 300, this.Collection);
 
                 this.BeginUpdate();
                 this.ReadDevice(pm.Parameters);
@@ -398,7 +399,7 @@ namespace CyvoNex
                     return;
                 }
 
-                List<ParameterRecord> writeTargetParameter = new List<ParameterRecord>();
+                List<ParameterRecord> writeTargetParameter = new List<ParameterRecord>(this.Collection.Collection);
 
                 var writable = writeTargetParameter
                     .Where(r => r != null && r.WriteCode.HasValue && r.WriteCode.Value != 0)
@@ -1492,19 +1493,19 @@ namespace CyvoNex
                 var pm = new ParameterManager();
 
                 //EEPROM 見出し
-                pm.ReadDevice(comm, 49551, DeviceFunction.READ_HOLDING_REGISTERS, this.Address, 50, this.Collection);
+                pm.ReadDevice(comm, 49551, DeviceFunction.AnalogConfigRead, this.Address, 50, this.Collection);
 
                 //指定方式信号
-                pm.ReadDevice(comm, 40001, DeviceFunction.READ_HOLDING_REGISTERS, this.Address, 8, this.Collection);
+                pm.ReadDevice(comm, 40001, DeviceFunction.AnalogConfigRead, this.Address, 8, this.Collection);
 
                 //動作モード
-                pm.ReadDevice(comm, 49502, DeviceFunction.READ_HOLDING_REGISTERS, this.Address, 10, this.Collection);
+                pm.ReadDevice(comm, 49502, DeviceFunction.AnalogConfigRead, this.Address, 10, this.Collection);
 
                 //機器情報
-                pm.ReadDevice(comm, 30004, DeviceFunction.READ_INPUT_REGISTERS, this.Address, 3, this.Collection);
+                pm.ReadDevice(comm, 30004, DeviceFunction.AnalogInputRead, this.Address, 3, this.Collection);
 
                 //よく使うところだけ
-                pm.ReadDevice(comm, 30101, DeviceFunction.READ_INPUT_REGISTERS, this.Address, 50, this.Collection);
+                pm.ReadDevice(comm, 30101, DeviceFunction.AnalogInputRead, this.Address, 50, this.Collection);
 
 
                 this.BeginUpdate();
@@ -1546,19 +1547,19 @@ namespace CyvoNex
                 var pm = new ParameterManager();
 
                 //指定方式信号
-                pm.ReadDevice(comm, 40001, DeviceFunction.READ_HOLDING_REGISTERS, this.Address, 8, this.Collection);
+                pm.ReadDevice(comm, 40001, DeviceFunction.AnalogConfigRead, this.Address, 8, this.Collection);
 
                 //動作モード
-                pm.ReadDevice(comm, 49502, DeviceFunction.READ_HOLDING_REGISTERS, this.Address, 10, this.Collection);
+                pm.ReadDevice(comm, 49502, DeviceFunction.AnalogConfigRead, this.Address, 10, this.Collection);
 
                 //運転日数
-                pm.ReadDevice(comm, 49594, DeviceFunction.READ_HOLDING_REGISTERS, this.Address, 4, this.Collection);
+                pm.ReadDevice(comm, 49594, DeviceFunction.AnalogConfigRead, this.Address, 4, this.Collection);
 
                 //機器情報
-                pm.ReadDevice(comm, 30004, DeviceFunction.READ_INPUT_REGISTERS, this.Address, 3, this.Collection);
+                pm.ReadDevice(comm, 30004, DeviceFunction.AnalogInputRead, this.Address, 3, this.Collection);
 
                 //よく使うところだけ
-                pm.ReadDevice(comm, 30101, DeviceFunction.READ_INPUT_REGISTERS, this.Address, 50, this.Collection);
+                pm.ReadDevice(comm, 30101, DeviceFunction.AnalogInputRead, this.Address, 50, this.Collection);
 
                 this.BeginUpdate();
                 this.ReadDevice(pm.Parameters);

@@ -77,9 +77,9 @@ public class DeviceInfo : IDeviceInfo
     /// <returns>機種がサポートする通信タイプ</returns>
     public IEnumerable<CommunicateType> ValidCommunication()
     {
-        // Only UDP and serial links are offered; any other type is never yielded and so never
-        // becomes a choice for this series.
-        yield return CommunicateType.Udp;
+        // Only the engineering cable and serial links are offered: the config creates no other
+        // link, so any other type is never yielded and never becomes a choice for this series.
+        yield return CommunicateType.Engineering;
         yield return CommunicateType.Serial;
     }
 
@@ -99,12 +99,12 @@ public class DeviceInfo : IDeviceInfo
         var ports = SerialPortUtility.GetPorts();
         if (ports.Any() && ports.FirstOrDefault(r => r.IsEngineerPort) is { } target)
         {
-            // A changed port number is tried first and kept only if a serial open succeeds;
+            // A changed port number is tried first and kept only if the engineering link opens;
             // otherwise Revert restores the previous setting before the exception is thrown.
             if (this.Config.Engineering.PortNo != target.PortNo)
             {
                 this.Config.Engineering.PortNo = target.PortNo;
-                if (this.CanConnect(CommunicateType.Serial))
+                if (this.CanConnect(CommunicateType.Engineering))
                 {
                     this.Config.Commit();
                     return;
@@ -112,7 +112,7 @@ public class DeviceInfo : IDeviceInfo
 
                 this.Config.Revert();
             }
-            else if (this.CanConnect(CommunicateType.Serial))
+            else if (this.CanConnect(CommunicateType.Engineering))
             {
                 return;
             }
@@ -159,7 +159,7 @@ public class DeviceInfo : IDeviceInfo
             var manager = new ParameterManager(token);
             // Reads 27 holding registers starting at 49551; only the seven registers 49551 to
             // 49557 are used below to build the model name.
-            _ = manager.ReadDevice(comm, 49551, DeviceFunction.ReadHoldingRegister, slave, 27);
+            _ = manager.ReadDevice(comm, 49551, DeviceFunction.AnalogConfigRead, slave, 27);
             // Each register's bytes are reversed before ASCII decoding and registers are ordered
             // by address, so the characters come out in register order; padding NULs and spaces
             // are then trimmed.
@@ -199,8 +199,8 @@ public class DeviceInfo : IDeviceInfo
 #pragma warning restore S927
     private bool CanConnect(CommunicateType type)
     {
-        // The type argument is ignored; a serial link is always opened for the test.
-        using var comm = this.Create(CommunicateType.Serial);
+        // The link of the given type is opened for the test.
+        using var comm = this.Create(type);
         try
         {
             comm.Open();

@@ -291,7 +291,7 @@ namespace CyvoNex
 
             result.AddRange(BitConverter.GetBytes(relCode).Reverse());
 
-            if (func == DeviceFunction.WriteMultipleRegisters)
+            if (func == DeviceFunction.MultiAnalogWrite)
             {
                 // For 3 registers this adds 00 03 and then a byte count of 06. The byte count is
                 // cast to byte, so it holds only while count * 2 stays below 256.
@@ -301,7 +301,7 @@ namespace CyvoNex
 
                 result.Add(dataCount);
             }
-            else if (func == DeviceFunction.WriteFileRecord)
+            else if (func == DeviceFunction.LargeMultiAnalogWrite)
             {
                 // The file-record form carries the count and then a two-byte record length of
                 // count * 2, both big-endian.
@@ -535,7 +535,7 @@ namespace CyvoNex
             }
             catch (CommErrorException ex)
             {
-                if (ex.ErrorType == CommErrorType.ExceptionResponseReceive)
+                if (ex.ErrorType == CommErrorType.NAK)
                 {
                     // For an exception reply with code 2, the start of the failing chunk is
                     // recorded on the exception for the caller.
@@ -569,12 +569,12 @@ namespace CyvoNex
         {
             if (receive == null)
             {
-                throw new CommErrorException(CommErrorType.ByteReceive, receive);
+                throw new CommErrorException(CommErrorType.ReadCommandError, receive);
             }
 
             if (receive.Length < 4)
             {
-                throw new CommErrorException(CommErrorType.ByteReceive, receive);
+                throw new CommErrorException(CommErrorType.ReadCommandError, receive);
             }
 
             var func = (DeviceFunction)receive[1];
@@ -582,26 +582,26 @@ namespace CyvoNex
             int dataCount = 0;
             switch (func)
             {
-                case DeviceFunction.ReadCoil:
-                case DeviceFunction.ReadDiscreteInputContact:
+                case DeviceFunction.DigitalBitRead:
+                case DeviceFunction.DigitalInputRead:
                     dataCount = receive[2];
                     break;
 
-                case DeviceFunction.ReadHoldingRegisters:
-                case DeviceFunction.ReadInputRegisters:
+                case DeviceFunction.AnalogConfigRead:
+                case DeviceFunction.AnalogInputRead:
                     // The one-byte byte count is halved to get registers, so a count byte of 0x0C
                     // means 6 registers.
                     dataCount = receive[2] / 2;
                     break;
 
-                case DeviceFunction.ReadMultipleRegisters:
-                case DeviceFunction.ReadMultipleInputRegisters:
+                case DeviceFunction.LargeAnalogConfigRead:
+                case DeviceFunction.LargeAnalogInputRead:
                     // These functions carry a two-byte big-endian byte count at offsets 2 and 3.
                     dataCount = BitConverter.ToInt16(new byte[] { receive[3], receive[2] }, 0) / 2;
                     break;
 
-                case DeviceFunction.ReadFileRecord:
-                case DeviceFunction.ReadWriteFileRecord:
+                case DeviceFunction.ParamConfigRead:
+                case DeviceFunction.RealDataRead:
                     dataCount = receive[2] / 4;
                     break;
             }
@@ -610,12 +610,12 @@ namespace CyvoNex
             // carried no data.
             if (func.GetSize(dataCount) != receive.Length)
             {
-                throw new CommErrorException(CommErrorType.ByteReceive, receive);
+                throw new CommErrorException(CommErrorType.ReadCommandError, receive);
             }
 
             if (func.GetSize(requestCount) != receive.Length)
             {
-                throw new CommErrorException(CommErrorType.ByteReceive, receive);
+                throw new CommErrorException(CommErrorType.ReadCommandError, receive);
             }
         }
 
@@ -646,15 +646,15 @@ namespace CyvoNex
             var func = (DeviceFunction)param.ReadCode.Value;
 
             // Above 64 registers, holding and input reads switch to the function formed by OR-ing
-            // in the WriteMultipleRegisters bits. Transelate parses the reply to that function
+            // in the MultiAnalogWrite bits. Transelate parses the reply to that function
             // from offset 4.
             if (64 < count)
             {
                 // Nexus対応
-                if (func == DeviceFunction.ReadHoldingRegisters ||
-                    func == DeviceFunction.ReadInputRegisters)
+                if (func == DeviceFunction.AnalogConfigRead ||
+                    func == DeviceFunction.AnalogInputRead)
                 {
-                    func |= DeviceFunction.WriteMultipleRegisters;
+                    func |= DeviceFunction.MultiAnalogWrite;
                 }
             }
 
@@ -687,8 +687,8 @@ namespace CyvoNex
 
             int size = func.GetDataSize();
 
-            if (func == DeviceFunction.ReadHoldingRegisters ||
-                func == DeviceFunction.ReadInputRegisters)
+            if (func == DeviceFunction.AnalogConfigRead ||
+                func == DeviceFunction.AnalogInputRead)
             {
                 var datas = new byte[size];
                 // One-byte count form: data starts at offset 3, and each slot of GetDataSize bytes
@@ -718,8 +718,8 @@ namespace CyvoNex
                     refCode++;
                 }
             }
-            else if (func == DeviceFunction.ReadMultipleRegisters ||
-            func == DeviceFunction.ReadMultipleInputRegisters)
+            else if (func == DeviceFunction.LargeAnalogConfigRead ||
+            func == DeviceFunction.LargeAnalogInputRead)
             {
                 var datas = new byte[size];
                 // Two-byte count form: data starts at offset 4.
@@ -827,7 +827,7 @@ namespace CyvoNex
             List<IParameter> param = new List<IParameter>();
             // The model name occupies 7 registers from 49551. Each register holds two ASCII
             // characters, so up to 14 characters are read.
-            param.AddRange(CommProc(comm, slave, 49551, DeviceFunction.ReadHoldingRegisters, 7));
+            param.AddRange(CommProc(comm, slave, 49551, DeviceFunction.AnalogConfigRead, 7));
 
             if (!param.Any())
             {
@@ -865,7 +865,7 @@ namespace CyvoNex
         {
             List<IParameter> param = new List<IParameter>();
             // The device's unit address is held in the single register 40063.
-            param.AddRange(CommProc(comm, slave, 40063, DeviceFunction.ReadHoldingRegisters, 1));
+            param.AddRange(CommProc(comm, slave, 40063, DeviceFunction.AnalogConfigRead, 1));
 
             if (!param.Any())
             {

@@ -101,7 +101,7 @@ namespace CyvoNex.Config
 			{
 				case CommunicateType.Serial:
 					return Serial.Create();
-				case CommunicateType.Engineer:
+				case CommunicateType.Engineering:
 					return Engineering.Create();
 				default:
 					return null;
@@ -124,7 +124,7 @@ namespace CyvoNex.Config
 					// used; only the Engineer type honors portNo. For example, portNo 3 gives
 					// "COM3" for Engineer only.
 					return Serial.Create();
-				case CommunicateType.Engineer:
+				case CommunicateType.Engineering:
 					return Engineering.Create(portName);
 				default:
 					return null;
@@ -133,7 +133,7 @@ namespace CyvoNex.Config
 
 		/// <summary>
 		/// Returns the shortest allowed polling cycle in ms. Serial at 9600 or 19200 gives 5000; at
-		/// 38400 it gives 5000 for MODBUS and 1000 otherwise; Engineer gives 1000; anything else
+		/// 38400 it gives 5000 for ASCII and 1000 otherwise; Engineer gives 1000; anything else
 		/// keeps 500.
 		/// </summary>
 		public int GetMinimumCycle( CommunicateType type )
@@ -151,7 +151,7 @@ namespace CyvoNex.Config
 				}
 				else if( Serial.Baudrate == BaudrateType._38400bps )
 				{
-					if( Serial.Protocol == ProtocolType.MODBUS )
+					if( Serial.Protocol == ProtocolType.ASCII )
 					{
 						cycle  = 5000;
 					}
@@ -161,7 +161,7 @@ namespace CyvoNex.Config
 					}
 				}
 			}
-			else if( type == CommunicateType.Engineer )
+			else if( type == CommunicateType.Engineering )
 			{
 				cycle  = 1000;
 			}
@@ -471,7 +471,7 @@ namespace CyvoNex.Config
 	{
 		private int _portNo = 1;
 		private int? _oldPortNo;
-		private ProtocolType _protocol = ProtocolType.ALPHA;
+		private ProtocolType _protocol = ProtocolType.RTU;
 		private ProtocolType? _oldProtocol;
 		private BaudrateType _baudrate = BaudrateType._9600bps;
 		private BaudrateType? _oldBaudrate;
@@ -541,7 +541,7 @@ namespace CyvoNex.Config
 		[LocalizeDisplayName("Property_ProtocolType")]
 		[LocalizeDescription("Description_ProtocolType")]
 		[TypeConverter(typeof(LocalizeEnumConverter))]
-		[DefaultValue(ProtocolType.ALPHA)]
+		[DefaultValue(ProtocolType.RTU)]
 		public ProtocolType Protocol
 		{
 			get
@@ -558,11 +558,11 @@ namespace CyvoNex.Config
 				}
 
 				_protocol = value;
-				// Changing the protocol also forces the character type: ALPHA gets 8N1, any other
+				// Changing the protocol also forces the character type: RTU gets 8N1, any other
 				// protocol gets 7E1. This assignment runs through the Character setter, so it
 				// records its own old value and raises CharacterChanged before ProtocolChanged
 				// fires.
-				Character = (_protocol == ProtocolType.ALPHA ? CharaType._8N1 : CharaType._7E1);
+				Character = (_protocol == ProtocolType.RTU ? CharaType._8N1 : CharaType._7E1);
 				ProtocolChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
@@ -639,7 +639,7 @@ namespace CyvoNex.Config
 				if (_character == value) return;
 
 				// ビット数が違う場合はエラー
-				if (this.Protocol == ProtocolType.ALPHA)
+				if (this.Protocol == ProtocolType.RTU)
 				{
 					if (value.GetDataBits() == 7)
 						throw new InvalidEnumArgumentException(Resources.Exception_CharacterType);
@@ -737,16 +737,13 @@ namespace CyvoNex.Config
 			{
 				if (_timeout == value) return;
 
-				// The clamped result is discarded, so the raw value is stored; unlike
-				// EngineerCommConfig.Timeout, this setter keeps values outside 200..99999 as
-				// given.
-				value.RoundingRange(200, 99999);
+				int tmp = value.RoundingRange(200, 99999);
 				if (!_oldTimeout.HasValue)
 				{
 					_oldTimeout = _timeout;
 				}
 
-				_timeout = value;
+				_timeout = tmp;
 				TimeoutChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
@@ -778,7 +775,7 @@ namespace CyvoNex.Config
 			_character = CharaType._8N1;
 			_oldCharacter = null;
 
-			_protocol = ProtocolType.ALPHA;
+			_protocol = ProtocolType.RTU;
 			_oldProtocol = null;
 
 			_retryCount = 3;

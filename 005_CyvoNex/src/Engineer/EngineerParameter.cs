@@ -200,10 +200,10 @@ namespace CyvoNex.Engineer
 
             command = new List<byte>();
             command.Add(1);
-            command.Add((byte)DeviceFunction.MultipleRead);
+            command.Add((byte)DeviceFunction.AnalogConfigRead);
             // The register address goes out big-endian, so the little-endian bytes from
             // BitConverter are reversed. The same applies to the register count of 5.
-            command.AddRange(BitConverter.GetBytes(DeviceFunction.MultipleRead.GetRelativeCode(40061)).Reverse());
+            command.AddRange(BitConverter.GetBytes(DeviceFunction.AnalogConfigRead.GetRelativeCode(40061)).Reverse());
             // Five registers are read, matching the five values parsed in SetReceiveCommand.
             command.AddRange(BitConverter.GetBytes((short)5).Reverse());
             yield return Tuple.Create(40061, command.ToArray());
@@ -240,8 +240,8 @@ namespace CyvoNex.Engineer
 
             command = new List<byte>();
             command.Add(1);
-            command.Add((byte)DeviceFunction.MultipleWrite);
-            command.AddRange(BitConverter.GetBytes(DeviceFunction.MultipleWrite.GetRelativeCode(40061)).Reverse());
+            command.Add((byte)DeviceFunction.MultiAnalogWrite);
+            command.AddRange(BitConverter.GetBytes(DeviceFunction.MultiAnalogWrite.GetRelativeCode(40061)).Reverse());
             command.AddRange(BitConverter.GetBytes((short)5).Reverse());
             // Byte count of the data that follows: 5 registers of 2 bytes each gives 10.
             command.Add((byte)(5 * 2));

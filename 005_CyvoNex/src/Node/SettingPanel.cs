@@ -7,6 +7,7 @@ using Common.Device;
 using Common.Parameter;
 using CyvoNex.Properties;
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -21,7 +22,7 @@ namespace CyvoNex.Node
     /// <summary>
     /// 設定画面を定義するパラメータコンテナです。
     /// </summary>
-    public class SettingPanel : UserControl, INodeParameter
+    public class SettingPanel : UserControl, INodeParameter, IParameterPanel
     {
         /// <summary>
         /// このパラメータオブジェクトによって管理される画面を取得します。
@@ -220,15 +221,15 @@ namespace CyvoNex.Node
                 var mng = new ParameterManager();
                 // Block reads: 64 registers from each start code, or 1 where only a single value
                 // is needed. The 49551 block covers the model-name registers decoded below.
-                mng.ReadDevice(comm, 40001, DeviceFunction.INPUT_REGISTER, this.Device.Address, 64, this.Device.Collection);   // 入力種類
-                mng.ReadDevice(comm, 40065, DeviceFunction.INPUT_REGISTER, this.Device.Address, 64, this.Device.Collection);   // 通信 3種類
-                mng.ReadDevice(comm, 40201, DeviceFunction.INPUT_REGISTER, this.Device.Address, 64, this.Device.Collection);   // コントローラSV
-                mng.ReadDevice(comm, 40707, DeviceFunction.INPUT_REGISTER, this.Device.Address, 1, this.Device.Collection);    // 表示即値設定ボタン
-                mng.ReadDevice(comm, 48001, DeviceFunction.INPUT_REGISTER, this.Device.Address, 1, this.Device.Collection);    // 外部入力
-                mng.ReadDevice(comm, 49501, DeviceFunction.INPUT_REGISTER, this.Device.Address, 64, this.Device.Collection);   //鍵操作
-                mng.ReadDevice(comm, 49551, DeviceFunction.INPUT_REGISTER, this.Device.Address, 50, this.Device.Collection);   //機種名称
-                // This block is read from output discretes rather than input registers.
-                mng.ReadDevice(comm, 30004, DeviceFunction.OUTPUT_DISCRETE, this.Device.Address, 3, this.Device.Collection);   //mem-SW随時転送
+                mng.ReadDevice(comm, 40001, DeviceFunction.AnalogConfigRead, this.Device.Address, 64, this.Device.Collection);   // 入力種類
+                mng.ReadDevice(comm, 40065, DeviceFunction.AnalogConfigRead, this.Device.Address, 64, this.Device.Collection);   // 通信 3種類
+                mng.ReadDevice(comm, 40201, DeviceFunction.AnalogConfigRead, this.Device.Address, 64, this.Device.Collection);   // コントローラSV
+                mng.ReadDevice(comm, 40707, DeviceFunction.AnalogConfigRead, this.Device.Address, 1, this.Device.Collection);    // 表示即値設定ボタン
+                mng.ReadDevice(comm, 48001, DeviceFunction.AnalogConfigRead, this.Device.Address, 1, this.Device.Collection);    // 外部入力
+                mng.ReadDevice(comm, 49501, DeviceFunction.AnalogConfigRead, this.Device.Address, 64, this.Device.Collection);   //鍵操作
+                mng.ReadDevice(comm, 49551, DeviceFunction.AnalogConfigRead, this.Device.Address, 50, this.Device.Collection);   //機種名称
+                // The ROM version block is read from the input registers.
+                mng.ReadDevice(comm, 30004, DeviceFunction.AnalogInputRead, this.Device.Address, 3, this.Device.Collection);   //mem-SW随時転送
                 this.BeginUpdate();
                 // Pushes the read values into the device's collection; the grid cells refer to
                 // that collection.
@@ -262,13 +263,13 @@ namespace CyvoNex.Node
                 // The write entries are cleared so that Device.ReadDevice below receives only the
                 // freshly read records.
                 mng.Parameters.Clear();
-                mng.ReadDevice(comm, 40001, DeviceFunction.INPUT_REGISTER, this.Device.Address, 64, this.Device.Collection);   // 入力種類
-                mng.ReadDevice(comm, 40065, DeviceFunction.INPUT_REGISTER, this.Device.Address, 64, this.Device.Collection);   // 通信 3種類
-                mng.ReadDevice(comm, 40201, DeviceFunction.INPUT_REGISTER, this.Device.Address, 64, this.Device.Collection);   // コントローラSV
-                mng.ReadDevice(comm, 40707, DeviceFunction.INPUT_REGISTER, this.Device.Address, 1, this.Device.Collection);    // 表示即値設定ボタン
-                mng.ReadDevice(comm, 48001, DeviceFunction.INPUT_REGISTER, this.Device.Address, 1, this.Device.Collection);    // 外部入力
-                mng.ReadDevice(comm, 49501, DeviceFunction.INPUT_REGISTER, this.Device.Address, 64, this.Device.Collection);   // 鍵操作
-                mng.ReadDevice(comm, 49551, DeviceFunction.INPUT_REGISTER, this.Device.Address, 50, this.Device.Collection);   // 機種名称
+                mng.ReadDevice(comm, 40001, DeviceFunction.AnalogConfigRead, this.Device.Address, 64, this.Device.Collection);   // 入力種類
+                mng.ReadDevice(comm, 40065, DeviceFunction.AnalogConfigRead, this.Device.Address, 64, this.Device.Collection);   // 通信 3種類
+                mng.ReadDevice(comm, 40201, DeviceFunction.AnalogConfigRead, this.Device.Address, 64, this.Device.Collection);   // コントローラSV
+                mng.ReadDevice(comm, 40707, DeviceFunction.AnalogConfigRead, this.Device.Address, 1, this.Device.Collection);    // 表示即値設定ボタン
+                mng.ReadDevice(comm, 48001, DeviceFunction.AnalogConfigRead, this.Device.Address, 1, this.Device.Collection);    // 外部入力
+                mng.ReadDevice(comm, 49501, DeviceFunction.AnalogConfigRead, this.Device.Address, 64, this.Device.Collection);   // 鍵操作
+                mng.ReadDevice(comm, 49551, DeviceFunction.AnalogConfigRead, this.Device.Address, 50, this.Device.Collection);   // 機種名称
 
                 // Grid redraw is suspended only after all reads are done, so the grids stay live
                 // during device I/O. The finally block always restores them.
@@ -307,15 +308,15 @@ namespace CyvoNex.Node
                 // WriteDevice.
                 mng.WriteOnlyDevice(comm, this.Device.Address, mng.Parameters);
                 mng.Parameters.Clear();
-                mng.ReadDevice(comm, 40001, DeviceFunction.INPUT_REGISTER, this.Device.Address, 64, this.Device.Collection);   // 入力種類
-                mng.ReadDevice(comm, 40065, DeviceFunction.INPUT_REGISTER, this.Device.Address, 64, this.Device.Collection);   // 通信 3種類
-                mng.ReadDevice(comm, 40201, DeviceFunction.INPUT_REGISTER, this.Device.Address, 64, this.Device.Collection);   // コントローラSV
-                mng.ReadDevice(comm, 40707, DeviceFunction.INPUT_REGISTER, this.Device.Address, 1, this.Device.Collection);    // 表示即値設定ボタン
-                mng.ReadDevice(comm, 48001, DeviceFunction.INPUT_REGISTER, this.Device.Address, 1, this.Device.Collection);    // 外部入力
-                mng.ReadDevice(comm, 49501, DeviceFunction.INPUT_REGISTER, this.Device.Address, 64, this.Device.Collection);   // 鍵操作
+                mng.ReadDevice(comm, 40001, DeviceFunction.AnalogConfigRead, this.Device.Address, 64, this.Device.Collection);   // 入力種類
+                mng.ReadDevice(comm, 40065, DeviceFunction.AnalogConfigRead, this.Device.Address, 64, this.Device.Collection);   // 通信 3種類
+                mng.ReadDevice(comm, 40201, DeviceFunction.AnalogConfigRead, this.Device.Address, 64, this.Device.Collection);   // コントローラSV
+                mng.ReadDevice(comm, 40707, DeviceFunction.AnalogConfigRead, this.Device.Address, 1, this.Device.Collection);    // 表示即値設定ボタン
+                mng.ReadDevice(comm, 48001, DeviceFunction.AnalogConfigRead, this.Device.Address, 1, this.Device.Collection);    // 外部入力
+                mng.ReadDevice(comm, 49501, DeviceFunction.AnalogConfigRead, this.Device.Address, 64, this.Device.Collection);   // 鍵操作
                 // This read-back takes the block at 49588 instead of the model-name block, so
                 // Device.Model keeps its previous value after initialization.
-                mng.ReadDevice(comm, 49588, DeviceFunction.INPUT_REGISTER, this.Device.Address, 64, this.Device.Collection);   // 書き込み保護
+                mng.ReadDevice(comm, 49588, DeviceFunction.AnalogConfigRead, this.Device.Address, 64, this.Device.Collection);   // 書き込み保護
                 this.BeginUpdate();
                 this.Device.ReadDevice(mng.Parameters);
             }
