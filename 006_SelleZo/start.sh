@@ -3,7 +3,8 @@
 # takes the engineering port number N that the series' connection settings in Config/ beside the
 # exe name (1 when none is set), makes the cable COM<N> in the exe's folder, which is the working
 # folder, starts the controller stand-in at its other end with the model text $MODEL (default: the
-# series code), and runs the program with the arguments given, on $DISPLAY or else under Xvfb.
+# series code) and the register presets $PRESETS (CODE=V,V...; default: what the series needs),
+# and runs the program with the arguments given, on $DISPLAY or else under Xvfb.
 # The stand-in stops when the program ends.
 #   006_SelleZo/start.sh [/LH7] [/FactoryMode] [FILE]
 set -euo pipefail
@@ -20,7 +21,7 @@ done
 cd "$out"
 
 series=LH1 config=Config/LHConnectConfig.xml
-if printf '%s\n' "$@" | grep -qix /LH7; then
+if printf '%s\n' "$@" | grep -qiE '^/LH7$|\.LH7$'; then
 	series=LH7 config=Config/LH7ConnectConfig.xml
 fi
 n=
@@ -29,7 +30,10 @@ if [ -f "$config" ]; then
 fi
 n=${n:-1}
 
-env=$(bash "$root/stubs/standin.sh" start "$n" "${MODEL:-$series}")
+# The stand-in's registers start at 0; an LH1 holds input type 1 (K) at 40001, as 0 is none.
+presets=
+[ "$series" = LH1 ] && presets=40001=1
+env=$(bash "$root/stubs/standin.sh" start "$n" "${MODEL:-$series}" ${PRESETS:-$presets})
 trap 'bash "$root/stubs/standin.sh" stop "$n"' EXIT
 run=(env $env mono SelleZo.exe "${args[@]}")
 if [ -n "${DISPLAY:-}" ]; then
