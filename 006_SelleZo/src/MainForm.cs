@@ -176,7 +176,9 @@ namespace SelleZo
             {
                 _isFirst = false;
 
-                Wakeup(Environment.GetCommandLineArgs());
+                // Switches such as /WorkSpace are left out, so the counts below see only the
+                // program path and a file.
+                Wakeup(Environment.GetCommandLineArgs().Where((r, i) => i == 0 || !r.StartsWith("/")).ToArray());
             }
         }
         /// <summary>
@@ -806,6 +808,11 @@ namespace SelleZo
                     MessageBoxIcon.Error
                 );
             }
+            finally
+            {
+                // The workspace talks again once the engineer form has closed.
+                ws?.Communicator.EndPause();
+            }
         }
 
         private void Export()
@@ -1063,6 +1070,33 @@ namespace SelleZo
         {
             try
             {
+                // Exceptions on the UI thread while the print dialog is open are shown as messages.
+                System.Windows.Forms.Application.ThreadException += Application_ThreadException;
+
+                var nodes = SelectedWorkSpace().Devices.SelectMany(r => r.GetPrintNodes()).ToArray();
+                if (!nodes.Any())
+                {
+                    MessageBox.Show(this, Resources.Printing_NotfoundNode, Resources.General_ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+
+                using (var old = new PrintAssembly())
+                {
+                    old.Nodes.AddRange(nodes);
+                    old.ShowDialog(this, true);
+                }
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Trace.WriteLine(ex);
+
+                MessageBox.Show(
+                    this,
+                    ex.Message,
+                    Resources.General_ProductName,
+                    MessageBoxButtons.OK,
+                    MessageBoxIcon.Error
+                );
             }
             finally
             {

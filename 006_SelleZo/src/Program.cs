@@ -85,7 +85,8 @@ namespace SelleZo
 					}
 
 					IDeviceInfo deviceInfo = GetDeviceInfo(args);
-					var form = new SimpleForm(sysConfig, deviceInfo);
+					// The /WorkSpace switch starts the multi-device editor instead of the single-device form.
+					var form = CheckWorkSpaceMode() ? (Form)new MainForm(sysConfig) : new SimpleForm(sysConfig, deviceInfo);
 					// The channel is registered only after the form exists, because the form
 					// itself is the remote object that later launches call.
 					RegistChannel(portName, objName, form);
@@ -118,6 +119,11 @@ namespace SelleZo
 		static void CheckFactoryMode()
 		{
 			FactoryMode = Environment.GetCommandLineArgs().Any(r => r.Equals("/FactoryMode", StringComparison.CurrentCultureIgnoreCase));
+		}
+
+		static bool CheckWorkSpaceMode()
+		{
+			return Environment.GetCommandLineArgs().Any(r => r.Equals("/WorkSpace", StringComparison.CurrentCultureIgnoreCase));
 		}
 
 		public static IDeviceInfo GetDeviceInfo(string[] args)

@@ -51,6 +51,16 @@ namespace SelleZo
 
 			this._communitor = new Communicator(Application.CurrentCulture);
 			this._communitor.ExceptionOccurrenced += Communitor_ExceptionOccurrenced;
+			// Every device that joins the list (added, adopted from a search, loaded from a file)
+			// hands its requests to this workspace's queue, once.
+			this.Devices.ListChanged += (sender, e) =>
+			{
+				if (e.ListChangedType == ListChangedType.ItemAdded)
+				{
+					this.Devices[e.NewIndex].RequestCommunication -= Device_RequestCommunication;
+					this.Devices[e.NewIndex].RequestCommunication += Device_RequestCommunication;
+				}
+			};
 
 			// Called here so Node exists from construction on.
 			this.Initialize(null);
@@ -123,7 +133,7 @@ namespace SelleZo
 		// 終了.
 		public void Stop() { }
 		// 閉じる.
-		public void Close() { }
+		public void Close() { _communitor.StopComm(); }
 		// 単体リセット.
 		public void Reset() { }
 		// グリッドの更新.
@@ -1084,6 +1094,11 @@ namespace SelleZo
 				System.Diagnostics.Trace.WriteLine(ex);
 				MessageBox.Show(this, ex.Message, Resources.General_ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
+		}
+
+		private void Device_RequestCommunication(object sender, EventArgs<Action<ICommunication>> e)
+		{
+			this.AddQue(e.Value);
 		}
 
 		/// <summary>
