@@ -27,6 +27,10 @@ namespace SelleZo
 
         public void ShowThread()
         {
+            // Mono sends every WindowsFormsSynchronizationContext post to the thread that made the
+            // first one, so the main thread makes it before the splash thread can; otherwise the
+            // progress and completion of background work never reach the forms once the splash ends.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             this._thread = new Thread(() =>
             {
                 this._form = new Form
