@@ -75,7 +75,7 @@ namespace Stubs
 		{
 			var port = new SerialPort(portName) { ReadTimeout = Gap };
 			port.Open();
-			_closers.Add(port.Close);
+			lock (_closers) { _closers.Add(port.Close); }
 			Run(() => Serve(buffer =>
 			{
 				try
@@ -90,7 +90,7 @@ namespace Stubs
 		{
 			var listener = new TcpListener(IPAddress.Loopback, portNo);
 			listener.Start();
-			_closers.Add(listener.Stop);
+			lock (_closers) { _closers.Add(listener.Stop); }
 			Run(() =>
 			{
 				while (!_stopped)
@@ -117,7 +117,7 @@ namespace Stubs
 		/// Answers one frame as it came off a line, in the same framing; null when the frame is
 		/// damaged or for another slave.
 		/// </summary>
-		public byte[] Answer(byte[] frame)
+		private byte[] Answer(byte[] frame)
 		{
 			var length = frame.Length;
 			if (3 < length && frame[0] == ':' && frame[length - 2] == '\r' && frame[length - 1] == '\n')
@@ -238,7 +238,8 @@ namespace Stubs
 			var bits = kind < 3;
 			if (countBytes == 0)
 			{
-				// Single write: the value follows the address; the reply echoes the request.
+				// Single write: the value follows the address (a coil is on when it is not 0); the reply
+				// echoes the request.
 				if (request.Length != 6)
 				{ return 3; }
 				_table[key] = (ushort)count;

@@ -56,8 +56,11 @@ namespace Links.Tests
 			{
 				Assert.Equal(new byte[] { 1, 0x20, 0, 200, 0, 100 },
 					serial.CommProcess(new byte[] { 1, 0x20, 0, 200, 0, 100, 0, 200 }.Concat(data).ToArray()));
+				// The read ends as soon as the frame is whole, not after the protocol's 1 s wait.
+				var watch = Stopwatch.StartNew();
 				Assert.Equal(new byte[] { 1, 0x13, 0, 200 }.Concat(data),
 					serial.CommProcess(new byte[] { 1, 0x13, 0, 200, 0, 100 }));
+				Assert.InRange(watch.ElapsedMilliseconds, 0, 900);
 			}
 		}
 
