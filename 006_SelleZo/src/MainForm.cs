@@ -415,7 +415,8 @@ namespace SelleZo
         private WorkSpace SelectedWorkSpace()
         {
             var selectedNode = this.treeView.SelectedNode;
-            if (selectedNode == null)
+            // Mono keeps a cleared tree's last selection, which is no longer in the tree.
+            if (selectedNode == null || selectedNode.TreeView == null)
             {
                 return null;
             }
