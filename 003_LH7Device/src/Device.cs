@@ -274,19 +274,19 @@ namespace LH7Device
 			{
 				ParameterManager manager = new ParameterManager();
 				// 40001..40010.
-				manager.ReadDevice(comm, 40001, DeviceFunction.HoldRegister, this.Address, 10, this.Collection);
+				manager.ReadDevice(comm, 40001, DeviceFunction.AnalogConfigRead, this.Address, 10, this.Collection);
 				// 40101..40255, which is 31 ports of 5 registers (31 × 5 = 155). This matches the
 				// port loop in InitializeParameter.
-				manager.ReadDevice(comm, 40101, DeviceFunction.HoldRegister, this.Address, 155, this.Collection);
+				manager.ReadDevice(comm, 40101, DeviceFunction.AnalogConfigRead, this.Address, 155, this.Collection);
 				// 41101..41103, covering both recognition-method settings.
-				manager.ReadDevice(comm, 41101, DeviceFunction.HoldRegister, this.Address, 3, this.Collection);
+				manager.ReadDevice(comm, 41101, DeviceFunction.AnalogConfigRead, this.Address, 3, this.Collection);
 				// 48052..48071, covering the permission, password, initialize and reset settings.
-				manager.ReadDevice(comm, 48052, DeviceFunction.HoldRegister, this.Address, 20, this.Collection);
+				manager.ReadDevice(comm, 48052, DeviceFunction.AnalogConfigRead, this.Address, 20, this.Collection);
 				// 49551..49563: 7 model registers, then 6 serial registers starting at 49558.
-				manager.ReadDevice(comm, 49551, DeviceFunction.HoldRegister, this.Address, 13, this.Collection);
+				manager.ReadDevice(comm, 49551, DeviceFunction.AnalogConfigRead, this.Address, 13, this.Collection);
 				// 30001..30015: hardware, software, main CPU and sub CPU versions, 3 registers
 				// each.
-				manager.ReadDevice(comm, 30001, DeviceFunction.InputRegister, this.Address, 15, this.Collection);
+				manager.ReadDevice(comm, 30001, DeviceFunction.AnalogInputRead, this.Address, 15, this.Collection);
 
 				// The grid is suspended only while the values are applied. The finally block ends
 				// the update and refreshes the display even if a read throws.
@@ -318,7 +318,7 @@ namespace LH7Device
 				// If validation fails, nothing is written. The finally block still runs.
 				if (!manager.ValidateDevice(comm, this.Address, this.Model, this)) return;
 
-				var items = new List<ParameterRecord>()
+				var items = this.Collection.Collection
 					.Where(r => r?.WriteCode != null && r.WriteCode.Value != 0)
 					.Distinct(r => r.ReferenceCode)
 					.Select(r => r.CreateParameterEntry())
@@ -641,8 +641,8 @@ namespace LH7Device
 				}
 
 				// Only the blocks shown in the grid are read here.
-				manager.ReadDevice(comm, 49551, DeviceFunction.HoldRegister, this.Address, 13, this.Collection);
-				manager.ReadDevice(comm, 30001, DeviceFunction.InputRegister, this.Address, 15, this.Collection);
+				manager.ReadDevice(comm, 49551, DeviceFunction.AnalogConfigRead, this.Address, 13, this.Collection);
+				manager.ReadDevice(comm, 30001, DeviceFunction.AnalogInputRead, this.Address, 15, this.Collection);
 
 				this.BeginUpdate();
 				this.ReadDevice(manager.Parameters);

@@ -318,7 +318,7 @@ namespace LH7Device
             var relativeCode = func.GetRelativeCode(refCode);
 
             result.AddRange(BitConverter.GetBytes((ushort)relativeCode).Reverse());
-            if (func == DeviceFunction.Write)
+            if (func == DeviceFunction.MultiAnalogWrite)
             {
                 result.AddRange(BitConverter.GetBytes((ushort)count).Reverse());
 
@@ -327,7 +327,7 @@ namespace LH7Device
                 var blockCount = (byte)(count * 2);
                 result.Add(blockCount);
             }
-            else if (func == DeviceFunction.WriteFileRecord)
+            else if (func == DeviceFunction.LargeMultiAnalogWrite)
             {
                 result.AddRange(BitConverter.GetBytes((ushort)count).Reverse());
 
@@ -576,7 +576,7 @@ namespace LH7Device
             {
                 // For a negative response with error code 0x02 the exception is given the code of
                 // the failing chunk so the caller can tell which address was refused.
-                if (ex.ErrorType == CommErrorType.NegativeResponse
+                if (ex.ErrorType == CommErrorType.NAK
                     && ex.ErrorCode == 0x02)
                 {
                     ex.ReferenceCode = currentCode;
@@ -599,41 +599,41 @@ namespace LH7Device
         }
 
         /// <summary>
-        /// Throws InvalidResponse unless the reply length matches both the count the reply reports
+        /// Throws ReadCommandError unless the reply length matches both the count the reply reports
         /// and the count that was requested.
         /// </summary>
         private void ReceiveValidate(int requestCount, byte[] receive)
         {
-            if (receive == null) { throw new CommErrorException(CommErrorType.InvalidResponse, null); }
+            if (receive == null) { throw new CommErrorException(CommErrorType.ReadCommandError, null); }
             // Anything under four bytes cannot hold slave, function and length, and the reads
             // below index bytes 2 and 3.
-            if (receive.Length < 4) { throw new CommErrorException(CommErrorType.InvalidResponse, receive); }
+            if (receive.Length < 4) { throw new CommErrorException(CommErrorType.ReadCommandError, receive); }
             var function = (DeviceFunction)receive[1];
             var receiveCount = 0;
             switch (function)
             {
                 // データ長が1byte扱い
-                case DeviceFunction.ReadCoilStatus:
-                case DeviceFunction.ReadInputStatus:
+                case DeviceFunction.DigitalBitRead:
+                case DeviceFunction.DigitalInputRead:
                     receiveCount = receive[2];
                     break;
 
                 // データ長が2byte扱い
-                case DeviceFunction.HoldingRegisters:
-                case DeviceFunction.InputRegisters:
+                case DeviceFunction.AnalogConfigRead:
+                case DeviceFunction.AnalogInputRead:
                     // For these reads byte 2 is a byte count, so 10 bytes means 5 registers.
                     receiveCount = (receive[2] / 2);
                     break;
-                case DeviceFunction.ReadWrite:
-                case DeviceFunction.ReadFileRecord:
+                case DeviceFunction.LargeAnalogConfigRead:
+                case DeviceFunction.LargeAnalogInputRead:
                     // These replies carry a two-byte byte count, high byte first, in bytes 2 and
                     // 3.
                     receiveCount = BitConverter.ToInt16(new[] { receive[3], receive[2] }, 0) / 2;
                     break;
 
                 // データ長がフリー
-                case DeviceFunction.ReadInternalIdentification:
-                case DeviceFunction.WriteMultipleRegisters:
+                case DeviceFunction.ParamConfigRead:
+                case DeviceFunction.RealDataRead:
                     receiveCount = receive[2] / 4;
                     break;
 
@@ -645,12 +645,12 @@ namespace LH7Device
             // zero-register reply.
             if (function.GetSize(receiveCount) != receive.Length)
             {
-                throw new CommErrorException(CommErrorType.InvalidResponse, receive);
+                throw new CommErrorException(CommErrorType.ReadCommandError, receive);
             }
 
             if (function.GetSize(requestCount) != receive.Length)
             {
-                throw new CommErrorException(CommErrorType.InvalidResponse, receive);
+                throw new CommErrorException(CommErrorType.ReadCommandError, receive);
             }
         }
 
@@ -688,9 +688,9 @@ namespace LH7Device
             // Holding and input register reads of more than 64 registers use the function code
             // with the Write bits set, and the relative address is taken from that adjusted
             // function.
-            if (64 < count && (func == DeviceFunction.HoldingRegisters || func == DeviceFunction.InputRegisters))
+            if (64 < count && (func == DeviceFunction.AnalogConfigRead || func == DeviceFunction.AnalogInputRead))
             {
-                func = func | DeviceFunction.Write;
+                func = func | DeviceFunction.MultiAnalogWrite;
             }
             var refCode = func.GetRelativeCode(param.ReferenceCode);
 
@@ -722,7 +722,7 @@ namespace LH7Device
             var function = (DeviceFunction)receive[1];
             var size = function.GetDataSize();
 
-            if (function == DeviceFunction.HoldingRegisters || function == DeviceFunction.InputRegisters)
+            if (function == DeviceFunction.AnalogConfigRead || function == DeviceFunction.AnalogInputRead)
             {
                 var retBody = new byte[size];
                 // Register data starts after slave, function and the one-byte length.
@@ -749,7 +749,7 @@ namespace LH7Device
                     refCode++;
                 }
             }
-            else if (function == DeviceFunction.ReadWrite || function == DeviceFunction.ReadFileRecord)
+            else if (function == DeviceFunction.LargeAnalogConfigRead || function == DeviceFunction.LargeAnalogInputRead)
             {
                 var retBody = new byte[size];
                 // Here the length takes two bytes, so data starts at offset 4.
@@ -856,7 +856,7 @@ namespace LH7Device
             var receivedParametes = new List<IParameter>();
             // Seven registers from 49551 hold the model name as ASCII, two characters per
             // register.
-            receivedParametes.AddRange(CommProc(comm, slave, 49551, DeviceFunction.HoldingRegisters, 7));
+            receivedParametes.AddRange(CommProc(comm, slave, 49551, DeviceFunction.AnalogConfigRead, 7));
 
             if (!receivedParametes.Any())
             {
@@ -881,7 +881,7 @@ namespace LH7Device
         public bool ValidateAddress(ICommunication comm, int slave)
         {
             var receivedParametes = new List<IParameter>();
-            receivedParametes.AddRange(CommProc(comm, slave, 40063, DeviceFunction.HoldingRegisters, 1));
+            receivedParametes.AddRange(CommProc(comm, slave, 40002, DeviceFunction.AnalogConfigRead, 1));
 
             if (!receivedParametes.Any())
             {

@@ -64,7 +64,7 @@ namespace LH7Device.Config
         /// </summary>
         public ICommunication Create(CommunicateType type)
         {
-            if (type == CommunicateType.Engineer)
+            if (type == CommunicateType.Engineering)
             {
                 return this.Engineering.Create();
             }
@@ -78,7 +78,7 @@ namespace LH7Device.Config
         {
             var portName = $"COM{portNo}";
 
-            if (type == CommunicateType.Engineer)
+            if (type == CommunicateType.Engineering)
             {
                 return this.Engineering.Create(portName);
             }

@@ -17,7 +17,7 @@ using System.Xml.Serialization;
 
 namespace LH7Device.Node
 {
-	public partial class FactoryMode : UserControl, INodeParameter
+	public partial class FactoryMode : UserControl, INodeParameter, IParameterPanel
 	{
 		#region Public Properties
 
@@ -410,14 +410,14 @@ namespace LH7Device.Node
 				var target = (from r in manager.Parameters where r.ReferenceCode.IsRanged(49551, 49557) orderby r.ReferenceCode
 							  from c in Encoding.ASCII.GetChars(r.Data.Reverse().ToArray()) select c).ToArray();
 				var recivedModel = (new string(target)).Trim('\0');
-				if (!model.Equals(recivedModel))
-					new InvalidOperationException("※※※※※ [Check] ModelCode Failed");
+				if (!model.TrimEnd('\0').Equals(recivedModel))
+					throw new InvalidOperationException("※※※※※ [Check] ModelCode Failed");
 
                 target = (from r in manager.Parameters where r.ReferenceCode.IsRanged(49558, 49563) orderby r.ReferenceCode
 						  from c in Encoding.ASCII.GetChars(r.Data.Reverse().ToArray()) select c).ToArray();
                 var recivedSerial = (new string(target)).Trim('\0');
-                if (!serial.Equals(recivedSerial))
-                    new InvalidOperationException("※※※※※ [Check] SerialNumber Failed");
+                if (!serial.TrimEnd('\0').Equals(recivedSerial))
+                    throw new InvalidOperationException("※※※※※ [Check] SerialNumber Failed");
 
 				this.BeginUpdate();
 				this.Device.ReadDevice(manager.Parameters);

@@ -177,9 +177,9 @@ namespace LH7Device.Node
                     throw new InvalidOperationException(Resources.Exception_MismatchDevice);
 
                 // パラメータを読み込み
-                manager.ReadDevice(comm, 40001, DeviceFunction.ReadHoldingRegisters, Device.Address, 10, Device.Collection);
-                manager.ReadDevice(comm, 40101, DeviceFunction.ReadHoldingRegisters, Device.Address, 155, Device.Collection);
-                manager.ReadDevice(comm, 41101, DeviceFunction.ReadHoldingRegisters, Device.Address, 3, Device.Collection);
+                manager.ReadDevice(comm, 40001, DeviceFunction.AnalogConfigRead, Device.Address, 10, Device.Collection);
+                manager.ReadDevice(comm, 40101, DeviceFunction.AnalogConfigRead, Device.Address, 155, Device.Collection);
+                manager.ReadDevice(comm, 41101, DeviceFunction.AnalogConfigRead, Device.Address, 3, Device.Collection);
                 // The grids are frozen only while the results are shown, not during bus traffic.
                 // EndUpdate in the finally block restores the default cursor even when a read
                 // fails.
@@ -204,9 +204,9 @@ namespace LH7Device.Node
                 manager.WriteDevice(comm, Device.Address, param);
 
                 manager.Parameters.Clear();
-                manager.ReadDevice(comm, 40001, DeviceFunction.ReadHoldingRegisters, Device.Address, 10, Device.Collection);
-                manager.ReadDevice(comm, 40101, DeviceFunction.ReadHoldingRegisters, Device.Address, 155, Device.Collection);
-                manager.ReadDevice(comm, 41101, DeviceFunction.ReadHoldingRegisters, Device.Address, 3, Device.Collection);
+                manager.ReadDevice(comm, 40001, DeviceFunction.AnalogConfigRead, Device.Address, 10, Device.Collection);
+                manager.ReadDevice(comm, 40101, DeviceFunction.AnalogConfigRead, Device.Address, 155, Device.Collection);
+                manager.ReadDevice(comm, 41101, DeviceFunction.AnalogConfigRead, Device.Address, 3, Device.Collection);
                 this.BeginUpdate();
                 // 読み込んだパラメータをパネルに表示する
                 this.Device.ReadDevice(manager.Parameters);
@@ -272,9 +272,9 @@ namespace LH7Device.Node
                 // Values read during the write exchanges are discarded so that only the fresh
                 // reads below reach the panel.
                 manager.Parameters.Clear();
-                manager.ReadDevice(comm, 40001, DeviceFunction.ReadHoldingRegisters, Device.Address, 10, Device.Collection);
-                manager.ReadDevice(comm, 40101, DeviceFunction.ReadHoldingRegisters, Device.Address, 155, Device.Collection);
-                manager.ReadDevice(comm, 41101, DeviceFunction.ReadHoldingRegisters, Device.Address, 3, Device.Collection);
+                manager.ReadDevice(comm, 40001, DeviceFunction.AnalogConfigRead, Device.Address, 10, Device.Collection);
+                manager.ReadDevice(comm, 40101, DeviceFunction.AnalogConfigRead, Device.Address, 155, Device.Collection);
+                manager.ReadDevice(comm, 41101, DeviceFunction.AnalogConfigRead, Device.Address, 3, Device.Collection);
                 this.BeginUpdate();
                 // 読み込んだパラメータをパネルに表示する
                 this.Device.ReadDevice(manager.Parameters);
@@ -741,10 +741,10 @@ namespace LH7Device.Node
                 PointF location = rectangle.Location.ToPointF();
                 location.Y += 30;
 
-                SizeF size = PrintAssembly.PrintGrid(this.parameterflexGrid1, graphics, location, new int[] { 150, 200 }, new int[] { 22 });
+                SizeF size = PrintAssembly.PrintGrid(this.parameterflexGrid1, graphics, location, new int[] { 150, 200 }, new int[] { 22 }).Size;
                 // The second grid is drawn 20 to the right of the first grid's printed width.
                 location.X += size.Width + 20;
-                size = PrintAssembly.PrintGrid(this.parameterflexGrid2, graphics, location, new int[] { 100, 100, 100, 100 }, new int[] { 18 });
+                size = PrintAssembly.PrintGrid(this.parameterflexGrid2, graphics, location, new int[] { 100, 100, 100, 100 }, new int[] { 18 }).Size;
             }
             
             // Everything is printed on a single page.
