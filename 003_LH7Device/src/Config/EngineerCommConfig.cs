@@ -23,8 +23,8 @@ namespace LH7Device.Config
         private int? _oldPortNo;
 
         [LocalizeCategory("Category_Serial")]
-        [LocalizeDisplayName("Property_EngineerPortNo")]
-        [LocalizeDescription("Description_EngineerPortNo")]
+        [LocalizeDisplayName("Description_EngineerPortNo")]
+        [LocalizeDescription("Property_EngineerPortNo")]
         [DefaultValue(1)]
         [Editor(typeof(SerialPortPropertyEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public int PortNo
@@ -72,8 +72,8 @@ namespace LH7Device.Config
         private int? _oldRetryCount;
 
         [LocalizeCategory("Category_Device")]
-        [LocalizeDisplayName("Property_RetryCount")]
-        [LocalizeDescription("Description_RetryCount")]
+        [LocalizeDisplayName("Description_RetryCount")]
+        [LocalizeDescription("Property_RetryCount")]
         [DefaultValue(3)]
         public int RetryCount
         {
@@ -105,8 +105,8 @@ namespace LH7Device.Config
         private int? _oldTimeout;
 
         [LocalizeCategory("Category_Device")]
-        [LocalizeDisplayName("Property_Timeout")]
-        [LocalizeDescription("Description_Timeout")]
+        [LocalizeDisplayName("Description_Timeout")]
+        [LocalizeDescription("Property_Timeout")]
         [DefaultValue(500)]
         public int Timeout
         {
