@@ -65,6 +65,24 @@ namespace LH7Device.Tests
 		}
 
 		[Fact]
+		public void WriteAllSendsTheDevicesRecordsAfterCheckingItsStationNumber()
+		{
+			using (var standIn = new StandIn(Port, "LH7-0123", "40002=1"))
+			using (var comm = CreateLink())
+			{
+				var device = CreateDevice();
+				device.ReadAll(comm);
+				device.Collection[40003].SetValue(2);
+				device.Collection[40151].SetValue(1);
+				device.WriteAll(comm);
+
+				Assert.Equal(2, standIn.Controller[40003]);
+				Assert.Equal(1, standIn.Controller[40151]);
+				Assert.Equal("LH7-0123", Text(standIn.Controller, 49551, 7));
+			}
+		}
+
+		[Fact]
 		public void SettingPanelWritesOnlyTheEditedValues()
 		{
 			using (var standIn = new StandIn(Port, "LH7-0123", "40003=2,3"))

@@ -10,8 +10,6 @@ namespace LH7Device.Properties
     {
         private static global::System.Resources.ResourceManager resourceMan;
 
-        private static global::System.Globalization.CultureInfo resourceCulture;
-
         internal ResetMode()
         {
         }
@@ -26,19 +24,6 @@ namespace LH7Device.Properties
                     resourceMan = new global::System.Resources.ResourceManager("LH7Device.Properties.ResetMode", typeof(ResetMode).Assembly);
                 }
                 return resourceMan;
-            }
-        }
-
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Globalization.CultureInfo Culture
-        {
-            get
-            {
-                return resourceCulture;
-            }
-            set
-            {
-                resourceCulture = value;
             }
         }
     }
