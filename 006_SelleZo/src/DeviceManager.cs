@@ -26,7 +26,8 @@ namespace SelleZo
 				throw new DirectoryNotFoundException();
 			}
 
-			var assemblies = loadInfo.GetFiles("*.dll", option);
+			// Sorted by name as Windows lists them, so the first device is the same on every system.
+			var assemblies = loadInfo.GetFiles("*.dll", option).OrderBy(r => r.FullName, StringComparer.OrdinalIgnoreCase);
 			foreach (var assemblyFile in assemblies)
 			{
 				try

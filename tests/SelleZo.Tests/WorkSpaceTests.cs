@@ -1,0 +1,145 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Common.Device;
+using RalveTor.Communicator;
+using Stubs;
+using Xunit;
+
+namespace SelleZo.Tests
+{
+	/// <summary>
+	/// The workspace window's jobs through WorkSpace and DBManager as MainForm joins them: the first
+	/// plug-in (LH1) over the Serial connector on COM15, with the controller stand-in at slave 1.
+	/// </summary>
+	[Collection("Forms")]
+	public class WorkSpaceTests : IDisposable
+	{
+		private readonly string _path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+
+		private readonly StandIn _standIn = new StandIn(15, "LH1-WS", "40001=1", "40008=1", "40063=1", "40065=4", "40201=1234");
+
+		private readonly WorkSpace _workSpace = new WorkSpace();
+
+		private readonly IDeviceInfo _info;
+
+		public WorkSpaceTests()
+		{
+			if (!DeviceManager.IsInitialized)
+			{
+				DeviceManager.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Devices"), SearchOption.TopDirectoryOnly);
+			}
+			_info = DeviceManager.Devices.First();
+			((dynamic)_info).Config.Serial.PortNo = 15;
+			// As MainForm.SetWorkSpace starts a workspace on the chosen connector.
+			_workSpace.Communicator.CommunicationType = CommunicateType.Serial;
+			_workSpace.Communicator.StartComm();
+		}
+
+		public void Dispose()
+		{
+			_workSpace.Close();
+			_standIn.Dispose();
+		}
+
+		/// <summary>A device joined to the workspace as a search result is.</summary>
+		private IDevice Join(WorkSpace workSpace, int address, string name)
+		{
+			var device = _info.CreateDevice(address, name, "LH1");
+			workSpace.Devices.Add(device);
+			device.Initialize(workSpace);
+			device.Setup();
+			return device;
+		}
+
+		/// <summary>Runs a job, closing the message boxes it shows, and returns their texts.</summary>
+		private static string Answered(Action job)
+		{
+			var texts = new StringBuilder();
+			using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+			{
+				timer.Tick += (sender, e) =>
+				{
+					foreach (var box in Application.OpenForms.Cast<Form>().Where(r => r.GetType().Name.Contains("MessageBox")).ToArray())
+					{
+						texts.AppendLine(string.Join(" ", box.Controls.Cast<Control>().Select(r => r.Text)) + box.Text);
+						box.Close();
+					}
+				};
+				timer.Start();
+				job();
+			}
+			return texts.ToString();
+		}
+
+		private static void WaitFor(Func<bool> condition)
+		{
+			for (var i = 0; i < 100 && !condition(); i++)
+			{
+				Application.DoEvents();
+				Thread.Sleep(100);
+			}
+		}
+
+		[Fact]
+		public void SavedWorkSpaceLoadsBackWithBothDevicesAndTheirValues()
+		{
+			var boiler = Join(_workSpace, 1, "Boiler");
+			Join(_workSpace, 2, "Oven").Collection[40201].Data = new byte[] { 0x03, 0x09 };
+			boiler.Collection[40201].Data = new byte[] { 0x01, 0x2C };
+
+			Answered(() => _workSpace.SaveTo(_path));
+			WorkSpace loaded = null;
+			Answered(() => loaded = WorkSpace.LoadFrom(_path));
+
+			Assert.Equal(_path, loaded.SavePath);
+			Assert.Equal(new[] { "1 Boiler", "2 Oven" }, loaded.Devices.OrderBy(r => r.Address).Select(r => $"{r.Address} {r.NodeName}"));
+			Assert.Equal(new byte[] { 0x01, 0x2C }, loaded.Devices.Single(r => r.Address == 1).Collection[40201].Data);
+			Assert.Equal(new byte[] { 0x03, 0x09 }, loaded.Devices.Single(r => r.Address == 2).Collection[40201].Data);
+			Assert.Equal(2, loaded.Node.Nodes.Count);
+			loaded.Close();
+		}
+
+		[Fact]
+		public void AllReadFillsTheDevicesFromTheController()
+		{
+			var device = Join(_workSpace, 1, "Boiler");
+
+			var boxes = Answered(() => _workSpace.AllReadDevice());
+
+			Assert.Equal("", boxes);
+			Assert.Equal("LH1-WS", device.Model);
+			Assert.Equal(123.4, device.Collection[40201].Value);
+		}
+
+		[Fact]
+		public void PanelReadInTheWorkSpaceReachesTheController()
+		{
+			var device = Join(_workSpace, 1, "Boiler");
+			var panel = device.Children.Single(r => r.GetType().Name == "SettingPanel");
+
+			// The panel's Read button hands its request to the device, which raises it to the workspace.
+			panel.GetType().GetMethod("ReadButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { null, EventArgs.Empty });
+			WaitFor(() => device.Model == "LH1-WS");
+
+			Assert.Equal("LH1-WS", device.Model);
+			Assert.Equal(123.4, device.Collection[40201].Value);
+		}
+
+		[Fact]
+		public void CsvHoldsEachDevicesLinesFollowedByABlankLine()
+		{
+			var boiler = Join(_workSpace, 1, "Boiler");
+			var oven = Join(_workSpace, 2, "Oven");
+
+			_workSpace.SaveCSV(_path);
+
+			Assert.Equal(boiler.ToCSV().Concat(new[] { "" }).Concat(oven.ToCSV()).Concat(new[] { "" }), File.ReadAllLines(_path, Encoding.GetEncoding("Shift-JIS")));
+			Assert.Contains("2,Oven,LH1", File.ReadAllLines(_path, Encoding.GetEncoding("Shift-JIS")));
+		}
+	}
+}
