@@ -146,11 +146,13 @@ namespace SelleZo
 			// 
 			resources.ApplyResources(this.addMenuItem, "addMenuItem");
 			this.addMenuItem.Name = "addMenuItem";
+			this.addMenuItem.Click += new System.EventHandler(this.AddStripButton_Click);
 			// 
 			// removeMenuItem
 			// 
 			resources.ApplyResources(this.removeMenuItem, "removeMenuItem");
 			this.removeMenuItem.Name = "removeMenuItem";
+			this.removeMenuItem.Click += new System.EventHandler(this.RemoveStripButton_Click);
 			// 
 			// toolStripMenuItem1
 			// 
