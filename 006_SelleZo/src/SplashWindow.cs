@@ -42,19 +42,24 @@ namespace SelleZo
                     ShowInTaskbar = false,
                     TopMost = true,
                 };
-                this._form.Controls.Add(new Label
+                var label = new Label
                 {
                     Dock = DockStyle.Fill,
                     TextAlign = ContentAlignment.MiddleCenter,
                     Font = new Font(FontFamily.GenericSansSerif, 14F),
                     Text = $"{Resources.General_ProductName}\nVersion {Assembly.GetExecutingAssembly().GetName().Version}",
-                });
-                this._form.Shown += (sender, e) => this._shown.Set();
+                };
+                label.Paint += (sender, e) => this._shown.Set();
+                this._form.Controls.Add(label);
                 Application.Run(this._form);
             });
             this._thread.SetApartmentState(ApartmentState.STA);
             this._thread.IsBackground = true;
             this._thread.Start();
+
+            // The main thread goes on once the splash has drawn its text: under Mono, fonts and
+            // text handled on two threads at once can crash the process.
+            this._shown.WaitOne(5000);
         }
 
         public void CloseThread()
