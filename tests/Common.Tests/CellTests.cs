@@ -30,10 +30,10 @@ namespace Common.Tests
 		}
 
 		[Fact]
-		public void NumericCellEditMarksTheRecordEditedAndRefusesAValueOutOfRange()
+		public void NumericCellEditMarksTheRecordEditedAndRefusesAValueOutOfRangeWithTheParameterMessage()
 		{
 			var collection = new ParameterCollection();
-			collection.Initialize(new[] { new ParameterRecord { ReferenceCode = 40002, DecimalPlace = 1, AllowValidate = true, Maximum = 50 } });
+			collection.Initialize(new[] { new ParameterRecord { ReferenceCode = 40002, DecimalPlace = 1, AllowValidate = true, Maximum = 50, DataName = "Power" } });
 			var record = collection[40002];
 			record.SetData(new byte[] { 0x0C, 0x01 });
 
@@ -63,36 +63,45 @@ namespace Common.Tests
 				Assert.True(record.IsEdited);
 				Assert.Same(cell.Edited, grid.GetCellStyle(1, 1));
 
-				// 99.9 is above 50: Enter refuses it and the previous value stays.
+				// 99.9 is above 50: Enter brings up the parameter's error box and keeps the edit
+				// open on the typed number; Escape then cancels it.
 				grid.Press(Keys.F2);
 				editor.Text = "99.9";
-				grid.PressInEditor(Keys.Enter);
-				Assert.False(editor.Visible);
-				Assert.Equal(30.5, record.Value);
-
-				// Ending the edit on 99.9 without a key (here by starting another one)
-				// brings up the error box and keeps the edit open.
-				grid.Press(Keys.F2);
-				editor.Text = "99.9";
-				bool shown = false;
-				using (var closer = new Timer { Interval = 100 })
-				{
-					closer.Tick += (sender, ev) =>
-					{
-						var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form);
-						shown |= box != null;
-						box?.Close();
-					};
-					closer.Start();
-					grid.Press(Keys.F2);
-				}
-				Assert.True(shown);
+				Assert.Equal("Power", ErrorBoxCaption(form, () => grid.PressInEditor(Keys.Enter)));
 				Assert.True(editor.Visible);
-
+				Assert.Equal("99.9", editor.Text);
 				grid.PressInEditor(Keys.Escape);
 				Assert.False(editor.Visible);
 				Assert.Equal(30.5, record.Value);
+
+				// Ending the edit on 99.9 without a key (here by starting another one) does the same.
+				grid.Press(Keys.F2);
+				editor.Text = "99.9";
+				Assert.Equal("Power", ErrorBoxCaption(form, () => grid.Press(Keys.F2)));
+				Assert.True(editor.Visible);
+				Assert.Equal(30.5, record.Value);
 			}
+		}
+
+		/// <summary>
+		/// Runs the action, closing the message box it brings up; the box's caption, or null when none came.
+		/// </summary>
+		private static string ErrorBoxCaption(Form form, System.Action action)
+		{
+			string caption = null;
+			using (var closer = new Timer { Interval = 100 })
+			{
+				closer.Tick += (sender, ev) =>
+				{
+					var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form);
+					caption = caption ?? box?.Text;
+					box?.Close();
+				};
+				closer.Start();
+				action();
+			}
+
+			return caption;
 		}
 
 		[Fact]

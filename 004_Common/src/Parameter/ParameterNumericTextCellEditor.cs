@@ -49,8 +49,8 @@ namespace Common.Parameter
         }
 
         /// <summary>
-        /// Commits only for Round or Enter; a Round value is range-checked again here after
-        /// C1EditorValueIsValid.
+        /// Commits only for Round or Enter; Enter skips the range check because
+        /// C1EditorValueIsValid has already run it.
         /// </summary>
         public object C1EditorGetValue()
         {
@@ -201,8 +201,9 @@ namespace Common.Parameter
                 return true;
             }
 
-            // Only Round (the editor losing focus) is checked here, as in the sibling editors.
-            if (_mode != ConfirmMode.Round)
+            // Enter and Round (the editor losing focus) are range-checked here; Escape cancels
+            // the edit unchecked.
+            if (_mode == ConfirmMode.Escape)
             {
                 return true;
             }

@@ -66,19 +66,9 @@ namespace RalveTor.Windows.Forms
 			base.OnKeyPress(e);
 		}
 
-		protected override void OnKeyDown(KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.Enter && this.ValidateAction == ValidateRangeAction.DoFinish)
-			{
-				this.ApplyRange();
-			}
-
-			base.OnKeyDown(e);
-		}
-
 		protected override void OnValidating(CancelEventArgs e)
 		{
-			if (this.ValidateAction != ValidateRangeAction.None)
+			if (this.ValidateAction != ValidateRangeAction.None && this.ValidateAction != ValidateRangeAction.DoFinish)
 			{
 				this.ApplyRange();
 			}

@@ -14,7 +14,7 @@ namespace RalveTor.Windows.Forms
 		/// <summary>When the box loses focus, a value out of range is moved to the nearest limit.</summary>
 		Clamp,
 
-		/// <summary>When editing finishes (Enter, or the box loses focus), a value out of range is refused.</summary>
+		/// <summary>The value is left as typed for the code that finishes the edit, which checks its range.</summary>
 		DoFinish,
 	}
 }
