@@ -167,8 +167,8 @@ namespace Stubs
 		}
 
 		/// <summary>
-		/// Collects bytes into a frame until the line is quiet, then answers it. read gives the
-		/// byte count, 0 after a quiet gap and -1 when the line closed.
+		/// Collects bytes into a frame until it is a whole RTU request or the line is quiet, then
+		/// answers it. read gives the byte count, 0 after a quiet gap and -1 when the line closed.
 		/// </summary>
 		private void Serve(Func<byte[], int> read, Action<byte[]> write)
 		{
@@ -177,14 +177,28 @@ namespace Stubs
 			for (var count = read(buffer); 0 <= count && !_stopped; count = read(buffer))
 			{
 				frame.AddRange(buffer.Take(count));
-				if (count == 0 && frame.Any())
+				// Requests sent back to back, closer than the gap, are each taken whole.
+				for (var length = count == 0 ? frame.Count : RtuLength(frame); 0 < length; length = RtuLength(frame))
 				{
-					var reply = Answer(frame.ToArray());
-					frame.Clear();
+					var reply = Answer(frame.Take(length).ToArray());
+					frame.RemoveRange(0, length);
 					if (reply != null)
 					{ write(reply); }
 				}
 			}
+		}
+
+		/// <summary>
+		/// The length of the RTU request that the bytes start with, known from its function code,
+		/// when it is whole and its CRC checks; else 0, as for an ASCII frame.
+		/// </summary>
+		private static int RtuLength(List<byte> frame)
+		{
+			if (frame.Count < 8 || frame[0] == ':')
+			{ return 0; }
+			var length = frame[1] == 0x0F || frame[1] == 0x10 ? 9 + frame[6]
+				: frame[1] == 0x20 ? 10 + (frame[6] << 8 | frame[7]) : 8;
+			return length <= frame.Count && Crc(frame.Take(length).ToArray()) == 0 ? length : 0;
 		}
 
 		private static int Receive(Socket socket, byte[] buffer)

@@ -105,6 +105,19 @@ namespace CyvoNex.Tests
 		}
 
 		[Fact]
+		public void SettingPanelInitializeUnlocksInitializesAndReadsBack()
+		{
+			var device = NewDevice();
+			var panel = device.Children.OfType<SettingPanel>().Single();
+
+			Run(panel, "InitializeWrite", _comm);
+
+			Assert.Equal(0x55AA, _standIn.Controller[48052]);
+			Assert.Equal(1, _standIn.Controller[48061]);
+			Assert.Equal(123.4, device.Collection[40201].Value);
+		}
+
+		[Fact]
 		public void FactoryNodeReadsTheModelAndWritesItsEditedRegisters()
 		{
 			var device = NewDevice();
