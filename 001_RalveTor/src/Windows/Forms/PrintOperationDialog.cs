@@ -54,6 +54,8 @@ namespace RalveTor.Windows.Forms
 				}
 			}
 
+			// The preview leaves its own controller on the document; printing takes a standard one.
+			this.Document.PrintController = new StandardPrintController();
 			this.Document.Print();
 			this.DialogResult = DialogResult.OK;
 		}
