@@ -1059,10 +1059,30 @@ namespace SelleZo
 
 		private void UpStripButton_Click(object sender, EventArgs e)
 		{
+			this.MoveDevice(-1);
 		}
 
 		private void DownStripButton_Click(object sender, EventArgs e)
 		{
+			this.MoveDevice(1);
+		}
+
+		/// <summary>
+		/// Moves the selected device one place up (-1) or down (1) in Devices, when it allows sorting
+		/// and is not already at that end; each device's Index becomes its place, which the tree follows.
+		/// </summary>
+		private void MoveDevice(int step)
+		{
+			var device = this.GetSelectedDevice();
+			var index = this.Devices.IndexOf(device);
+			if (device == null || !device.AllowSort || index + step < 0 || this.Devices.Count <= index + step) { return; }
+
+			this.Devices.RemoveAt(index);
+			this.Devices.Insert(index + step, device);
+			for (var i = 0; i < this.Devices.Count; i++) { this.Devices[i].Index = i; }
+			this.UpdateDeviceList();
+			this.UpdateNodes();
+			this.SetSelectedDevice(device);
 		}
 
 		private void DeviceUpdateButton_Click(object sender, EventArgs e)

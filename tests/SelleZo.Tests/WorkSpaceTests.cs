@@ -105,6 +105,33 @@ namespace SelleZo.Tests
 		}
 
 		[Fact]
+		public void UpAndDownMoveTheSelectedDeviceInTheDevicesAndTheTree()
+		{
+			Join(_workSpace, 1, "Boiler");
+			Join(_workSpace, 2, "Oven");
+			// The list keeps its selection as on screen only in a shown window.
+			using (var host = new Form())
+			{
+				host.Controls.Add(_workSpace);
+				host.Show();
+				_workSpace.UpdateDeviceList();
+				_workSpace.UpdateNodes();
+				Action<string> press = name => typeof(WorkSpace).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_workSpace, new object[] { null, EventArgs.Empty });
+				Func<string> order = () => string.Join(" ", _workSpace.Devices.Select(r => r.NodeName)) + " / " + string.Join(" ", _workSpace.Node.Nodes.Cast<TreeNode>().Select(r => r.Text));
+
+				// The first device is selected; Down moves it last, and there Down changes nothing.
+				press("DownStripButton_Click");
+				press("DownStripButton_Click");
+				Assert.Equal("Oven Boiler / Oven Boiler", order());
+
+				// Boiler stays selected: Up brings it back first, and there Up changes nothing.
+				press("UpStripButton_Click");
+				press("UpStripButton_Click");
+				Assert.Equal("Boiler Oven / Boiler Oven", order());
+			}
+		}
+
+		[Fact]
 		public void AllReadFillsTheDevicesFromTheController()
 		{
 			var device = Join(_workSpace, 1, "Boiler");
