@@ -7,7 +7,7 @@ namespace RalveTor
 	{
 		public CancelEventArgs(T value)
 		{
-			this.Value = value;
+			Value = value;
 		}
 
 		/// <summary>

@@ -7,7 +7,7 @@ namespace RalveTor
 	{
 		public EventArgs(T value)
 		{
-			this.Value = value;
+			Value = value;
 		}
 
 		/// <summary>

@@ -153,11 +153,9 @@ namespace C1.Win.C1FlexGrid
 	{
 		public RangeEventArgs(CellRange oldRange, CellRange newRange)
 		{
-			this.OldRange = oldRange;
 			this.NewRange = newRange;
 		}
 
-		public CellRange OldRange { get; private set; }
 		public CellRange NewRange { get; private set; }
 	}
 

@@ -321,8 +321,8 @@ namespace Stubs
 		}
 
 		/// <summary>
-		/// Controller.exe [--address N] [--serial PORT] [--tcp PORTNO] [CODE=V,V... | CODE:TEXT]...
-		/// runs the stand-in until it is stopped.
+		/// Controller.exe [--serial PORT] [--tcp PORTNO] [CODE=V,V... | CODE:TEXT]...
+		/// runs the stand-in for slave address 1 until it is stopped.
 		/// </summary>
 		public static void Main(string[] args)
 		{
@@ -336,7 +336,7 @@ namespace Stubs
 				{ presets.Add(args[i]); }
 			}
 			string value;
-			var controller = new Controller(options.TryGetValue("--address", out value) ? int.Parse(value) : 1);
+			var controller = new Controller(1);
 			presets.ForEach(controller.Preload);
 			if (options.TryGetValue("--serial", out value))
 			{ controller.ListenSerial(value); }

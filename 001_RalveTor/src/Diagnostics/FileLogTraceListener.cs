@@ -6,9 +6,9 @@ using System.IO;
 namespace RalveTor.Diagnostics
 {
 	/// <summary>
-	/// Writes every trace line, with its time, to a log file in <see cref="FolderPath"/>. With
-	/// <see cref="SplitType.Day"/> each day gets its own file, and files older than
-	/// <see cref="KeepSpan"/> days are deleted when a new one begins.
+	/// Writes every trace line, with its time, to a log file in <see cref="FolderPath"/>. Each day
+	/// gets its own file, and files older than <see cref="KeepSpan"/> days are deleted when a new
+	/// one begins.
 	/// </summary>
 	public class FileLogTraceListener : TraceListener
 	{
@@ -17,20 +17,17 @@ namespace RalveTor.Diagnostics
 		/// </summary>
 		public enum SplitType
 		{
-			/// <summary>One file for all time.</summary>
-			None,
-
 			/// <summary>One file a day.</summary>
 			Day,
 		}
 
 		private const string DayFormat = "yyyyMMdd";
 
-		private readonly object sync = new object();
+		private readonly object _sync = new object();
 
-		private string currentPath;
+		private string _currentPath;
 
-		private bool lineStart = true;
+		private bool _lineStart = true;
 
 		/// <summary>
 		/// The start of each log file's name.
@@ -51,41 +48,34 @@ namespace RalveTor.Diagnostics
 
 		public override void Write(string message)
 		{
-			lock (this.sync)
+			lock (_sync)
 			{
 				var now = DateTime.Now;
-				var path = Path.Combine(this.FolderPath, this.Split == SplitType.Day
-					? this.BaseFileName + "_" + now.ToString(DayFormat, CultureInfo.InvariantCulture) + ".log"
-					: this.BaseFileName + ".log");
-				if (path != this.currentPath)
+				var path = Path.Combine(FolderPath, BaseFileName + "_" + now.ToString(DayFormat, CultureInfo.InvariantCulture) + ".log");
+				if (path != _currentPath)
 				{
-					Directory.CreateDirectory(this.FolderPath);
-					this.currentPath = path;
-					this.DeleteOldFiles(now.Date);
+					Directory.CreateDirectory(FolderPath);
+					_currentPath = path;
+					DeleteOldFiles(now.Date);
 				}
 
-				var stamp = this.lineStart ? now.ToString("HH:mm:ss.fff ", CultureInfo.InvariantCulture) : string.Empty;
+				var stamp = _lineStart ? now.ToString("HH:mm:ss.fff ", CultureInfo.InvariantCulture) : string.Empty;
 				File.AppendAllText(path, stamp + message);
-				this.lineStart = message.EndsWith("\n", StringComparison.Ordinal);
+				_lineStart = message.EndsWith("\n", StringComparison.Ordinal);
 			}
 		}
 
 		public override void WriteLine(string message)
 		{
-			this.Write(message + Environment.NewLine);
+			Write(message + Environment.NewLine);
 		}
 
 		private void DeleteOldFiles(DateTime today)
 		{
-			if (this.Split != SplitType.Day)
+			var limit = today.AddDays(-KeepSpan);
+			foreach (var file in Directory.GetFiles(FolderPath, BaseFileName + "_*.log"))
 			{
-				return;
-			}
-
-			var limit = today.AddDays(-this.KeepSpan);
-			foreach (var file in Directory.GetFiles(this.FolderPath, this.BaseFileName + "_*.log"))
-			{
-				var stamp = Path.GetFileNameWithoutExtension(file).Substring(this.BaseFileName.Length + 1);
+				var stamp = Path.GetFileNameWithoutExtension(file).Substring(BaseFileName.Length + 1);
 				if (DateTime.TryParseExact(stamp, DayFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out var day) && day < limit)
 				{
 					File.Delete(file);

@@ -5,13 +5,5 @@ namespace Common.Register
 	/// </summary>
 	public class Register
 	{
-		/// <summary>
-		/// データを取得または設定します。
-		/// </summary>
-		public byte Data { get; set; }
-		/// <summary>
-		/// シンボルを取得または設定します。
-		/// </summary>
-		public string Symbol { get; set; }
 	}
 }

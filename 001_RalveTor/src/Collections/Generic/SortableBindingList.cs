@@ -9,34 +9,34 @@ namespace RalveTor.Collections.Generic
 	/// </summary>
 	public class SortableBindingList<T> : BindingList<T>
 	{
-		private bool isSorted;
+		private bool _isSorted;
 
-		private PropertyDescriptor sortProperty;
+		private PropertyDescriptor _sortProperty;
 
-		private ListSortDirection sortDirection;
+		private ListSortDirection _sortDirection;
 
 		protected override bool SupportsSortingCore => true;
 
-		protected override bool IsSortedCore => this.isSorted;
+		protected override bool IsSortedCore => _isSorted;
 
-		protected override PropertyDescriptor SortPropertyCore => this.sortProperty;
+		protected override PropertyDescriptor SortPropertyCore => _sortProperty;
 
-		protected override ListSortDirection SortDirectionCore => this.sortDirection;
+		protected override ListSortDirection SortDirectionCore => _sortDirection;
 
 		protected override void ApplySortCore(PropertyDescriptor prop, ListSortDirection direction)
 		{
 			var sign = direction == ListSortDirection.Ascending ? 1 : -1;
-			((List<T>)this.Items).Sort((x, y) => sign * Comparer.Default.Compare(prop.GetValue(x), prop.GetValue(y)));
-			this.isSorted = true;
-			this.sortProperty = prop;
-			this.sortDirection = direction;
-			this.OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
+			((List<T>)Items).Sort((x, y) => sign * Comparer.Default.Compare(prop.GetValue(x), prop.GetValue(y)));
+			_isSorted = true;
+			_sortProperty = prop;
+			_sortDirection = direction;
+			OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
 		}
 
 		protected override void RemoveSortCore()
 		{
-			this.isSorted = false;
-			this.sortProperty = null;
+			_isSorted = false;
+			_sortProperty = null;
 		}
 	}
 }

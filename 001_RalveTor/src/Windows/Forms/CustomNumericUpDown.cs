@@ -12,14 +12,14 @@ namespace RalveTor.Windows.Forms
 	/// </summary>
 	public class CustomNumericUpDown : NumericUpDown
 	{
-		private bool allowExponent;
+		private bool _allowExponent;
 
-		private DecimalPlaceFormat decimalPlaceFormat;
+		private DecimalPlaceFormat _decimalPlaceFormat;
 
 		public CustomNumericUpDown()
 		{
-			this.Maximum = 99999;
-			this.Minimum = -99999;
+			Maximum = 99999;
+			Minimum = -99999;
 		}
 
 		/// <summary>
@@ -27,8 +27,8 @@ namespace RalveTor.Windows.Forms
 		/// </summary>
 		public bool AllowClipboard
 		{
-			get { return this.EditBox.ShortcutsEnabled; }
-			set { this.EditBox.ShortcutsEnabled = value; }
+			get { return EditBox.ShortcutsEnabled; }
+			set { EditBox.ShortcutsEnabled = value; }
 		}
 
 		/// <summary>
@@ -39,12 +39,12 @@ namespace RalveTor.Windows.Forms
 		{
 			get
 			{
-				return this.allowExponent;
+				return _allowExponent;
 			}
 			set
 			{
-				this.allowExponent = value;
-				this.UpdateEditText();
+				_allowExponent = value;
+				UpdateEditText();
 			}
 		}
 
@@ -60,20 +60,20 @@ namespace RalveTor.Windows.Forms
 		/// </summary>
 		public int DecimalPlace
 		{
-			get { return this.DecimalPlaces; }
-			set { this.DecimalPlaces = value; }
+			get { return DecimalPlaces; }
+			set { DecimalPlaces = value; }
 		}
 
 		public DecimalPlaceFormat DecimalPlaceFormat
 		{
 			get
 			{
-				return this.decimalPlaceFormat;
+				return _decimalPlaceFormat;
 			}
 			set
 			{
-				this.decimalPlaceFormat = value;
-				this.UpdateEditText();
+				_decimalPlaceFormat = value;
+				UpdateEditText();
 			}
 		}
 
@@ -85,7 +85,7 @@ namespace RalveTor.Windows.Forms
 
 		private TextBoxBase EditBox
 		{
-			get { return this.Controls.OfType<TextBoxBase>().First(); }
+			get { return Controls.OfType<TextBoxBase>().First(); }
 		}
 
 		/// <summary>
@@ -93,12 +93,12 @@ namespace RalveTor.Windows.Forms
 		/// </summary>
 		public void SetValue(double value)
 		{
-			var checkedValue = this.AllowExponent
-				? NumericText.Check(value, this.ExponentMinimum, this.ExponentMaximum, this.ValidateAction)
-				: NumericText.Check(value, (double)this.Minimum, (double)this.Maximum, this.ValidateAction);
+			var checkedValue = AllowExponent
+				? NumericText.Check(value, ExponentMinimum, ExponentMaximum, ValidateAction)
+				: NumericText.Check(value, (double)Minimum, (double)Maximum, ValidateAction);
 			if (checkedValue.HasValue)
 			{
-				this.Value = (decimal)checkedValue.Value.RoundingRange((double)this.Minimum, (double)this.Maximum);
+				Value = (decimal)checkedValue.Value.RoundingRange((double)Minimum, (double)Maximum);
 			}
 		}
 
@@ -107,7 +107,7 @@ namespace RalveTor.Windows.Forms
 		/// </summary>
 		public int? GetInt32()
 		{
-			return NumericText.TryParse(this.Text, out var value) && value.IsRanged(int.MinValue, int.MaxValue)
+			return NumericText.TryParse(Text, out var value) && value.IsRanged(int.MinValue, int.MaxValue)
 				? (int?)Math.Round(value)
 				: null;
 		}
@@ -115,14 +115,14 @@ namespace RalveTor.Windows.Forms
 		protected override void OnTextBoxKeyPress(object source, KeyPressEventArgs e)
 		{
 			if (!char.IsControl(e.KeyChar)
-				&& !NumericText.IsTypable(NumericText.AfterKeyPress(this.EditBox, e.KeyChar), this.AllowMinus, this.AllowExponent, this.DecimalDigits, this.DecimalPlace))
+				&& !NumericText.IsTypable(NumericText.AfterKeyPress(EditBox, e.KeyChar), AllowMinus, AllowExponent, DecimalDigits, DecimalPlace))
 			{
 				e.Handled = true;
 				return;
 			}
 
 			// The base class refuses the exponent characters, so they skip it.
-			if (!this.AllowExponent || "eE+".IndexOf(e.KeyChar) < 0)
+			if (!AllowExponent || "eE+".IndexOf(e.KeyChar) < 0)
 			{
 				base.OnTextBoxKeyPress(source, e);
 			}
@@ -134,13 +134,13 @@ namespace RalveTor.Windows.Forms
 		/// </summary>
 		protected override void ValidateEditText()
 		{
-			if (NumericText.TryParse(this.Text, out var typed))
+			if (NumericText.TryParse(Text, out var typed))
 			{
-				this.SetValue(typed);
+				SetValue(typed);
 			}
 
-			this.UserEdit = false;
-			this.UpdateEditText();
+			UserEdit = false;
+			UpdateEditText();
 		}
 
 		/// <summary>
@@ -148,9 +148,9 @@ namespace RalveTor.Windows.Forms
 		/// </summary>
 		protected override void OnValidating(CancelEventArgs e)
 		{
-			if (this.UserEdit)
+			if (UserEdit)
 			{
-				this.ValidateEditText();
+				ValidateEditText();
 			}
 
 			base.OnValidating(e);
@@ -160,9 +160,9 @@ namespace RalveTor.Windows.Forms
 		{
 			// ChangingText keeps this change from counting as typing; an unchanged text raises no
 			// TextChanged to clear it, so it is cleared here.
-			this.ChangingText = true;
-			this.Text = NumericText.Format((double)this.Value, this.DecimalPlaces, this.DecimalPlaceFormat, this.AllowExponent);
-			this.ChangingText = false;
+			ChangingText = true;
+			Text = NumericText.Format((double)Value, DecimalPlaces, DecimalPlaceFormat, AllowExponent);
+			ChangingText = false;
 		}
 	}
 }

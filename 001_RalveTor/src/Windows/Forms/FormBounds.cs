@@ -20,17 +20,17 @@ namespace RalveTor.Windows.Forms
 		public FormBounds SetFormBounds(Form form)
 		{
 			var bounds = form.WindowState == FormWindowState.Normal ? form.Bounds : form.RestoreBounds;
-			this.Location = bounds.Location;
-			this.Size = bounds.Size;
-			this.WindowState = form.WindowState == FormWindowState.Minimized ? FormWindowState.Normal : form.WindowState;
+			Location = bounds.Location;
+			Size = bounds.Size;
+			WindowState = form.WindowState == FormWindowState.Minimized ? FormWindowState.Normal : form.WindowState;
 			return this;
 		}
 
 		public void ApplyTo(Form form)
 		{
 			form.StartPosition = FormStartPosition.Manual;
-			form.Bounds = new Rectangle(this.Location, this.Size);
-			form.WindowState = this.WindowState;
+			form.Bounds = new Rectangle(Location, Size);
+			form.WindowState = WindowState;
 		}
 	}
 }

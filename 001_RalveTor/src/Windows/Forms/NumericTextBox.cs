@@ -11,7 +11,7 @@ namespace RalveTor.Windows.Forms
 	/// </summary>
 	public class NumericTextBox : TextBox
 	{
-		private double accepted;
+		private double _accepted;
 
 		public bool AllowMinus { get; set; } = true;
 
@@ -38,13 +38,13 @@ namespace RalveTor.Windows.Forms
 		/// </summary>
 		public void SetValue(double value)
 		{
-			var checkedValue = NumericText.Check(value, (double)this.Minimum, (double)this.Maximum, this.ValidateAction);
+			var checkedValue = NumericText.Check(value, (double)Minimum, (double)Maximum, ValidateAction);
 			if (checkedValue.HasValue)
 			{
-				this.accepted = checkedValue.Value;
+				_accepted = checkedValue.Value;
 			}
 
-			this.Text = NumericText.Format(this.accepted, this.DecimalPlace, this.DecimalPlaceFormat, false);
+			Text = NumericText.Format(_accepted, DecimalPlace, DecimalPlaceFormat, false);
 		}
 
 		/// <summary>
@@ -52,13 +52,13 @@ namespace RalveTor.Windows.Forms
 		/// </summary>
 		public double GetDoubleValue()
 		{
-			return double.Parse(this.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
+			return double.Parse(Text, NumberStyles.Float, CultureInfo.InvariantCulture);
 		}
 
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
 			if (!char.IsControl(e.KeyChar)
-				&& !NumericText.IsTypable(NumericText.AfterKeyPress(this, e.KeyChar), this.AllowMinus, false, this.DecimalDigits, this.DecimalPlace))
+				&& !NumericText.IsTypable(NumericText.AfterKeyPress(this, e.KeyChar), AllowMinus, false, DecimalDigits, DecimalPlace))
 			{
 				e.Handled = true;
 			}
@@ -68,9 +68,9 @@ namespace RalveTor.Windows.Forms
 
 		protected override void OnValidating(CancelEventArgs e)
 		{
-			if (this.ValidateAction != ValidateRangeAction.None && this.ValidateAction != ValidateRangeAction.DoFinish)
+			if (ValidateAction != ValidateRangeAction.None && ValidateAction != ValidateRangeAction.DoFinish)
 			{
-				this.ApplyRange();
+				ApplyRange();
 			}
 
 			base.OnValidating(e);
@@ -82,7 +82,7 @@ namespace RalveTor.Windows.Forms
 		/// </summary>
 		private void ApplyRange()
 		{
-			this.SetValue(NumericText.TryParse(this.Text, out var typed) ? typed : this.accepted);
+			SetValue(NumericText.TryParse(Text, out var typed) ? typed : _accepted);
 		}
 	}
 }

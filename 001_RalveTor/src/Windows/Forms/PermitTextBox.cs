@@ -12,7 +12,7 @@ namespace RalveTor.Windows.Forms
 
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
-			if (!char.IsControl(e.KeyChar) && this.PermitType == PermitType.Hex && !Uri.IsHexDigit(e.KeyChar))
+			if (!char.IsControl(e.KeyChar) && PermitType == PermitType.Hex && !Uri.IsHexDigit(e.KeyChar))
 			{
 				e.Handled = true;
 			}

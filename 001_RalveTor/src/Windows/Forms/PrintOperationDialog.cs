@@ -16,19 +16,19 @@ namespace RalveTor.Windows.Forms
 			var printButton = new Button { Text = "Print...", Bounds = new Rectangle(12, 12, 90, 23) };
 			var previewButton = new Button { Text = "Preview...", Bounds = new Rectangle(108, 12, 90, 23) };
 			var cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Bounds = new Rectangle(204, 12, 90, 23) };
-			printButton.Click += (sender, e) => this.Print();
-			previewButton.Click += (sender, e) => this.Preview();
+			printButton.Click += (sender, e) => Print();
+			previewButton.Click += (sender, e) => Preview();
 
-			this.Text = "Print";
-			this.FormBorderStyle = FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.ShowInTaskbar = false;
-			this.StartPosition = FormStartPosition.CenterParent;
-			this.ClientSize = new Size(306, 47);
-			this.AcceptButton = printButton;
-			this.CancelButton = cancelButton;
-			this.Controls.AddRange(new Control[] { printButton, previewButton, cancelButton });
+			Text = "Print";
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			MaximizeBox = false;
+			MinimizeBox = false;
+			ShowInTaskbar = false;
+			StartPosition = FormStartPosition.CenterParent;
+			ClientSize = new Size(306, 47);
+			AcceptButton = printButton;
+			CancelButton = cancelButton;
+			Controls.AddRange(new Control[] { printButton, previewButton, cancelButton });
 		}
 
 		public PrintDocument Document { get; set; }
@@ -43,10 +43,10 @@ namespace RalveTor.Windows.Forms
 		{
 			using (var dialog = new PrintDialog())
 			{
-				dialog.Document = this.Document;
-				dialog.AllowCurrentPage = this.AllowCurrentPage;
-				dialog.AllowSelection = this.AllowSelection;
-				dialog.AllowSomePages = this.AllowSomePages;
+				dialog.Document = Document;
+				dialog.AllowCurrentPage = AllowCurrentPage;
+				dialog.AllowSelection = AllowSelection;
+				dialog.AllowSomePages = AllowSomePages;
 				dialog.UseEXDialog = true;
 				if (dialog.ShowDialog(this) != DialogResult.OK)
 				{
@@ -55,16 +55,16 @@ namespace RalveTor.Windows.Forms
 			}
 
 			// The preview leaves its own controller on the document; printing takes a standard one.
-			this.Document.PrintController = new StandardPrintController();
-			this.Document.Print();
-			this.DialogResult = DialogResult.OK;
+			Document.PrintController = new StandardPrintController();
+			Document.Print();
+			DialogResult = DialogResult.OK;
 		}
 
 		private void Preview()
 		{
 			using (var dialog = new PrintPreviewDialog())
 			{
-				dialog.Document = this.Document;
+				dialog.Document = Document;
 				dialog.ShowDialog(this);
 			}
 		}

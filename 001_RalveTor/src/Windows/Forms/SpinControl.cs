@@ -10,15 +10,15 @@ namespace RalveTor.Windows.Forms
 	{
 		public SpinControl()
 		{
-			this.TitleLabel = new Label { AutoSize = true, Dock = DockStyle.Left, TextAlign = ContentAlignment.MiddleLeft };
-			this.UnitLabel = new Label { AutoSize = true, Dock = DockStyle.Right, TextAlign = ContentAlignment.MiddleRight };
-			this.UpDownControl = new CustomNumericUpDown { Dock = DockStyle.Fill };
+			TitleLabel = new Label { AutoSize = true, Dock = DockStyle.Left, TextAlign = ContentAlignment.MiddleLeft };
+			UnitLabel = new Label { AutoSize = true, Dock = DockStyle.Right, TextAlign = ContentAlignment.MiddleRight };
+			UpDownControl = new CustomNumericUpDown { Dock = DockStyle.Fill };
 
 			// The box is docked last, so it fills what the labels leave.
-			this.Controls.Add(this.UpDownControl);
-			this.Controls.Add(this.UnitLabel);
-			this.Controls.Add(this.TitleLabel);
-			this.Size = new Size(150, this.UpDownControl.PreferredHeight);
+			Controls.Add(UpDownControl);
+			Controls.Add(UnitLabel);
+			Controls.Add(TitleLabel);
+			Size = new Size(150, UpDownControl.PreferredHeight);
 		}
 
 		public Label TitleLabel { get; }
@@ -32,7 +32,7 @@ namespace RalveTor.Windows.Forms
 		/// </summary>
 		public override Size GetPreferredSize(Size proposedSize)
 		{
-			return this.Size;
+			return Size;
 		}
 	}
 }

@@ -11,7 +11,7 @@ namespace RalveTor.Windows.Forms
 	/// </summary>
 	public class VersionDialog : Form
 	{
-		private readonly PictureBox iconBox = new PictureBox { Bounds = new Rectangle(12, 12, 32, 32), SizeMode = PictureBoxSizeMode.Zoom };
+		private readonly PictureBox _iconBox = new PictureBox { Bounds = new Rectangle(12, 12, 32, 32), SizeMode = PictureBoxSizeMode.Zoom };
 
 		public VersionDialog()
 		{
@@ -20,18 +20,18 @@ namespace RalveTor.Windows.Forms
 			var copyright = assembly.GetCustomAttribute<AssemblyCopyrightAttribute>()?.Copyright;
 			var okButton = new Button { Text = "OK", DialogResult = DialogResult.OK, Bounds = new Rectangle(243, 84, 75, 23) };
 
-			this.Text = product;
-			this.FormBorderStyle = FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.ShowInTaskbar = false;
-			this.StartPosition = FormStartPosition.CenterParent;
-			this.ClientSize = new Size(330, 119);
-			this.AcceptButton = okButton;
-			this.CancelButton = okButton;
-			this.Controls.AddRange(new Control[]
+			Text = product;
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			MaximizeBox = false;
+			MinimizeBox = false;
+			ShowInTaskbar = false;
+			StartPosition = FormStartPosition.CenterParent;
+			ClientSize = new Size(330, 119);
+			AcceptButton = okButton;
+			CancelButton = okButton;
+			Controls.AddRange(new Control[]
 			{
-				this.iconBox,
+				_iconBox,
 				new Label { Bounds = new Rectangle(56, 12, 262, 66), Text = product + Environment.NewLine + "Version " + assembly.GetName().Version + Environment.NewLine + copyright },
 				okButton,
 			});
@@ -39,7 +39,7 @@ namespace RalveTor.Windows.Forms
 
 		protected override void OnLoad(EventArgs e)
 		{
-			this.iconBox.Image = this.Icon?.ToBitmap();
+			_iconBox.Image = Icon?.ToBitmap();
 			base.OnLoad(e);
 		}
 	}

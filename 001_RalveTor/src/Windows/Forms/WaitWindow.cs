@@ -14,32 +14,32 @@ namespace RalveTor.Windows.Forms
 	/// </summary>
 	public class WaitWindow : Form
 	{
-		private readonly BackgroundWorker worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
+		private readonly BackgroundWorker _worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
 
-		private readonly CancellationTokenSource cancelSource = new CancellationTokenSource();
+		private readonly CancellationTokenSource _cancelSource = new CancellationTokenSource();
 
-		private readonly Label messageLabel = new Label { AutoEllipsis = true, Bounds = new Rectangle(12, 12, 336, 34) };
+		private readonly Label _messageLabel = new Label { AutoEllipsis = true, Bounds = new Rectangle(12, 12, 336, 34) };
 
-		private readonly ProgressBar progressBar = new ProgressBar { Bounds = new Rectangle(12, 50, 336, 20) };
+		private readonly ProgressBar _progressBar = new ProgressBar { Bounds = new Rectangle(12, 50, 336, 20) };
 
-		private readonly Button cancelButton = new Button { Text = "Cancel", Bounds = new Rectangle(273, 78, 75, 23) };
+		private readonly Button _cancelButton = new Button { Text = "Cancel", Bounds = new Rectangle(273, 78, 75, 23) };
 
-		private RunWorkerCompletedEventHandler completed;
+		private RunWorkerCompletedEventHandler _completed;
 
-		private bool allowCancel = true;
+		private bool _allowCancel = true;
 
-		private bool running;
+		private bool _running;
 
 		public WaitWindow()
 		{
-			this.FormBorderStyle = FormBorderStyle.FixedDialog;
-			this.ControlBox = false;
-			this.ShowInTaskbar = false;
-			this.StartPosition = FormStartPosition.CenterParent;
-			this.ClientSize = new Size(360, 110);
-			this.Controls.AddRange(new Control[] { this.messageLabel, this.progressBar, this.cancelButton });
-			this.cancelButton.Click += (sender, e) => this.Cancel();
-			this.worker.RunWorkerCompleted += this.Worker_RunWorkerCompleted;
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			ControlBox = false;
+			ShowInTaskbar = false;
+			StartPosition = FormStartPosition.CenterParent;
+			ClientSize = new Size(360, 110);
+			Controls.AddRange(new Control[] { _messageLabel, _progressBar, _cancelButton });
+			_cancelButton.Click += (sender, e) => Cancel();
+			_worker.RunWorkerCompleted += Worker_RunWorkerCompleted;
 		}
 
 		/// <summary>
@@ -49,25 +49,25 @@ namespace RalveTor.Windows.Forms
 		{
 			get
 			{
-				return this.allowCancel;
+				return _allowCancel;
 			}
 			set
 			{
-				this.allowCancel = value;
-				this.cancelButton.Visible = value;
+				_allowCancel = value;
+				_cancelButton.Visible = value;
 			}
 		}
 
 		public string Message
 		{
-			get { return this.messageLabel.Text; }
-			set { this.messageLabel.Text = value; }
+			get { return _messageLabel.Text; }
+			set { _messageLabel.Text = value; }
 		}
 
 		public ProgressBarStyle Style
 		{
-			get { return this.progressBar.Style; }
-			set { this.progressBar.Style = value; }
+			get { return _progressBar.Style; }
+			set { _progressBar.Style = value; }
 		}
 
 		/// <summary>
@@ -80,17 +80,17 @@ namespace RalveTor.Windows.Forms
 		/// </summary>
 		public CancellationToken CancelToken
 		{
-			get { return this.cancelSource.Token; }
+			get { return _cancelSource.Token; }
 		}
 
 		public void SetDoWork(DoWorkEventHandler handler)
 		{
-			this.worker.DoWork += handler;
+			_worker.DoWork += handler;
 		}
 
 		public void SetProgressChanged(ProgressChangedEventHandler handler)
 		{
-			this.worker.ProgressChanged += handler;
+			_worker.ProgressChanged += handler;
 		}
 
 		/// <summary>
@@ -98,7 +98,7 @@ namespace RalveTor.Windows.Forms
 		/// </summary>
 		public void SetRunWorkerCompleted(RunWorkerCompletedEventHandler handler)
 		{
-			this.completed += handler;
+			_completed += handler;
 		}
 
 		/// <summary>
@@ -106,24 +106,24 @@ namespace RalveTor.Windows.Forms
 		/// </summary>
 		public void SetRate(int percent, string message)
 		{
-			this.progressBar.Value = percent.RoundingRange(this.progressBar.Minimum, this.progressBar.Maximum);
+			_progressBar.Value = percent.RoundingRange(_progressBar.Minimum, _progressBar.Maximum);
 			if (message != null)
 			{
-				this.messageLabel.Text = message;
+				_messageLabel.Text = message;
 			}
 		}
 
 		protected override void OnShown(EventArgs e)
 		{
 			base.OnShown(e);
-			this.running = true;
-			this.worker.RunWorkerAsync(this.Argument);
+			_running = true;
+			_worker.RunWorkerAsync(Argument);
 		}
 
 		protected override void OnFormClosing(FormClosingEventArgs e)
 		{
 			// The window stays until the work has ended.
-			if (this.running)
+			if (_running)
 			{
 				e.Cancel = true;
 			}
@@ -135,8 +135,8 @@ namespace RalveTor.Windows.Forms
 		{
 			if (disposing)
 			{
-				this.worker.Dispose();
-				this.cancelSource.Dispose();
+				_worker.Dispose();
+				_cancelSource.Dispose();
 			}
 
 			base.Dispose(disposing);
@@ -144,17 +144,17 @@ namespace RalveTor.Windows.Forms
 
 		private void Cancel()
 		{
-			this.cancelButton.Enabled = false;
-			this.worker.CancelAsync();
-			this.cancelSource.Cancel();
+			_cancelButton.Enabled = false;
+			_worker.CancelAsync();
+			_cancelSource.Cancel();
 		}
 
 		private void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			this.running = false;
-			if (this.completed != null)
+			_running = false;
+			if (_completed != null)
 			{
-				this.completed(sender, e);
+				_completed(sender, e);
 				return;
 			}
 
@@ -163,7 +163,7 @@ namespace RalveTor.Windows.Forms
 				Trace.WriteLine(e.Error);
 			}
 
-			this.DialogResult = e.Error != null ? DialogResult.Abort : e.Cancelled ? DialogResult.Cancel : DialogResult.OK;
+			DialogResult = e.Error != null ? DialogResult.Abort : e.Cancelled ? DialogResult.Cancel : DialogResult.OK;
 		}
 	}
 }
