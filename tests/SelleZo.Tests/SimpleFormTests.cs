@@ -9,10 +9,15 @@ namespace SelleZo.Tests
 {
 	public class SimpleFormTests
 	{
-		[Fact]
-		public void MainWindowOpensWithTheDeviceInItsTree()
+		/// <summary>Opens the window as Program.Main does, with or without the /FactoryMode switch.</summary>
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void MainWindowOpensWithTheDeviceInItsTree(bool factoryMode)
 		{
 			var info = Plugins.Get("LH1");
+			// The switch is read from this process's command line, so it is set as it reads it.
+			typeof(Program).GetProperty("FactoryMode").SetValue(null, factoryMode);
 			var dialogs = new List<string>();
 			var config = new SystemConfig();
 			using (var form = new SimpleForm(config, info))
@@ -43,6 +48,7 @@ namespace SelleZo.Tests
 				Application.Run(form);
 
 				Assert.Equal("LH1", root.Text);
+				Assert.Equal(factoryMode, root.Nodes.Cast<TreeNode>().Any(r => r.Tag.GetType().Name == "FactoryMode"));
 				Assert.IsAssignableFrom<IDevice>(root.Tag);
 				// The window talks over the engineering cable, the link the plug-ins create.
 				Assert.Equal(CommunicateType.Engineering, config.CommunicationType);

@@ -21,7 +21,7 @@ namespace SelleZo.Tests
 	{
 		private readonly string _path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 
-		private readonly StandIn _standIn = new StandIn(15, "LH1-WS", "40001=1", "40008=1", "40063=1", "40065=4", "40201=1234");
+		private readonly StandIn _standIn = new StandIn(15, "LH1-WS", "40001=1", "40008=1", "40063=1", "40065=4", "40201=1234", "30101=567");
 
 		private readonly WorkSpace _workSpace = new WorkSpace();
 
@@ -42,6 +42,11 @@ namespace SelleZo.Tests
 
 		public void Dispose()
 		{
+			// The queue runs in order: once this runs, no read is cut off by the close, whose
+			// abort would leave an error box open for the next test.
+			var drained = false;
+			_workSpace.AddQue(comm => drained = true);
+			WaitFor(() => drained);
 			_workSpace.Close();
 			_standIn.Dispose();
 		}
@@ -56,8 +61,11 @@ namespace SelleZo.Tests
 			return device;
 		}
 
-		/// <summary>Runs a job, closing the message boxes it shows, and returns their texts.</summary>
-		private static string Answered(Action job)
+		/// <summary>
+		/// Runs a job, answering the message boxes it shows (closing them when no answer is given),
+		/// and returns their texts.
+		/// </summary>
+		private static string Answered(Action job, DialogResult answer = DialogResult.None)
 		{
 			var texts = new StringBuilder();
 			using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
@@ -67,13 +75,18 @@ namespace SelleZo.Tests
 					foreach (var box in Application.OpenForms.Cast<Form>().Where(r => r.GetType().Name.Contains("MessageBox")).ToArray())
 					{
 						texts.AppendLine(string.Join(" ", box.Controls.Cast<Control>().Select(r => r.Text)) + box.Text);
-						box.Close();
+						if (answer == DialogResult.None) { box.Close(); } else { box.DialogResult = answer; }
 					}
 				};
 				timer.Start();
 				job();
 			}
 			return texts.ToString();
+		}
+
+		private static void Press(object control, string name)
+		{
+			control.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { null, EventArgs.Empty });
 		}
 
 		private static void WaitFor(Func<bool> condition)
@@ -116,7 +129,7 @@ namespace SelleZo.Tests
 				host.Show();
 				_workSpace.UpdateDeviceList();
 				_workSpace.UpdateNodes();
-				Action<string> press = name => typeof(WorkSpace).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_workSpace, new object[] { null, EventArgs.Empty });
+				Action<string> press = name => Press(_workSpace, name);
 				Func<string> order = () => string.Join(" ", _workSpace.Devices.Select(r => r.NodeName)) + " / " + string.Join(" ", _workSpace.Node.Nodes.Cast<TreeNode>().Select(r => r.Text));
 
 				// The first device is selected; Down moves it last, and there Down changes nothing.
@@ -128,6 +141,59 @@ namespace SelleZo.Tests
 				press("UpStripButton_Click");
 				press("UpStripButton_Click");
 				Assert.Equal("Boiler Oven / Boiler Oven", order());
+			}
+		}
+
+		[Fact]
+		public void AddGivesADeviceAtTheFreeAddressAndRemoveTakesItOff()
+		{
+			Join(_workSpace, 1, "Boiler");
+			using (var host = new Form())
+			{
+				host.Controls.Add(_workSpace);
+				host.Show();
+				_workSpace.UpdateDeviceList();
+				_workSpace.UpdateNodes();
+				Func<string> rows = () => string.Join(" ", _workSpace.Devices.Select(r => r.Address)) + " / " + _workSpace.Node.Nodes.Count;
+
+				// Address 1 is taken, so Add gives 2 and selects it; the read it offers is declined.
+				Answered(() => Press(_workSpace, "AddStripButton_Click"));
+				Assert.Equal("1 2 / 2", rows());
+
+				Answered(() => Press(_workSpace, "RemoveStripButton_Click"), DialogResult.OK);
+				Assert.Equal("1 / 1", rows());
+			}
+		}
+
+		[Fact]
+		public void AllWriteSendsTheEditedValueToTheController()
+		{
+			var device = Join(_workSpace, 1, "Boiler");
+			device.Collection[40201].SetValue(55.5);
+
+			Assert.Equal("", Answered(() => _workSpace.AllWriteDevice()));
+			Assert.Equal(555, _standIn.Controller[40201]);
+		}
+
+		[Fact]
+		public void MonitorShowsThePVAndRunReadyWritesTheConfirmedState()
+		{
+			var device = Join(_workSpace, 1, "Boiler");
+			using (var host = new Form())
+			{
+				host.Controls.Add((Control)device);
+				host.Show();
+				var grid = (C1.Win.C1FlexGrid.C1FlexGrid)((Control)device).Controls.Find("flexgrid", true).Single();
+
+				Press(device, "MonitorButton_Click");
+				WaitFor(() => grid.GetDataDisplay(1, 1) == "56.7");
+				Assert.Equal("56.7", grid.GetDataDisplay(1, 1));
+
+				// RUN (0) turns to READY (1) once the question is answered Yes.
+				Answered(() => Press(device, "RunReadyButton_Click"), DialogResult.Yes);
+				WaitFor(() => _standIn.Controller[49510] == 1);
+				Assert.Equal(1, _standIn.Controller[49510]);
+				Press(device, "MonitorButton_Click");
 			}
 		}
 
@@ -150,7 +216,7 @@ namespace SelleZo.Tests
 			var panel = device.Children.Single(r => r.GetType().Name == "SettingPanel");
 
 			// The panel's Read button hands its request to the device, which raises it to the workspace.
-			panel.GetType().GetMethod("ReadButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { null, EventArgs.Empty });
+			Press(panel, "ReadButton_Click");
 			WaitFor(() => device.Model == "LH1-WS");
 
 			Assert.Equal("LH1-WS", device.Model);
