@@ -84,6 +84,20 @@ namespace SelleZo.Tests
 			return texts.ToString();
 		}
 
+		/// <summary>
+		/// Shows the workspace with its list and tree filled; the list keeps its selection as on
+		/// screen only in a shown window.
+		/// </summary>
+		private Form ShownInAWindow()
+		{
+			var host = new Form();
+			host.Controls.Add(_workSpace);
+			host.Show();
+			_workSpace.UpdateDeviceList();
+			_workSpace.UpdateNodes();
+			return host;
+		}
+
 		private static void Press(object control, string name)
 		{
 			control.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { null, EventArgs.Empty });
@@ -122,24 +136,18 @@ namespace SelleZo.Tests
 		{
 			Join(_workSpace, 1, "Boiler");
 			Join(_workSpace, 2, "Oven");
-			// The list keeps its selection as on screen only in a shown window.
-			using (var host = new Form())
+			using (ShownInAWindow())
 			{
-				host.Controls.Add(_workSpace);
-				host.Show();
-				_workSpace.UpdateDeviceList();
-				_workSpace.UpdateNodes();
-				Action<string> press = name => Press(_workSpace, name);
 				Func<string> order = () => string.Join(" ", _workSpace.Devices.Select(r => r.NodeName)) + " / " + string.Join(" ", _workSpace.Node.Nodes.Cast<TreeNode>().Select(r => r.Text));
 
 				// The first device is selected; Down moves it last, and there Down changes nothing.
-				press("DownStripButton_Click");
-				press("DownStripButton_Click");
+				Press(_workSpace, "DownStripButton_Click");
+				Press(_workSpace, "DownStripButton_Click");
 				Assert.Equal("Oven Boiler / Oven Boiler", order());
 
 				// Boiler stays selected: Up brings it back first, and there Up changes nothing.
-				press("UpStripButton_Click");
-				press("UpStripButton_Click");
+				Press(_workSpace, "UpStripButton_Click");
+				Press(_workSpace, "UpStripButton_Click");
 				Assert.Equal("Boiler Oven / Boiler Oven", order());
 			}
 		}
@@ -148,12 +156,8 @@ namespace SelleZo.Tests
 		public void AddGivesADeviceAtTheFreeAddressAndRemoveTakesItOff()
 		{
 			Join(_workSpace, 1, "Boiler");
-			using (var host = new Form())
+			using (ShownInAWindow())
 			{
-				host.Controls.Add(_workSpace);
-				host.Show();
-				_workSpace.UpdateDeviceList();
-				_workSpace.UpdateNodes();
 				Func<string> rows = () => string.Join(" ", _workSpace.Devices.Select(r => r.Address)) + " / " + _workSpace.Node.Nodes.Count;
 
 				// Address 1 is taken, so Add gives 2 and selects it; the read it offers is declined.
