@@ -31,9 +31,10 @@ fi
 n=${n:-1}
 
 # The stand-in's registers start at 0; an LH1 holds its table's defaults where 0 is not a valid
-# value: input type 1 (K) at 40001, decimal place 40008, station number 40063, character 40065.
+# value: input type 1 (K) at 40001, range high 800.0 at 40005, decimal place 40008, H output
+# limiter 100.0 at 40210, station number 40063, character 40065.
 presets=
-[ "$series" = LH1 ] && presets="40001=1 40008=1 40063=1 40065=4"
+[ "$series" = LH1 ] && presets="40001=1 40005=8000 40008=1 40210=1000 40063=1 40065=4"
 env=$(bash "$root/stubs/standin.sh" start "$n" "${MODEL:-$series}" ${PRESETS:-$presets})
 trap 'bash "$root/stubs/standin.sh" stop "$n"' EXIT
 run=(env $env mono SelleZo.exe "${args[@]}")
