@@ -48,7 +48,7 @@ namespace RalveTor.Communicator.Properties
 
                 // there is an item with the display label inside the resource
                 // return the enum value
-                if (rm.GetString(key).Equals(text, StringComparison.CurrentCultureIgnoreCase))
+                if (string.Equals(rm.GetString(key), text, StringComparison.CurrentCultureIgnoreCase))
                 {
                     return v;
                 }

@@ -33,15 +33,15 @@ namespace RalveTor.Communicator.Properties
 
         public static string GetString(string nameSpace, string className, string name)
         {
-            // The className argument is loaded as an assembly name and is also joined straight to
-            // nameSpace with no dot.
-            var assembly = System.Reflection.Assembly.Load(className);
+            // get stack frame of the caller; the namespace is looked up in the caller's assembly
+            var frame = new System.Diagnostics.StackFrame(1);
+            var assembly = frame.GetMethod().ReflectedType.Assembly;
 
             var type = assembly.GetTypes().FirstOrDefault(r => r.Namespace == nameSpace);
 
             if (type != null)
             {
-                var resMgr = new ResourceManager(nameSpace + className, type.Assembly);
+                var resMgr = new ResourceManager(nameSpace + "." + className + ".Resources", type.Assembly);
                 return resMgr.GetString(name);
             }
             return name;
@@ -69,13 +69,15 @@ namespace RalveTor.Communicator.Properties
 
         public static ResourceManager GetManager(string nameSpace, string className)
         {
-            var assembly = System.Reflection.Assembly.Load(className);
+            // get stack frame of the caller; the namespace is looked up in the caller's assembly
+            var frame = new System.Diagnostics.StackFrame(1);
+            var assembly = frame.GetMethod().ReflectedType.Assembly;
 
             var type = assembly.GetTypes().FirstOrDefault(r => r.Namespace == nameSpace);
 
             if (type != null)
             {
-                var resMgr = new ResourceManager(nameSpace + className, type.Assembly);
+                var resMgr = new ResourceManager(nameSpace + "." + className + ".Resources", type.Assembly);
                 return resMgr;
             }
             return null;
