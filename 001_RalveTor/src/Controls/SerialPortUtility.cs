@@ -56,9 +56,9 @@ namespace RalveTor.Controls
 					{
 						var caption = (string)collect["Caption"];
 
-						// Contains is a substring test, so "COM1" also matches a caption holding
-						// "COM10"; the last matching entry wins.
-						if (caption.Contains(port))
+						// The caption holds the port name in parentheses, e.g. "USB Serial Port (COM1)",
+						// so matching "(COM1)" keeps COM1 from taking COM10's entry; the last match wins.
+						if (caption.Contains("(" + port + ")"))
 						{ info.Description = (string)collect["Description"]; }
 					}
 
@@ -98,7 +98,7 @@ namespace RalveTor.Controls
 			using (ManagementObjectSearcher ObjCn = new ManagementObjectSearcher("SELECT * FROM Win32_PnPEntity WHERE Caption Like '%(COM%'"))
 			{
 				// ポート情報を取得
-				var collection = ObjCn.Get();
+				using var collection = ObjCn.Get();
 				foreach (string port in portNames)
 				{
 					// ポート名称と識別名を合わせて表示させる
