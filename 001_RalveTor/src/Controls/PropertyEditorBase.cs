@@ -63,11 +63,13 @@ namespace RalveTor.Controls
 						var escapePressed = false;
 
 						// ESCキーが押下されてたら、初期値を戻す
-						control.PreviewKeyDown += (sender, e) =>
+						// Removed again once the drop-down closes, as an editor may return the same control each time.
+						PreviewKeyDownEventHandler escapeHandler = (sender, e) =>
 						{
 							if (e.KeyCode == Keys.Escape)
 							{ escapePressed = true; }
 						};
+						control.PreviewKeyDown += escapeHandler;
 
 						// コントロールの初期値を設定
 						SetValue(property, value);
@@ -77,6 +79,7 @@ namespace RalveTor.Controls
 						{ EditorService.ShowDialog(control as Form); }
 						else
 						{ EditorService.DropDownControl(control); }
+						control.PreviewKeyDown -= escapeHandler;
 
 						// 編集値を返却
 						if (escapePressed)
