@@ -116,13 +116,13 @@ namespace ZensaTor.Win.C1FlexGrid
 		/// <param name="e">イベント データが格納されている KeyEventArgs</param>
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
-			// The base handler runs first, but e.Handled is never checked afterwards, so KeyDown
-			// subscribers cannot stop the clear.
+			// The base handler runs first, so a KeyDown subscriber that marks the key handled
+			// stops the clear.
 			base.OnKeyDown(e);
 
 			// KeyData includes modifier keys, so only a bare Delete clears cells; Shift+Delete or
 			// Ctrl+Delete does not.
-			if (this.AllowCellDelete && e.KeyData == Keys.Delete)
+			if (this.AllowCellDelete && !e.Handled && e.KeyData == Keys.Delete)
 			{
 				this.Selection.Clear(ClearFlags.Content);
 				this.Selection.Normalize();
