@@ -84,9 +84,7 @@ namespace RalveTor.Communicator
 		/// <returns></returns>
 		public override int GetHashCode()
 		{
-			// The hash comes from the base object while Equals compares settings, so two equal
-			// instances can differ in hash.
-			return base.GetHashCode();
+			return HostName == null ? 0 : HostName.GetHashCode();
 		}
 
 		/// <summary>
@@ -99,14 +97,12 @@ namespace RalveTor.Communicator
 		/// </returns>
 		public bool Equals(Ethernet comm)
 		{
-			// Protocol is compared by reference, so two identical protocol instances still count
-			// as different settings.
 			if (comm != null)
 				return HostName == comm.HostName && 
 						  PortNo == comm.PortNo && 
 						  Timeout == comm.Timeout && 
 						  RetryCount == comm.RetryCount && 
-						  Protocol == comm.Protocol;
+						  Equals(Protocol, comm.Protocol);
 			return base.Equals(comm);
 		}
 

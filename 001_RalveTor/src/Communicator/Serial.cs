@@ -107,7 +107,7 @@ namespace RalveTor.Communicator
 		/// <returns></returns>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return PortName == null ? 0 : PortName.GetHashCode();
 		}
 
 		/// <summary>
@@ -129,7 +129,7 @@ namespace RalveTor.Communicator
 					StopBits == comm.StopBits &&
 					Timeout == comm.Timeout &&
 					RetryCount == comm.RetryCount &&
-					Protocol == comm.Protocol;
+					Equals(Protocol, comm.Protocol);
 			}
 			else
 			{
