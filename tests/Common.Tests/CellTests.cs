@@ -83,6 +83,81 @@ namespace Common.Tests
 			}
 		}
 
+		[Fact]
+		public void BinaryCellOfTwoRegistersShowsTheLowerAddressAsTheHighWordAndStoresTypedOrPastedHexTheSameWay()
+		{
+			var collection = new ParameterCollection();
+			collection.Initialize(new[]
+			{
+				new ParameterRecord { ReferenceCode = 40100, DataName = "Mask" },
+				new ParameterRecord { ReferenceCode = 40101, AllowValidate = true, Maximum = 0x7FFF, DataName = "Mask" },
+			});
+			var high = collection[40100];
+			var low = collection[40101];
+			high.SetData(new byte[] { 0x34, 0x12 });
+			low.SetData(new byte[] { 0x78, 0x56 });
+
+			using (var form = new Form())
+			{
+				var editor = new ParameterBinaryCellEditor();
+				var grid = ShowGrid(form, editor);
+				var cell = new ParameterBinaryCell(grid, 1, 1) { ReferenceCode = 40100, Count = 2 };
+				cell.SetParameterRecord(collection);
+				grid[1, 1] = cell;
+				Assert.Equal("0x12345678", grid.GetDataDisplay(1, 1));
+
+				// Confirming the text shown stores the registers as they were.
+				grid.Press(Keys.F2);
+				Assert.Equal("12345678", editor.Text);
+				grid.PressInEditor(Keys.Enter);
+				Assert.Equal(new byte[] { 0x34, 0x12 }, high.Data);
+				Assert.Equal(new byte[] { 0x78, 0x56 }, low.Data);
+
+				// 0x8000 in 40101 is above its 0x7FFF: Enter, and leaving the cell on the same
+				// value typed short, bring up its error box and keep the edit open.
+				grid.Press(Keys.F2);
+				editor.Text = "00018000";
+				Assert.Equal("Mask", ErrorBoxCaption(form, () => grid.PressInEditor(Keys.Enter)));
+				Assert.True(editor.Visible);
+				editor.Text = "8000";
+				Assert.Equal("Mask", ErrorBoxCaption(form, () => grid.Press(Keys.F2)));
+				Assert.True(editor.Visible);
+				grid.PressInEditor(Keys.Escape);
+				Assert.Equal(new byte[] { 0x78, 0x56 }, low.Data);
+
+				// Pasted text reads as the cell shows it; short text is the low end of the value.
+				cell.FromString("0x0ABC5432");
+				Assert.Equal("0x0ABC5432", cell.ToString());
+				cell.FromString("7F");
+				Assert.Equal("0x0000007F", cell.ToString());
+
+				// Converters see Data as one little-endian value, and what one gives back is stored so.
+				cell.ToStringConverter = (c, data) => System.BitConverter.ToUInt32(data, 0).ToString();
+				cell.FromStringConverter = (c, text) => System.BitConverter.GetBytes(uint.Parse(text));
+				cell.FromString("305419896");
+				Assert.Equal("305419896", cell.ToString());
+				Assert.Equal(new byte[] { 0x34, 0x12 }, high.Data);
+			}
+		}
+
+		/// <summary>
+		/// Shows on the form a grid of one fixed and one editable cell, edited with the editor.
+		/// </summary>
+		private static KeyedGrid ShowGrid(Form form, Control editor)
+		{
+			var grid = new KeyedGrid { Dock = DockStyle.Fill };
+			form.Controls.Add(grid);
+			grid.Cols.Count = 2;
+			grid.Cols.Fixed = 1;
+			grid.Rows.Count = 2;
+			grid.Rows.Fixed = 1;
+			grid.Cols[1].Editor = editor;
+			form.Show();
+			grid.Focus();
+			Application.DoEvents();
+			return grid;
+		}
+
 		/// <summary>
 		/// Runs the action, closing the message box it brings up; the box's caption, or null when none came.
 		/// </summary>

@@ -49,10 +49,9 @@ namespace Common.Parameter
             get { return Parameters.OrderByDescending(r => r.ReferenceCode).SelectMany(r => r.Data).ToArray(); }
             set
             {
-                // Incoming bytes are taken two per register in ascending address order, which is
-                // the reverse of the order the getter builds. Fewer than two bytes per register
-                // makes ElementAt throw.
-                var sources = value.Chunk(2);
+                // Incoming bytes are laid out as the getter builds them, so the last two go to
+                // the lowest address. Fewer than two bytes per register makes ElementAt throw.
+                var sources = value.Chunk(2).Reverse();
                 int index = 0;
                 // Addresses with no matching record are skipped without using up a chunk, so the
                 // remaining chunks move down to the next record found.
@@ -289,9 +288,9 @@ namespace Common.Parameter
 
             try
             {
-                // Prefixes are removed and the text is padded on the right to four hex digits per
-                // register. For Count 2, "12" becomes "12000000".
-                string data = text.Replace("0x", string.Empty).Replace("&h", string.Empty).PadRight(Count * 4, '0');
+                // Prefixes are removed and the text is padded on the left to four hex digits per
+                // register. For Count 2, "12" becomes "00000012".
+                string data = text.Replace("0x", string.Empty).Replace("&h", string.Empty).PadLeft(Count * 4, '0');
                 var buffer = new byte[0];
                 // Only counts of 1, 2 and 4 are converted; for any other count the buffer stays
                 // empty.
@@ -315,13 +314,13 @@ namespace Common.Parameter
                 {
                     var source = UInt64.Parse(data, System.Globalization.NumberStyles.AllowHexSpecifier);
                     this.Parameter.Validate((double)source);
-                    // BitConverter uses machine byte order, so the low word of the value goes to
-                    // the lowest address.
+                    // BitConverter uses machine byte order, the layout Data has, so the high word
+                    // of the value goes to the lowest address, as ToString shows it.
                     buffer = BitConverter.GetBytes(source);
                     this.Parameter.Data = buffer;
                 }
 
-                var sources = buffer.Chunk(2);
+                var sources = buffer.Chunk(2).Reverse();
                 int index = 0;
                 for (int addr = ReferenceCode; addr < ReferenceCode + Count; addr++)
                 {

@@ -54,8 +54,8 @@ namespace Common.Parameter
                 _cell.Grid?.BeginUpdate();
                 try
                 {
-                    // Left padding keeps the typed digits as the low end of the value, which
-                    // differs from the right padding used in validation.
+                    // Left padding keeps the typed digits as the low end of the value, as
+                    // validation does.
                     var text = this.Text.PadLeft(_cell.Count * 4, '0');
                     var text_list = new List<byte>();
                     for (int i = 0; i < text.Length; i += 2)
@@ -63,9 +63,9 @@ namespace Common.Parameter
                         text_list.Add(Convert.ToByte(text.Substring(i, 2), 16));
                     }
 
-                    // Each pair of bytes is swapped so that each register stores its low byte
-                    // first, matching the layout Data expects.
-                    _cell.Data = text_list.Chunk(2).SelectMany(r => r.Reverse()).ToArray();
+                    // The bytes are reversed as a whole, the reverse of the text shown, which is
+                    // the layout Data expects: each register low byte first, the highest first.
+                    _cell.Data = text_list.Chunk(2).Reverse().SelectMany(r => r.Reverse()).ToArray();
                 }
                 catch
                 {
@@ -99,8 +99,7 @@ namespace Common.Parameter
             var result = new Keys[] { Keys.Return, Keys.Enter, Keys.Tab };
             if (result.Contains(e.KeyData))
             {
-                // Enter and Tab skip the validity check, because C1EditorValueIsValid validates
-                // only in Round mode.
+                // Enter and Tab are checked by C1EditorValueIsValid as leaving the cell is.
                 _mode = ConfirmMode.Enter;
                 return true;
             }
@@ -122,14 +121,14 @@ namespace Common.Parameter
             if (_cell == null)
                 return true;
 
-            if (_mode != ConfirmMode.Round)
+            // Enter and Round (the editor losing focus) are range-checked; Escape cancels unchecked.
+            if (_mode == ConfirmMode.Escape)
                 return true;
 
             try
             {
-                // Validation pads on the right, so short input is checked as a different value
-                // than the one stored.
-                var text = this.Text.PadRight(_cell.Count * 4, '0');
+                // Padded on the left as when stored, so short input is checked as the value stored.
+                var text = this.Text.PadLeft(_cell.Count * 4, '0');
 
                 var text_list = new List<byte>();
                 for (int i = 0; i < text.Length; i += 2)
