@@ -84,6 +84,33 @@ namespace Common.Tests
 		}
 
 		[Fact]
+		public void NumericCellOfTwoWordsShowsAndStoresTheWholeValueWithTheHighWordAtTheLowerAddress()
+		{
+			var collection = new ParameterCollection();
+			collection.Initialize(new[] { 40100, 40101 }.Select(code => new ParameterRecord { ReferenceCode = code, DecimalPlace = 2, Maximum = 100000 }));
+			collection[40100].SetData(new byte[] { 0x01, 0x00 });
+
+			using (var form = new Form())
+			{
+				var editor = new ParameterNumericTextCellEditor();
+				var grid = ShowGrid(form, editor);
+				var cell = new ParameterNumericTextCell(grid, 1, 1) { ReferenceCode = 40100, Count = 2 };
+				cell.SetParameterRecord(collection);
+				grid[1, 1] = cell;
+
+				Assert.Equal("655.36", grid.GetDataDisplay(1, 1));
+
+				// 1024.1 is 102410 hundredths, 0x0001900A; times 100 it comes out just below as a double.
+				grid.Press(Keys.F2);
+				editor.Text = "1024.1";
+				grid.PressInEditor(Keys.Enter);
+				Assert.Equal("1024.10", grid.GetDataDisplay(1, 1));
+				Assert.Equal(new byte[] { 0x01, 0x00 }, collection[40100].Data);
+				Assert.Equal(new byte[] { 0x0A, 0x90 }, collection[40101].Data);
+			}
+		}
+
+		[Fact]
 		public void BinaryCellOfTwoRegistersShowsTheLowerAddressAsTheHighWordAndStoresTypedOrPastedHexTheSameWay()
 		{
 			var collection = new ParameterCollection();

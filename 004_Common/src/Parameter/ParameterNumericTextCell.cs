@@ -75,7 +75,7 @@ namespace Common.Parameter
         public double Value
         {
             // With one word the record converts its own value; with more, the words are joined
-            // highest address first, so the word at ReferenceCode ends up in the low-order bytes.
+            // highest address first, so the word at ReferenceCode ends up in the high-order bytes.
             get
             {
                 if (Count == 1)
@@ -84,7 +84,7 @@ namespace Common.Parameter
                 }
 
                 // Example: two words, ReferenceCode 100 holds 0x0001 and 101 holds 0x0002, giving
-                // 0x00020001 before scaling by DecimalPlace.
+                // 0x00010002 before scaling by DecimalPlace.
                 var source = Parameters
                     .OrderByDescending(r => r.ReferenceCode)
                     .SelectMany(r => r.Data);
@@ -113,9 +113,9 @@ namespace Common.Parameter
 
                 if (IsSingle == false)
                 {
-                    // The cast truncates toward zero, so 1.239 with DecimalPlace 2 is stored as
-                    // 123; values beyond the int range do not fit the two words.
-                    data = BitConverter.GetBytes((int)(value * Math.Pow(10, Parameter.DecimalPlace))).Reverse().ToArray();
+                    // Rounded to the nearest step as the record does, so 1.239 with DecimalPlace 2
+                    // is stored as 124; values beyond the int range do not fit the two words.
+                    data = BitConverter.GetBytes((int)Math.Round(value * Math.Pow(10, Parameter.DecimalPlace), MidpointRounding.AwayFromZero)).Reverse().ToArray();
                 }
                 else
                 {
@@ -677,7 +677,8 @@ namespace Common.Parameter
                             format = string.Format("F{0}", this.Parameter.DecimalPlace);
                         }
 
-                        return param.ToString(format);
+                        // A record holds one word; more words are shown as their joined value.
+                        return this.Count == 1 ? param.ToString(format) : this.Value.ToString(format);
                     }
                 }
             }
