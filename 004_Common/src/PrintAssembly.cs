@@ -223,6 +223,9 @@ namespace Common
             Document = null;
             _font?.Dispose();
             _font = null;
+            // Once disposed, the finalizer must not dispose the shared font again while a later
+            // instance draws with it.
+            GC.SuppressFinalize(this);
         }
     }
 }
