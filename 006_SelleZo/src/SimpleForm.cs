@@ -193,6 +193,8 @@ namespace SelleZo
                 {
                     if (File.Exists(arg) && Path.GetExtension(arg) == this._info.Extension)
                     {
+                        // Asks to save the current parameters first, as Open and a drop do.
+                        this.Confirm();
                         this.LoadTo(arg);
                         return;
                     }
@@ -865,7 +867,7 @@ namespace SelleZo
                     newControl.Dock = DockStyle.Fill;
                 }
 
-                ((IParameterPanel)newNode)?.Start();
+                (newNode as IParameterPanel)?.Start();
                 // Navigates to the help file with the node's HelpTag as the anchor, for example
                 // "help.htm#tag".
                 this.webBrowser.Navigate(DirectoryHierarchy.GetHelpFilePath(this._info.HelpFileName) + "#" + newNode.HelpTag);
@@ -959,7 +961,7 @@ namespace SelleZo
             Trace.WriteLine(ex);
 
             // 關閉節點
-            ((IParameterPanel)(this.treeView.SelectedNode?.Tag as INode))?.Stop();
+            (this.treeView.SelectedNode?.Tag as IParameterPanel)?.Stop();
 
             // The selected node's panel is stopped before the error is shown.
             MessageBox.Show(this, ex.Message, Resources.General_ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
