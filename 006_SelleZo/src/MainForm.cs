@@ -1501,10 +1501,28 @@ namespace SelleZo
         private void MainForm_DragDrop(object sender, DragEventArgs e)
         {
             string[] filenames = (string[])e.Data.GetData(DataFormats.FileDrop, false);
-            // The same conditions are checked again before loading the dropped file.
-            if (filenames.Length == 1 && Path.GetExtension(filenames[0]) == Resources.WorkSpace_Extension)
+            try
             {
-                LoadWorkSpace(filenames[0]);
+                // The same conditions are checked again before loading the dropped file.
+                if (filenames.Length == 1 && Path.GetExtension(filenames[0]) == Resources.WorkSpace_Extension)
+                {
+                    LoadWorkSpace(filenames[0]);
+                }
+            }
+            catch (TaskCanceledException)
+            {
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Trace.WriteLine(ex);
+
+                MessageBox.Show(
+                    this,
+                    ex.Message,
+                    Resources.General_ProductName,
+                    MessageBoxButtons.OK,
+                    MessageBoxIcon.Error
+                );
             }
         }
 

@@ -457,7 +457,7 @@ namespace SelleZo
 							}
 							var message = string.Format(format, dev.Address, dev.Model);
 
-							backWorker.ReportProgress((int)Math.Round(progress / argument.Count() * 100.0), message);
+							backWorker.ReportProgress((int)Math.Round(progress++ / argument.Count() * 100.0), message);
 
 							Devices.Add(dev);
 						}
@@ -570,7 +570,7 @@ namespace SelleZo
 							foreach (var dev in argument)
 							{
 								var message = string.Format(Resources.Progress_Reading, dev.Address, dev.Model);
-								backWorker.ReportProgress((int)Math.Round(progress / argument.Count() * 100.0), message);
+								backWorker.ReportProgress((int)Math.Round(progress++ / argument.Count() * 100.0), message);
 
 								// Reset before queuing, so a Set left over from the previous
 								// device cannot release the wait early.
@@ -680,7 +680,7 @@ namespace SelleZo
 							foreach (var dev in argument)
 							{
 								var message = string.Format(Resources.Progress_Writing, dev.Address, dev.Model);
-								backWorker.ReportProgress((int)Math.Round(progress / argument.Count() * 100.0), message);
+								backWorker.ReportProgress((int)Math.Round(progress++ / argument.Count() * 100.0), message);
 
 								// Reset before queuing, so a Set left over from the previous
 								// device cannot release the wait early.
@@ -934,8 +934,8 @@ namespace SelleZo
 
 				var result = waitDialog.ShowDialog(this);
 
-				// Leaves the list view and tree as they were when nothing was found.
-				if (!Devices.Any()) { return; }
+				// When nothing was found, the list view and tree are emptied along with Devices.
+				if (!Devices.Any()) { this.devicesListView.Items.Clear(); this.UpdateNodes(); return; }
 
 				foreach (var v in this.Devices)
 				{
@@ -982,8 +982,8 @@ namespace SelleZo
 		}
 
 		/// <summary>
-		/// Any failure is only traced. If DBManager.LoadFrom itself fails, a fresh empty workspace
-		/// comes back; if a later step fails, the partly loaded workspace is returned.
+		/// A failure is thrown as a read error with the original error inside, as SaveTo does, so
+		/// the caller keeps the workspace it has open.
 		/// </summary>
 		public static WorkSpace LoadFrom(string path)
 		{
@@ -1003,7 +1003,7 @@ namespace SelleZo
 			}
 			catch (Exception e)
 			{
-				System.Diagnostics.Trace.WriteLine(new InvalidOperationException(Resources.FileIO_ReadError, e));
+				throw new InvalidOperationException(Resources.FileIO_ReadError, e);
 			}
 
 			return workspace ?? new WorkSpace();

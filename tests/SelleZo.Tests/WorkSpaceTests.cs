@@ -170,6 +170,23 @@ namespace SelleZo.Tests
 		}
 
 		[Fact]
+		public void SearchAndReadThatFindsNoDeviceEmptiesTheListAndTheTreeWithTheDevices()
+		{
+			Join(_workSpace, 1, "Boiler");
+			Join(_workSpace, 2, "Oven");
+			using (ShownInAWindow())
+			{
+				// The controller stops answering, so the probe at address 1 finds nothing.
+				_standIn.Controller.Dispose();
+				Answered(() => _workSpace.SearchAndRead());
+
+				Assert.Empty(_workSpace.Devices);
+				Assert.Empty(((ListView)_workSpace.Controls.Find("devicesListView", true).Single()).Items);
+				Assert.Empty(_workSpace.Node.Nodes);
+			}
+		}
+
+		[Fact]
 		public void AllWriteSendsTheEditedValueToTheController()
 		{
 			var device = Join(_workSpace, 1, "Boiler");
