@@ -394,6 +394,8 @@ namespace SelleZo.Data
             {
                 foreach (var pr in records)
                 {
+                    // The command is reused, so the previous record's parameter is cleared first.
+                    command.Parameters.Clear();
                     command.CommandText = string.Format("INSERT INTO ParameterTable (ReferenceCode, Data, DeviceNo) VALUES ({0},@data,{1});",
                         pr.ReferenceCode, dev.Address);
                     command.Parameters.Add("data", System.Data.DbType.Binary);
