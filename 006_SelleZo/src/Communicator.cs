@@ -163,15 +163,15 @@ namespace SelleZo
 					try
 					{
 						// The old connection is closed and disposed before the replacement is
-						// created, and the flag is cleared after, so a request made during
-						// creation can be lost.
+						// created. The flag is cleared first, so a request made during creation
+						// makes the next pass create the connection again.
 						if (true == this._rebootConnect)
 						{
+							this._rebootConnect = false;
 							if (comm != null) comm.Close();
 							if (comm != null) comm.Dispose();
 
 							comm = this.CreateComm();
-							this._rebootConnect = false;
 						}
 
 						// With no device the loop keeps polling, and a later reconnect can pick up

@@ -218,9 +218,10 @@ namespace SelleZo
 			}
 			catch (Exception ex)
 			{
-				// Connection failures are only logged; the second launch still exits because
+				// A connection failure is logged and shown; the second launch still exits because
 				// another instance holds the mutex.
 				Trace.WriteLine(ex);
+				MessageBox.Show(ex.Message, Resources.General_ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 
 			return true;
