@@ -156,14 +156,16 @@ namespace LH7Device
 
 		public void Clear()
 		{
-			// Child panels are closed and disposed here. The collection is dropped too, so the
-			// next Setup or InitializeCollection builds a new one.
+			// Child panels are closed and disposed here, and their tree nodes leave the device
+			// node. The collection is dropped too, so the next Setup or InitializeCollection builds
+			// a new one.
 			foreach (var node in this.Children)
 			{
 				(node as IParameterPanel)?.Close();
 				(node as UserControl)?.Dispose();
 			}
 			this.Children.Clear();
+			this.Node.Nodes.Clear();
 			this.Collection = null;
 		}
 
@@ -203,8 +205,15 @@ namespace LH7Device
 				}
 				else
 				{
+					// The removed panel is closed and disposed, and its tree node leaves the tree.
 					var node = this.Children.FirstOrDefault(r => r is FactoryMode);
-					if (node != null) this.Children.Remove(node);
+					if (node != null)
+					{
+						this.Children.Remove(node);
+						this.Node.Nodes.Remove(node.Node);
+						(node as IParameterPanel)?.Close();
+						(node as UserControl)?.Dispose();
+					}
 				}
 
 				foreach (var node in this.Children)

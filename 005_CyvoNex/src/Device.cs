@@ -187,8 +187,9 @@ namespace CyvoNex
 
         public void Clear()
         {
-            // Children are closed and disposed before the list and collection are dropped.
-            // Collection set to null makes the next Setup rebuild every parameter rule.
+            // Children are closed and disposed before the list, their tree nodes and the
+            // collection are dropped. Collection set to null makes the next Setup rebuild every
+            // parameter rule.
             foreach (var node in this.Children)
             {
                 (node as IParameterPanel)?.Close();
@@ -196,6 +197,7 @@ namespace CyvoNex
             }
 
             this.Children.Clear();
+            this.Node.Nodes.Clear();
             this.Collection = null;
         }
 
@@ -243,9 +245,13 @@ namespace CyvoNex
                 {
                     var fc = this.Children.FirstOrDefault(r => r is FactoryMode);
 
+                    // The removed child is closed and disposed, and its tree node leaves the tree.
                     if (fc != null)
                     {
                         this.Children.Remove(fc);
+                        this.Node.Nodes.Remove(fc.Node);
+                        (fc as IParameterPanel)?.Close();
+                        (fc as UserControl)?.Dispose();
                     }
                 }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Common;
 using Common.Device;
 using CyvoNex.Engineer;
@@ -83,6 +84,24 @@ namespace CyvoNex.Tests
 			Assert.Equal(123, _standIn.Controller[40206]);
 			Assert.False(device.Collection[40201].IsEdited);
 			Assert.Equal(55.5, device.Collection[40201].Value);
+		}
+
+		[Fact]
+		public void SetupLeavesOnlyTheCurrentNodesInTheTree()
+		{
+			var device = NewDevice();
+			var factory = device.Children.OfType<FactoryMode>().Single();
+
+			// Factory mode switched off: its node leaves the tree and its panel is disposed.
+			device.FactoryMode = false;
+			device.Setup();
+			Assert.True(factory.IsDisposed);
+			Assert.Equal(device.Children.Select(r => r.Node), device.Node.Nodes.Cast<TreeNode>());
+
+			// Cleared and set up again: only the new children's nodes are under the device.
+			device.Clear();
+			device.Setup();
+			Assert.Equal(device.Children.Select(r => r.Node), device.Node.Nodes.Cast<TreeNode>());
 		}
 
 		[Fact]

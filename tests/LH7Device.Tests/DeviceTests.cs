@@ -83,6 +83,24 @@ namespace LH7Device.Tests
 		}
 
 		[Fact]
+		public void SetupLeavesOnlyTheCurrentPanelsInTheTree()
+		{
+			var device = CreateDevice(true);
+			var factory = device.Children.OfType<FactoryMode>().Single();
+
+			// Factory mode switched off: its panel leaves the tree and is disposed.
+			device.FactoryMode = false;
+			device.Setup();
+			Assert.True(factory.IsDisposed);
+			Assert.Equal(device.Children.Select(r => r.Node), device.Node.Nodes.Cast<TreeNode>());
+
+			// Cleared and set up again: only the new panels' nodes are under the device.
+			device.Clear();
+			device.Setup();
+			Assert.Equal(device.Children.Select(r => r.Node), device.Node.Nodes.Cast<TreeNode>());
+		}
+
+		[Fact]
 		public void SettingPanelWritesOnlyTheEditedValues()
 		{
 			using (var standIn = new StandIn(Port, "LH7-0123", "40003=2,3"))
