@@ -812,33 +812,37 @@ namespace LH7Device
 
         /// <summary>
         /// Returns false only when the user cancels a mismatch prompt. A model mismatch that the
-        /// user accepts still goes on to the address check.
+        /// user accepts returns true without the address check. The prompt is shown on the
+        /// panel's UI thread, or on the calling thread when the panel needs no Invoke or is not a
+        /// control.
         /// </summary>
         public bool ValidateDevice(ICommunication comm, int slave, string model, IParameterPanel panel)
         {
             var control = panel as Control;
+            // A control whose handle is not yet created owns no prompt: asking for its handle
+            // would create it on the calling thread, which may be the communication thread.
+            var owner = (control != null && control.IsHandleCreated) ? control : null;
 
             try
             {
                 if (!ValidateModel(comm, slave, model))
                 {
-                    if (control != null && control.InvokeRequired)
+                    Func<bool> confirm = () =>
                     {
-                        return (bool)control.Invoke((Func<bool>)(() =>
-                        {
-                            var result = MessageBox.Show(control, Properties.Resources.Confirm_MismatchModel, ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
-                            return result == DialogResult.OK;
-                        }));
-                    }
+                        var result = MessageBox.Show(owner, Properties.Resources.Confirm_MismatchModel, ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
+                        return result == DialogResult.OK;
+                    };
+                    return (control != null && control.InvokeRequired) ? (bool)control.Invoke(confirm) : confirm();
                 }
 
                 if (!ValidateAddress(comm, slave))
                 {
-                    return (bool)control.Invoke((Func<bool>)(() =>
+                    Func<bool> confirm = () =>
                     {
-                        var result = MessageBox.Show(control, Properties.Resources.Confirm_MismatchAddress, ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
+                        var result = MessageBox.Show(owner, Properties.Resources.Confirm_MismatchAddress, ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
                         return result == DialogResult.OK;
-                    }));
+                    };
+                    return (control != null && control.InvokeRequired) ? (bool)control.Invoke(confirm) : confirm();
                 }
 
                 return true;

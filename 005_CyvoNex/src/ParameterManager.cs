@@ -786,32 +786,35 @@ namespace CyvoNex
 
         /// <summary>
         /// Checks the model first, then the unit address. The operator's OK or Cancel on a mismatch
-        /// decides the result. Parameters is cleared afterwards in every case, because these reads
-        /// add entries to it.
+        /// decides the result; the prompt is shown on the panel's UI thread, or on the calling
+        /// thread when the panel needs no Invoke or is not a control. Parameters is cleared
+        /// afterwards in every case, because these reads add entries to it.
         /// </summary>
         public bool ValidateDevice(RalveTor.Communicator.ICommunication comm, int slave, string model, IParameterPanel panel)
         {
             var control = panel as Control;
+            // A control whose handle is not yet created owns no prompt: asking for its handle
+            // would create it on the calling thread, which may be the communication thread.
+            var owner = (control != null && control.IsHandleCreated) ? control : null;
 
             try
             {
                 if (!ValidateModel(comm, slave, model))
                 {
-                    if (control != null && control.InvokeRequired)
+                    var confirm = new Func<bool>(() =>
                     {
-                        return (bool)control.Invoke(new Func<bool>(() =>
-                        {
-                            return MessageBox.Show(control, Resources.Confirm_MismatchModel, ProductName,  MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK;
-                        }));
-                    }
+                        return MessageBox.Show(owner, Resources.Confirm_MismatchModel, ProductName,  MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK;
+                    });
+                    return (control != null && control.InvokeRequired) ? (bool)control.Invoke(confirm) : confirm();
                 }
 
                 if (!ValidateAddress(comm, slave))
                 {
-                    return (bool)control.Invoke(new Func<bool>(() =>
+                    var confirm = new Func<bool>(() =>
                     {
-                        return MessageBox.Show(control, Resources.Confirm_MismatchAddress, ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK;
-                    }));
+                        return MessageBox.Show(owner, Resources.Confirm_MismatchAddress, ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK;
+                    });
+                    return (control != null && control.InvokeRequired) ? (bool)control.Invoke(confirm) : confirm();
                 }
 
                 return true;

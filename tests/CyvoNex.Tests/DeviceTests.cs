@@ -86,6 +86,38 @@ namespace CyvoNex.Tests
 			Assert.Equal(55.5, device.Collection[40201].Value);
 		}
 
+		/// <summary>
+		/// Runs the job on this thread while a timer closes each message box it shows, which
+		/// answers Cancel, and returns how many were closed.
+		/// </summary>
+		private static int CancelPrompts(Action job)
+		{
+			var closed = 0;
+			using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+			{
+				timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().ToList().ForEach(r => { r.Close(); closed++; });
+				timer.Start();
+				job();
+			}
+			return closed;
+		}
+
+		[Fact]
+		public void WriteAllAsksBeforeWritingToAnotherModelOrStation()
+		{
+			// Called on the UI thread, as a panel's own job would be: the prompt is shown and its
+			// Cancel writes nothing.
+			var device = NewDevice();
+			device.Model = "LH1-OTHER";
+			device.Collection[40201].SetValue(55.5);
+			Assert.Equal(1, CancelPrompts(() => device.WriteAll(_comm)));
+			Assert.Equal(1234, _standIn.Controller[40201]);
+
+			// The unit address differs, with no panel to show the prompt on.
+			_standIn.Controller[40063] = 2;
+			Assert.Equal(1, CancelPrompts(() => Assert.False(new ParameterManager().ValidateDevice(_comm, 1, "LH1-TEST", null))));
+		}
+
 		[Fact]
 		public void SetupLeavesOnlyTheCurrentNodesInTheTree()
 		{

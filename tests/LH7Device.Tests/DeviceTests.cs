@@ -82,6 +82,42 @@ namespace LH7Device.Tests
 			}
 		}
 
+		/// <summary>
+		/// Runs the job on this thread while a timer closes each message box it shows, which
+		/// answers Cancel, and returns how many were closed.
+		/// </summary>
+		private static int CancelPrompts(Action job)
+		{
+			var closed = 0;
+			using (var timer = new Timer { Interval = 200 })
+			{
+				timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().ToList().ForEach(r => { r.Close(); closed++; });
+				timer.Start();
+				job();
+			}
+			return closed;
+		}
+
+		[Fact]
+		public void WriteAllAsksBeforeWritingToAnotherSeriesOrStation()
+		{
+			using (var standIn = new StandIn(Port, "LH5-0123", "40002=1"))
+			using (var comm = CreateLink())
+			{
+				// Called on the UI thread, as a panel's own job would be: the prompt is shown and
+				// its Cancel writes nothing.
+				var device = CreateDevice();
+				device.Model = "LH7-0123";
+				device.Collection[40003].SetValue(2);
+				Assert.Equal(1, CancelPrompts(() => device.WriteAll(comm)));
+				Assert.Equal(0, standIn.Controller[40003]);
+
+				// The station number differs, with no panel to show the prompt on.
+				standIn.Controller[40002] = 2;
+				Assert.Equal(1, CancelPrompts(() => Assert.False(new ParameterManager().ValidateDevice(comm, 1, "LH5-0123", null))));
+			}
+		}
+
 		[Fact]
 		public void SetupLeavesOnlyTheCurrentPanelsInTheTree()
 		{
