@@ -231,7 +231,7 @@ namespace LH7Device
                 if (progressAction != null)
                 {
                     count++;
-                    progressAction.Invoke(count / maxCount, string.Format("{0}...", refCode));
+                    progressAction.Invoke(count * 100 / maxCount, string.Format("{0}...", refCode));
                 }
             }
 
@@ -370,8 +370,8 @@ namespace LH7Device
                 if (getCancel?.Invoke() == true) { throw new OperationCanceledException(); }
 
                 if (lastParameter == null ||
-                    lastParameter.ReferenceCode + 1 < param.ReferenceCode ||
-                    count <= comm.MaxDataCount)
+                    lastParameter.ReferenceCode + count != param.ReferenceCode ||
+                    comm.MaxDataCount <= count)
                 {
                     if (lastParameter != null)
                     {
@@ -418,7 +418,7 @@ namespace LH7Device
 
                     if (progressAction != null)
                     {
-                        currentCount += count;
+                        currentCount += readParam.Item2;
                         progressAction.Invoke(currentCount, string.Format("{0}...", readParam.Item1.ReferenceCode));
                     }
                 }

@@ -190,12 +190,12 @@ namespace CyvoNex
 
                 var receive = CommProc(comm, send);
 
-                erroParameters.Concat(Transelate(referenceCode, receive));
+                erroParameters = erroParameters.Concat(Transelate(referenceCode, receive));
 
                 if (progressAction != null)
                 {
                     nowCount++;
-                    progressAction(nowCount / maxCount, string.Format("{0}...", referenceCode));
+                    progressAction(nowCount * 100 / maxCount, string.Format("{0}...", referenceCode));
                 }
             }
 
@@ -340,8 +340,8 @@ namespace CyvoNex
                 // Groups readable parameters into (first parameter, count) pairs, in
                 // reference-code order, for one read frame per pair.
                 if (referenceParam == null ||
-                    referenceParam.ReferenceCode + 1 < param.ReferenceCode ||
-                    referenceCount <= comm.MaxDataCount)
+                    referenceParam.ReferenceCode + referenceCount != param.ReferenceCode ||
+                    comm.MaxDataCount <= referenceCount)
                 {
                     if (referenceParam != null)
                     {
@@ -394,7 +394,7 @@ namespace CyvoNex
 
                     if (progressAction != null)
                     {
-                        nowCount += referenceCount;
+                        nowCount += cell.Item2;
                         progressAction(nowCount, string.Format("{0}...", cell.Item1.ReferenceCode));
                     }
                 }

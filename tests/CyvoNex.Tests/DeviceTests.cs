@@ -119,6 +119,19 @@ namespace CyvoNex.Tests
 		}
 
 		[Fact]
+		public void ReadDeviceReadsConsecutiveRegistersInOneFrame()
+		{
+			var manager = new ParameterManager();
+			manager.Parameters.AddRange(new[] { 40201, 40202, 40203, 40206 }.Select(r => new ParameterEntry(r, 0x03, 0x06)));
+			_standIn.Controller.Preload("40202=5,6");
+			var frames = new List<string>();
+			manager.ReadDevice(_comm, 1, null, (count, text) => frames.Add(text));
+
+			Assert.Equal(new[] { "40201...", "40206..." }, frames);
+			Assert.Equal(new[] { 1234, 5, 6, 0 }, manager.Parameters.Select(r => (int)BitConverter.ToUInt16(r.Data, 0)));
+		}
+
+		[Fact]
 		public void SetupLeavesOnlyTheCurrentNodesInTheTree()
 		{
 			var device = NewDevice();

@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
+using Common.Device;
 using LH7Device.Node;
 using RalveTor.Communicator;
 using Stubs;
@@ -115,6 +117,22 @@ namespace LH7Device.Tests
 				// The station number differs, with no panel to show the prompt on.
 				standIn.Controller[40002] = 2;
 				Assert.Equal(1, CancelPrompts(() => Assert.False(new ParameterManager().ValidateDevice(comm, 1, "LH5-0123", null))));
+			}
+		}
+
+		[Fact]
+		public void ReadDeviceReadsConsecutiveRegistersInOneFrame()
+		{
+			using (new StandIn(Port, "LH7-0123", "40001=1,2,3", "40010=9"))
+			using (var comm = CreateLink())
+			{
+				var manager = new ParameterManager();
+				manager.Parameters.AddRange(new[] { 40001, 40002, 40003, 40010 }.Select(r => new ParameterEntry(r, 0x03, 0x06)));
+				var frames = new List<string>();
+				manager.ReadDevice(comm, 1, null, (count, text) => frames.Add(text));
+
+				Assert.Equal(new[] { "40001...", "40010..." }, frames);
+				Assert.Equal(new[] { 1, 2, 3, 9 }, manager.Parameters.Select(r => (int)BitConverter.ToUInt16(r.Data, 0)));
 			}
 		}
 
