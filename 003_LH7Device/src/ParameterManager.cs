@@ -164,11 +164,11 @@ namespace LH7Device
 
             var writeCommands = GetWriteCommand(slave, parameters, comm.MaxDataCount);
 
-            // The open state is read before locking so the finally block closes the port only if
-            // this call opened it.
-            var isOpend = comm.IsOpen;
             lock (comm)
             {
+                // The open state is read under the lock, so another caller's close cannot make it
+                // stale, and the finally block closes the port only if this call opened it.
+                var isOpend = comm.IsOpen;
                 try
                 {
                     if (!isOpend)
@@ -788,9 +788,9 @@ namespace LH7Device
         {
             if (command == null || !command.Any()) { return command; }
 
-            var isOpend = comm.IsOpen;
             lock (comm)
             {
+                var isOpend = comm.IsOpen;
                 try
                 {
                     if (!isOpend)

@@ -122,14 +122,15 @@ namespace CyvoNex
 
             var command = GetWriteCommand(slave, parameters, comm.MaxDataCount);
 
-            // The port is opened only if it was closed, and only then closed again. A caller that
-            // opened the port keeps it open.
-            bool oldOpen = comm.IsOpen;
-
             // Locking on the communicator serialises this frame sequence against CommProc calls
             // that use the same port.
             lock (comm)
             {
+                // The port is opened only if it was closed, and only then closed again. A caller
+                // that opened the port keeps it open. The state is read under the lock, so another
+                // caller's close cannot make it stale.
+                bool oldOpen = comm.IsOpen;
+
                 try
                 {
                     if (!oldOpen)
@@ -761,10 +762,10 @@ namespace CyvoNex
                 return command;
             }
 
-            var oldState = comm.IsOpen;
-
             lock (comm)
             {
+                var oldState = comm.IsOpen;
+
                 try
                 {
                     if (!oldState)
