@@ -3,6 +3,7 @@ using Common.Device;
 using CyvoNex.Properties;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 namespace CyvoNex
@@ -44,17 +45,17 @@ namespace CyvoNex
                 if (pr.AllowValidate)
                 {
                     pr.MinimumReference = arg[4].IsNullOrEmpty() ? null : new int?(int.Parse(arg[4]));  //最小地址
-                    // double.Parse uses the current culture, so the decimal separator in these
-                    // rows must match it.
-                    pr.Minimum = double.Parse(arg[5]);  //最小值
+                    // The rows write decimals with a dot, so they are parsed with the invariant
+                    // culture, whatever the machine's regional settings.
+                    pr.Minimum = double.Parse(arg[5], CultureInfo.InvariantCulture);  //最小值
                     pr.MaximumReference = arg[6].IsNullOrEmpty() ? null : new int?(int.Parse(arg[6]));  //最大地址
-                    pr.Maximum = double.Parse(arg[7]);  //最大值
+                    pr.Maximum = double.Parse(arg[7], CultureInfo.InvariantCulture);  //最大值
                 }
                 // The display name comes from resource key PARAM_<reference>, e.g. PARAM_40001. A
                 // missing key gives a null name, not an error.
                 pr.DataName = ParameterResources.ResourceManager.GetString(string.Format("PARAM_{0}", pr.ReferenceCode));  //设置名称
                 pr.StatusReference = arg[10].IsNullOrEmpty() ? null : new int?(int.Parse(arg[10]));    //状态字地址
-                double? d = arg[3].IsNullOrEmpty() ? null : new double?(double.Parse(arg[3]));  //默认值
+                double? d = arg[3].IsNullOrEmpty() ? null : new double?(double.Parse(arg[3], CultureInfo.InvariantCulture));  //默认值
                 // A comparison with a null default is false, so only the range bounds can then set
                 // AllowMinus. E.g. "40211" has a default of -100 and a range of -100 to -0.1, so
                 // it is true.

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -147,6 +148,24 @@ namespace CyvoNex.Tests
 			device.Clear();
 			device.Setup();
 			Assert.Equal(device.Children.Select(r => r.Node), device.Node.Nodes.Cast<TreeNode>());
+		}
+
+		[Fact]
+		public void TheTableKeepsItsDecimalsUnderACommaDecimalCulture()
+		{
+			var culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				var device = NewDevice();
+				Assert.Equal(0.1, device.Collection[40012].Value);
+				Assert.Equal(99.9, device.Collection[40012].Maximum);
+				Assert.Equal(0.5, device.Collection[40022].Minimum);
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]
