@@ -50,6 +50,8 @@ namespace LH7Device.Node
 
         public void Initialize(ParameterCollection collection)
         {
+            // Both grids add their records again, so the previous ones are dropped first.
+            this.Parameters.Clear();
             this.InitializeGrid1(collection);
             this.InitializeGrid2(collection);
         }

@@ -53,6 +53,8 @@ namespace CyvoNex.Node
         /// <param name="collection">コレクション。</param>
         public void Initialize(ParameterCollection collection)
         {
+            // Both grids add their records again, so the previous ones are dropped first.
+            this.Parameters.Clear();
             this.InitializeGrid1(collection);
             this.InitializeGrid2(collection);
 
