@@ -122,14 +122,15 @@ namespace CyvoNex
 
             var command = GetWriteCommand(slave, parameters, comm.MaxDataCount);
 
-            // The port is opened only if it was closed, and only then closed again. A caller that
-            // opened the port keeps it open.
-            bool oldOpen = comm.IsOpen;
-
             // Locking on the communicator serialises this frame sequence against CommProc calls
             // that use the same port.
             lock (comm)
             {
+                // The port is opened only if it was closed, and only then closed again. A caller
+                // that opened the port keeps it open. The state is read under the lock, so another
+                // caller's close cannot make it stale.
+                bool oldOpen = comm.IsOpen;
+
                 try
                 {
                     if (!oldOpen)
@@ -190,12 +191,12 @@ namespace CyvoNex
 
                 var receive = CommProc(comm, send);
 
-                erroParameters.Concat(Transelate(referenceCode, receive));
+                erroParameters = erroParameters.Concat(Transelate(referenceCode, receive));
 
                 if (progressAction != null)
                 {
                     nowCount++;
-                    progressAction(nowCount / maxCount, string.Format("{0}...", referenceCode));
+                    progressAction(nowCount * 100 / maxCount, string.Format("{0}...", referenceCode));
                 }
             }
 
@@ -340,8 +341,8 @@ namespace CyvoNex
                 // Groups readable parameters into (first parameter, count) pairs, in
                 // reference-code order, for one read frame per pair.
                 if (referenceParam == null ||
-                    referenceParam.ReferenceCode + 1 < param.ReferenceCode ||
-                    referenceCount <= comm.MaxDataCount)
+                    referenceParam.ReferenceCode + referenceCount != param.ReferenceCode ||
+                    comm.MaxDataCount <= referenceCount)
                 {
                     if (referenceParam != null)
                     {
@@ -394,7 +395,7 @@ namespace CyvoNex
 
                     if (progressAction != null)
                     {
-                        nowCount += referenceCount;
+                        nowCount += cell.Item2;
                         progressAction(nowCount, string.Format("{0}...", cell.Item1.ReferenceCode));
                     }
                 }
@@ -761,10 +762,10 @@ namespace CyvoNex
                 return command;
             }
 
-            var oldState = comm.IsOpen;
-
             lock (comm)
             {
+                var oldState = comm.IsOpen;
+
                 try
                 {
                     if (!oldState)
@@ -786,32 +787,35 @@ namespace CyvoNex
 
         /// <summary>
         /// Checks the model first, then the unit address. The operator's OK or Cancel on a mismatch
-        /// decides the result. Parameters is cleared afterwards in every case, because these reads
-        /// add entries to it.
+        /// decides the result; the prompt is shown on the panel's UI thread, or on the calling
+        /// thread when the panel needs no Invoke or is not a control. Parameters is cleared
+        /// afterwards in every case, because these reads add entries to it.
         /// </summary>
         public bool ValidateDevice(RalveTor.Communicator.ICommunication comm, int slave, string model, IParameterPanel panel)
         {
             var control = panel as Control;
+            // A control whose handle is not yet created owns no prompt: asking for its handle
+            // would create it on the calling thread, which may be the communication thread.
+            var owner = (control != null && control.IsHandleCreated) ? control : null;
 
             try
             {
                 if (!ValidateModel(comm, slave, model))
                 {
-                    if (control != null && control.InvokeRequired)
+                    var confirm = new Func<bool>(() =>
                     {
-                        return (bool)control.Invoke(new Func<bool>(() =>
-                        {
-                            return MessageBox.Show(control, Resources.Confirm_MismatchModel, ProductName,  MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK;
-                        }));
-                    }
+                        return MessageBox.Show(owner, Resources.Confirm_MismatchModel, ProductName,  MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK;
+                    });
+                    return (control != null && control.InvokeRequired) ? (bool)control.Invoke(confirm) : confirm();
                 }
 
                 if (!ValidateAddress(comm, slave))
                 {
-                    return (bool)control.Invoke(new Func<bool>(() =>
+                    var confirm = new Func<bool>(() =>
                     {
-                        return MessageBox.Show(control, Resources.Confirm_MismatchAddress, ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK;
-                    }));
+                        return MessageBox.Show(owner, Resources.Confirm_MismatchAddress, ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK;
+                    });
+                    return (control != null && control.InvokeRequired) ? (bool)control.Invoke(confirm) : confirm();
                 }
 
                 return true;

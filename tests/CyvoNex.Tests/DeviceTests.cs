@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Common;
 using Common.Device;
 using CyvoNex.Engineer;
@@ -83,6 +85,87 @@ namespace CyvoNex.Tests
 			Assert.Equal(123, _standIn.Controller[40206]);
 			Assert.False(device.Collection[40201].IsEdited);
 			Assert.Equal(55.5, device.Collection[40201].Value);
+		}
+
+		/// <summary>
+		/// Runs the job on this thread while a timer closes each message box it shows, which
+		/// answers Cancel, and returns how many were closed.
+		/// </summary>
+		private static int CancelPrompts(Action job)
+		{
+			var closed = 0;
+			using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+			{
+				timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().ToList().ForEach(r => { r.Close(); closed++; });
+				timer.Start();
+				job();
+			}
+			return closed;
+		}
+
+		[Fact]
+		public void WriteAllAsksBeforeWritingToAnotherModelOrStation()
+		{
+			// Called on the UI thread, as a panel's own job would be: the prompt is shown and its
+			// Cancel writes nothing.
+			var device = NewDevice();
+			device.Model = "LH1-OTHER";
+			device.Collection[40201].SetValue(55.5);
+			Assert.Equal(1, CancelPrompts(() => device.WriteAll(_comm)));
+			Assert.Equal(1234, _standIn.Controller[40201]);
+
+			// The unit address differs, with no panel to show the prompt on.
+			_standIn.Controller[40063] = 2;
+			Assert.Equal(1, CancelPrompts(() => Assert.False(new ParameterManager().ValidateDevice(_comm, 1, "LH1-TEST", null))));
+		}
+
+		[Fact]
+		public void ReadDeviceReadsConsecutiveRegistersInOneFrame()
+		{
+			var manager = new ParameterManager();
+			manager.Parameters.AddRange(new[] { 40201, 40202, 40203, 40206 }.Select(r => new ParameterEntry(r, 0x03, 0x06)));
+			_standIn.Controller.Preload("40202=5,6");
+			var frames = new List<string>();
+			manager.ReadDevice(_comm, 1, null, (count, text) => frames.Add(text));
+
+			Assert.Equal(new[] { "40201...", "40206..." }, frames);
+			Assert.Equal(new[] { 1234, 5, 6, 0 }, manager.Parameters.Select(r => (int)BitConverter.ToUInt16(r.Data, 0)));
+		}
+
+		[Fact]
+		public void SetupLeavesOnlyTheCurrentNodesInTheTree()
+		{
+			var device = NewDevice();
+			var factory = device.Children.OfType<FactoryMode>().Single();
+
+			// Factory mode switched off: its node leaves the tree and its panel is disposed.
+			device.FactoryMode = false;
+			device.Setup();
+			Assert.True(factory.IsDisposed);
+			Assert.Equal(device.Children.Select(r => r.Node), device.Node.Nodes.Cast<TreeNode>());
+
+			// Cleared and set up again: only the new children's nodes are under the device.
+			device.Clear();
+			device.Setup();
+			Assert.Equal(device.Children.Select(r => r.Node), device.Node.Nodes.Cast<TreeNode>());
+		}
+
+		[Fact]
+		public void TheTableKeepsItsDecimalsUnderACommaDecimalCulture()
+		{
+			var culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				var device = NewDevice();
+				Assert.Equal(0.1, device.Collection[40012].Value);
+				Assert.Equal(99.9, device.Collection[40012].Maximum);
+				Assert.Equal(0.5, device.Collection[40022].Minimum);
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]

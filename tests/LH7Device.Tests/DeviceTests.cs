@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
+using Common.Device;
 using LH7Device.Node;
 using RalveTor.Communicator;
 using Stubs;
@@ -80,6 +82,76 @@ namespace LH7Device.Tests
 				Assert.Equal(1, standIn.Controller[40151]);
 				Assert.Equal("LH7-0123", Text(standIn.Controller, 49551, 7));
 			}
+		}
+
+		/// <summary>
+		/// Runs the job on this thread while a timer closes each message box it shows, which
+		/// answers Cancel, and returns how many were closed.
+		/// </summary>
+		private static int CancelPrompts(Action job)
+		{
+			var closed = 0;
+			using (var timer = new Timer { Interval = 200 })
+			{
+				timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().ToList().ForEach(r => { r.Close(); closed++; });
+				timer.Start();
+				job();
+			}
+			return closed;
+		}
+
+		[Fact]
+		public void WriteAllAsksBeforeWritingToAnotherSeriesOrStation()
+		{
+			using (var standIn = new StandIn(Port, "LH5-0123", "40002=1"))
+			using (var comm = CreateLink())
+			{
+				// Called on the UI thread, as a panel's own job would be: the prompt is shown and
+				// its Cancel writes nothing.
+				var device = CreateDevice();
+				device.Model = "LH7-0123";
+				device.Collection[40003].SetValue(2);
+				Assert.Equal(1, CancelPrompts(() => device.WriteAll(comm)));
+				Assert.Equal(0, standIn.Controller[40003]);
+
+				// The station number differs, with no panel to show the prompt on.
+				standIn.Controller[40002] = 2;
+				Assert.Equal(1, CancelPrompts(() => Assert.False(new ParameterManager().ValidateDevice(comm, 1, "LH5-0123", null))));
+			}
+		}
+
+		[Fact]
+		public void ReadDeviceReadsConsecutiveRegistersInOneFrame()
+		{
+			using (new StandIn(Port, "LH7-0123", "40001=1,2,3", "40010=9"))
+			using (var comm = CreateLink())
+			{
+				var manager = new ParameterManager();
+				manager.Parameters.AddRange(new[] { 40001, 40002, 40003, 40010 }.Select(r => new ParameterEntry(r, 0x03, 0x06)));
+				var frames = new List<string>();
+				manager.ReadDevice(comm, 1, null, (count, text) => frames.Add(text));
+
+				Assert.Equal(new[] { "40001...", "40010..." }, frames);
+				Assert.Equal(new[] { 1, 2, 3, 9 }, manager.Parameters.Select(r => (int)BitConverter.ToUInt16(r.Data, 0)));
+			}
+		}
+
+		[Fact]
+		public void SetupLeavesOnlyTheCurrentPanelsInTheTree()
+		{
+			var device = CreateDevice(true);
+			var factory = device.Children.OfType<FactoryMode>().Single();
+
+			// Factory mode switched off: its panel leaves the tree and is disposed.
+			device.FactoryMode = false;
+			device.Setup();
+			Assert.True(factory.IsDisposed);
+			Assert.Equal(device.Children.Select(r => r.Node), device.Node.Nodes.Cast<TreeNode>());
+
+			// Cleared and set up again: only the new panels' nodes are under the device.
+			device.Clear();
+			device.Setup();
+			Assert.Equal(device.Children.Select(r => r.Node), device.Node.Nodes.Cast<TreeNode>());
 		}
 
 		[Fact]
