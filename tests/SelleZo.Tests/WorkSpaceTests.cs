@@ -190,6 +190,8 @@ namespace SelleZo.Tests
 		public void AllWriteSendsTheEditedValueToTheController()
 		{
 			var device = Join(_workSpace, 1, "Boiler");
+			// The model the controller reports, as a read leaves it, so the write is not questioned.
+			device.Model = "LH1-WS";
 			device.Collection[40201].SetValue(55.5);
 
 			Assert.Equal("", Answered(() => _workSpace.AllWriteDevice()));
