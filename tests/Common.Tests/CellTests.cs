@@ -39,19 +39,10 @@ namespace Common.Tests
 
 			using (var form = new Form())
 			{
-				var grid = new KeyedGrid { Dock = DockStyle.Fill };
-				form.Controls.Add(grid);
-				grid.Cols.Count = 2;
-				grid.Cols.Fixed = 1;
-				grid.Rows.Count = 2;
-				grid.Rows.Fixed = 1;
 				var editor = new ParameterNumericTextCellEditor();
-				grid.Cols[1].Editor = editor;
+				var grid = ShowGrid(form, editor);
 				var cell = new ParameterNumericTextCell(grid, 1, 1, 40002, collection);
 				grid[1, 1] = cell;
-				form.Show();
-				grid.Focus();
-				Application.DoEvents();
 
 				Assert.Equal("26.8", grid.GetDataDisplay(1, 1));
 				Assert.False(record.IsEdited);
