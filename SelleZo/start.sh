@@ -6,11 +6,11 @@
 # series code) and the register presets $PRESETS (CODE=V,V...; default: what the series needs),
 # and runs the program with the arguments given, on $DISPLAY or else under Xvfb.
 # The stand-in stops when the program ends.
-#   006_SelleZo/start.sh [/LH7] [/FactoryMode] [FILE]
+#   SelleZo/start.sh [/LH7] [/FactoryMode] [FILE]
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
-out=$root/006_SelleZo/src/bin/Debug/net48
-[ -f "$out/SelleZo.exe" ] || dotnet build "$root/006_SelleZo/src/SelleZo.csproj" >&2
+out=$root/SelleZo/src/bin/Debug/net48
+[ -f "$out/SelleZo.exe" ] || dotnet build "$root/SelleZo/src/SelleZo.csproj" >&2
 
 # A file named on the command line is opened from the working folder, so its path is made
 # relative to it (the program takes an argument that starts with "/" for a switch).
