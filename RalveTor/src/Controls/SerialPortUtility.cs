@@ -52,14 +52,14 @@ namespace RalveTor.Controls
 					info.PortNo = number;
 
 					// デバイスマネージャー情報を検索
-					foreach (ManagementBaseObject collect in collection)
+					foreach (ManagementBaseObject entity in collection)
 					{
-						var caption = (string)collect["Caption"];
+						var caption = (string)entity["Caption"];
 
 						// The caption holds the port name in parentheses, e.g. "USB Serial Port (COM1)",
 						// so matching "(COM1)" keeps COM1 from taking COM10's entry; the last match wins.
 						if (caption.Contains("(" + port + ")"))
-						{ info.Description = (string)collect["Description"]; }
+						{ info.Description = (string)entity["Description"]; }
 					}
 
 					// 表示名の組み立て
@@ -95,10 +95,10 @@ namespace RalveTor.Controls
 			string[] portNames = SerialPort.GetPortNames();
 			var ret = new List<SerialInfomation>();
 			// The WMI query runs once and its result collection is reused for every port name.
-			using (ManagementObjectSearcher ObjCn = new ManagementObjectSearcher("SELECT * FROM Win32_PnPEntity WHERE Caption Like '%(COM%'"))
+			using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_PnPEntity WHERE Caption Like '%(COM%'"))
 			{
 				// ポート情報を取得
-				using var collection = ObjCn.Get();
+				using var collection = searcher.Get();
 				foreach (string port in portNames)
 				{
 					// ポート名称と識別名を合わせて表示させる
