@@ -25,7 +25,6 @@ namespace RalveTor.Communicator.Properties
             // get stack frame of the caller
             var frame = new System.Diagnostics.StackFrame(1);
             Type type = frame.GetMethod().ReflectedType;
-            var clsName = type.Namespace;
 
             var resMgr = new ResourceManager(type.Namespace + "." + className + ".Resources", type.Assembly);
             return resMgr.GetString(name);
@@ -53,8 +52,7 @@ namespace RalveTor.Communicator.Properties
             var frame = new System.Diagnostics.StackFrame(1);
             Type type = frame.GetMethod().ReflectedType;
 
-            var resMgr = new ResourceManager(type.FullName + ".Resources", type.Assembly);
-            return resMgr;
+            return new ResourceManager(type.FullName + ".Resources", type.Assembly);
         }
 
         public static ResourceManager GetManager(string className)
@@ -63,8 +61,7 @@ namespace RalveTor.Communicator.Properties
             var frame = new System.Diagnostics.StackFrame(1);
             Type type = frame.GetMethod().ReflectedType;
 
-            var resMgr = new ResourceManager(type.Namespace + "." + className + ".Resources", type.Assembly);
-            return resMgr;
+            return new ResourceManager(type.Namespace + "." + className + ".Resources", type.Assembly);
         }
 
         public static ResourceManager GetManager(string nameSpace, string className)
@@ -77,8 +74,7 @@ namespace RalveTor.Communicator.Properties
 
             if (type != null)
             {
-                var resMgr = new ResourceManager(nameSpace + "." + className + ".Resources", type.Assembly);
-                return resMgr;
+                return new ResourceManager(nameSpace + "." + className + ".Resources", type.Assembly);
             }
             return null;
         }
