@@ -159,34 +159,34 @@ namespace RalveTor.Communicator.Protocol
                 }
 
                 // 本体からのデータバイト数を計算する
-                int byteOfData = 0;
+                int dataCount = 0;
 
                 switch (kindOfFunction)
                 {
                     case DeviceFunction.DigitalBitRead:
                     case DeviceFunction.DigitalInputRead:
                         // For bit reads the byte count is handed to GetSize as is.
-                        byteOfData = buffer[2];
+                        dataCount = buffer[2];
                         break;
 
                     case DeviceFunction.AnalogConfigRead:
                     case DeviceFunction.AnalogInputRead:
                         // For register reads the byte count is halved to give a register count; 8
                         // bytes give 4.
-                        byteOfData = buffer[2] / 2;
+                        dataCount = buffer[2] / 2;
                         break;
 
                     case DeviceFunction.LargeAnalogConfigRead:
                     case DeviceFunction.LargeAnalogInputRead:
                         // The large reads carry a big-endian 16-bit byte count in bytes 2 and 3,
                         // so 01 00 means 256 bytes, or 128 registers.
-                        byteOfData = BitConverter.ToInt16(new byte[] { buffer[3], buffer[2] }, 0) / 2;
+                        dataCount = BitConverter.ToInt16(new byte[] { buffer[3], buffer[2] }, 0) / 2;
                         break;
 
                     case DeviceFunction.ParamConfigRead:
                     case DeviceFunction.RealDataRead:
                         // Divided by 4: the byte count is given in 4-byte units.
-                        byteOfData = buffer[2] / 4;
+                        dataCount = buffer[2] / 4;
                         break;
 
                     default:
@@ -195,7 +195,7 @@ namespace RalveTor.Communicator.Protocol
 
                 // Functions not listed pass 0, so GetSize has to cover fixed-size replies on its
                 // own.
-                int functionMessageSize = kindOfFunction.GetSize(byteOfData);
+                int functionMessageSize = kindOfFunction.GetSize(dataCount);
                 int expectationMessageSize = functionMessageSize + CheckSumLength;
 
                 return expectationMessageSize <= buffer.Length;

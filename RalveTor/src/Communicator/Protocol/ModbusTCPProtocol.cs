@@ -120,10 +120,10 @@ namespace RalveTor.Communicator.Protocol
                 return base.Decode(command);
             }
 
-            var temp = new byte[2];
-            Array.ConstrainedCopy(command, 4, temp, 0, 2);
+            var lengthBytes = new byte[2];
+            Array.ConstrainedCopy(command, 4, lengthBytes, 0, 2);
             // The 16-bit length in bytes 4 and 5 is big-endian; the payload starts at byte 6.
-            UInt16 dataLength = BitConverter.ToUInt16(temp.Reverse().ToArray(), 0);
+            UInt16 dataLength = BitConverter.ToUInt16(lengthBytes.Reverse().ToArray(), 0);
 
             var rowData = new byte[dataLength];
 
@@ -208,9 +208,9 @@ namespace RalveTor.Communicator.Protocol
                 return false;
             }
 
-            var temp = new byte[2];
-            Array.ConstrainedCopy(buffer, 4, temp, 0, 2);
-            UInt16 dataLength = BitConverter.ToUInt16(temp.Reverse().ToArray(), 0);
+            var lengthBytes = new byte[2];
+            Array.ConstrainedCopy(buffer, 4, lengthBytes, 0, 2);
+            UInt16 dataLength = BitConverter.ToUInt16(lengthBytes.Reverse().ToArray(), 0);
 
             // Exact equality, not at least, so a buffer holding extra bytes is never seen as
             // complete.
