@@ -110,8 +110,8 @@ namespace RalveTor.Communicator
 		/// <returns>LRCを付加した通信コマンド</returns>
 		public static byte[] AppendLRC(byte[] command)
 		{
-			var add = new byte[] { CreateLRC(command) };
-			return command.Concat(add).ToArray();
+			var lrc = new byte[] { CreateLRC(command) };
+			return command.Concat(lrc).ToArray();
 		}
 
 
