@@ -209,10 +209,10 @@ namespace RalveTor.Communicator
 					if (stopWatch.IsRunning) { stopWatch.Reset(); }
 					var stream = _tcpClient.GetStream();
 
-					var d = new byte[_tcpClient.Available];
-					stream.Read(d, 0, d.Length);
+					var received = new byte[_tcpClient.Available];
+					stream.Read(received, 0, received.Length);
 
-					data.AddRange(d);
+					data.AddRange(received);
 					waitTimer.Restart();
 				}
 			} while (waitTimer.ElapsedMilliseconds <= waitTime && !Protocol.CanComplate(data.ToArray()));

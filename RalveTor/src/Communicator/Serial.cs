@@ -239,9 +239,9 @@ namespace RalveTor.Communicator
 					// gap check still ends the read.
 					if (stopWatch.IsRunning) { stopWatch.Reset(); }
 
-					var d = new byte[_serialPort.BytesToRead];
-					_serialPort.Read(d, 0, d.Length);
-					data.AddRange(d);
+					var received = new byte[_serialPort.BytesToRead];
+					_serialPort.Read(received, 0, received.Length);
+					data.AddRange(received);
 
 					// 正しい受信が完了するまでは、通信途中としてカウントする。
 					if (!Protocol.CanComplate(data.ToArray()))
