@@ -272,11 +272,11 @@ namespace Stubs
 					: countBytes == 1 ? request[6] : request[6] << 8 | request[7];
 				if (declared != size || request.Length != 6 + countBytes + size)
 				{ return 3; }
-				var data = 6 + countBytes;
+				var dataStart = 6 + countBytes;
 				for (var i = 0; i < count; i++)
 				{
-					_table[key + i] = bits ? (ushort)(request[data + i / 8] >> (i % 8) & 1)
-						: (ushort)(request[data + i * 2] << 8 | request[data + i * 2 + 1]);
+					_table[key + i] = bits ? (ushort)(request[dataStart + i / 8] >> (i % 8) & 1)
+						: (ushort)(request[dataStart + i * 2] << 8 | request[dataStart + i * 2 + 1]);
 				}
 				reply.AddRange(request.Skip(2).Take(4));
 				return 0;
