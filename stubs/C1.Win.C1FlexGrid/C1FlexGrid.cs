@@ -562,7 +562,7 @@ namespace C1.Win.C1FlexGrid
 					{
 						int row = range.TopRow + line, col = range.LeftCol + i;
 						RowColEventArgs args = new RowColEventArgs(row, col);
-						if (!this.CanEdit(row, col) || this.Before(args))
+						if (!this.CanEdit(row, col) || this.CancelledByBeforeEdit(args))
 							continue;
 						this[row, col] = this.ValueOf(row, col, values[i]);
 						this.OnAfterEdit(new RowColEventArgs(row, col));
@@ -622,7 +622,7 @@ namespace C1.Win.C1FlexGrid
 		/// <summary>
 		/// Raises BeforeEdit; true when a handler cancelled.
 		/// </summary>
-		private bool Before(RowColEventArgs args)
+		private bool CancelledByBeforeEdit(RowColEventArgs args)
 		{
 			this.OnBeforeEdit(args);
 			return args.Cancel;
@@ -639,7 +639,7 @@ namespace C1.Win.C1FlexGrid
 			CellStyle style = this.GetCellStyle(row, col);
 			Control editor = (style == null ? null : style.Editor) ?? this.Cols[col].Editor ?? this.Rows[row].Editor;
 			IC1EmbeddedEditor embedded = editor as IC1EmbeddedEditor;
-			if (embedded == null || this.Before(new RowColEventArgs(row, col)))
+			if (embedded == null || this.CancelledByBeforeEdit(new RowColEventArgs(row, col)))
 				return false;
 
 			this.ShowRow(row);
