@@ -561,8 +561,7 @@ namespace C1.Win.C1FlexGrid
 					for (int i = 0; i < values.Length && range.LeftCol + i < this.Cols.Count; i++)
 					{
 						int row = range.TopRow + line, col = range.LeftCol + i;
-						RowColEventArgs args = new RowColEventArgs(row, col);
-						if (!this.CanEdit(row, col) || this.CancelledByBeforeEdit(args))
+						if (!this.CanEdit(row, col) || this.CancelledByBeforeEdit(new RowColEventArgs(row, col)))
 							continue;
 						this[row, col] = this.ValueOf(row, col, values[i]);
 						this.OnAfterEdit(new RowColEventArgs(row, col));
