@@ -234,8 +234,8 @@ namespace LH7Device.Node
 				var manager = new ParameterManager();
 				// 20 registers from 48052 cover codes 48052 to 48071, which are the four mode rows
 				// of the grid. The second read covers the model and serial registers.
-				manager.ReadDevice(comm, 48052, (DeviceFunction)0x03, this.Device.Address, 20, this.Device.Collection);
-				manager.ReadDevice(comm, 49551, (DeviceFunction)0x03, this.Device.Address, 13, this.Device.Collection);
+				manager.ReadDevice(comm, 48052, DeviceFunction.AnalogConfigRead, this.Device.Address, 20, this.Device.Collection);
+				manager.ReadDevice(comm, 49551, DeviceFunction.AnalogConfigRead, this.Device.Address, 13, this.Device.Collection);
 
                 this.BeginUpdate();
 
@@ -258,8 +258,8 @@ namespace LH7Device.Node
 				manager.WriteDevice(comm, this.Device.Address, target);
 				manager.Parameters.Clear();
 
-				manager.ReadDevice(comm, 48052, (DeviceFunction)0x03, this.Device.Address, 20, this.Device.Collection);
-				manager.ReadDevice(comm, 49551, (DeviceFunction)0x03, this.Device.Address, 13, this.Device.Collection);
+				manager.ReadDevice(comm, 48052, DeviceFunction.AnalogConfigRead, this.Device.Address, 20, this.Device.Collection);
+				manager.ReadDevice(comm, 49551, DeviceFunction.AnalogConfigRead, this.Device.Address, 13, this.Device.Collection);
 
                 this.BeginUpdate();
 
@@ -289,7 +289,7 @@ namespace LH7Device.Node
 				manager.Parameters.Clear();
 
 				// Reads back the single register so the grid shows the state the device accepted.
-				manager.ReadDevice(comm, 48081, (DeviceFunction)0x03, this.Device.Address, 1, this.Device.Collection);
+				manager.ReadDevice(comm, 48081, DeviceFunction.AnalogConfigRead, this.Device.Address, 1, this.Device.Collection);
 
                 this.BeginUpdate();
 				this.Device.ReadDevice(manager.Parameters);
@@ -314,7 +314,7 @@ namespace LH7Device.Node
 				manager.WriteDevice(comm, this.Device.Address, parameter);
 				manager.Parameters.Clear();
 
-				manager.ReadDevice(comm, 48081, (DeviceFunction)0x03, this.Device.Address, 1, this.Device.Collection);
+				manager.ReadDevice(comm, 48081, DeviceFunction.AnalogConfigRead, this.Device.Address, 1, this.Device.Collection);
 
                 this.BeginUpdate();
 				this.Device.ReadDevice(manager.Parameters);
@@ -403,7 +403,7 @@ namespace LH7Device.Node
 				manager.Parameters.Clear();
 				// 13 registers from 49551 span codes 49551 to 49563: seven for the model and six
 				// for the serial.
-				manager.ReadDevice(comm, 49551, (DeviceFunction)0x03, this.Device.Address, 13, this.Device.Collection);
+				manager.ReadDevice(comm, 49551, DeviceFunction.AnalogConfigRead, this.Device.Address, 13, this.Device.Collection);
 				// Ordering by code puts the characters in register order whatever order the
 				// manager returns them in. The trailing '\0' padding is trimmed afterwards.
 				var target = (from r in manager.Parameters where r.ReferenceCode.IsRanged(49551, 49557) orderby r.ReferenceCode
