@@ -178,9 +178,7 @@ namespace LH7Device
 
                     foreach (var command in writeCommands)
                     {
-                        var refCode = command.Key;
-                        var send = command.Value;
-                        comm.Write(send);
+                        comm.Write(command.Value);
 
                         // No reply is awaited, so a 20 ms gap is left between frames for the
                         // device to take each one.
@@ -317,7 +315,7 @@ namespace LH7Device
 
             var relativeCode = func.GetRelativeCode(refCode);
 
-            result.AddRange(BitConverter.GetBytes((ushort)relativeCode).Reverse());
+            result.AddRange(BitConverter.GetBytes(relativeCode).Reverse());
             if (func == DeviceFunction.MultiAnalogWrite)
             {
                 result.AddRange(BitConverter.GetBytes((ushort)count).Reverse());
