@@ -305,11 +305,10 @@ namespace LH7Device
 				// The model name is the 7 registers 49551..49557 joined in address order, however
 				// they arrived. Each register's bytes are reversed before ASCII decoding, so data
 				// {0x42, 0x41} yields "AB". Trailing NULs are trimmed.
-				var model = new string(manager.Parameters
+				this.Model = new string(manager.Parameters
 					.Where(r => r.ReferenceCode.IsRanged(49551, 49557))
 					.OrderBy(r => r.ReferenceCode)
 					.SelectMany(r => Encoding.ASCII.GetChars(r.Data.Reverse().ToArray())).ToArray()).Trim('\0');
-				this.Model = model;
 			}
 			finally
 			{
@@ -656,11 +655,10 @@ namespace LH7Device
 				this.BeginUpdate();
 				this.ReadDevice(manager.Parameters);
 
-				var model = new string(manager.Parameters
+				this.Model = new string(manager.Parameters
 					.Where(r => r.ReferenceCode.IsRanged(49551, 49557))
 					.OrderBy(r => r.ReferenceCode)
 					.SelectMany(r => Encoding.ASCII.GetChars(r.Data.Reverse().ToArray())).ToArray()).Trim('\0');
-				this.Model = model;
 			}
 			catch (Exception ex)
 			{
