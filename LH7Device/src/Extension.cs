@@ -44,14 +44,14 @@ namespace LH7Device
       return BitConverter.GetBytes((UInt16)source);
     }
     /// <summary>数値からPortModeへ変換</summary>
-    public static PortMode ToCharaType(this Int32 source)
+    public static PortMode ToPortMode(this Int32 source)
     {
       // Casting through UInt16 keeps only the low 16 bits, so 0x10001 becomes member value 1, and
       // negative numbers wrap (-1 becomes 65535).
       return (PortMode)(UInt16)source;
     }
     /// <summary>バッファからPortModeへ変換</summary>
-    public static PortMode ToCharaType(this Byte[] source)
+    public static PortMode ToPortMode(this Byte[] source)
     {
       // Reads the first two bytes in the machine's byte order, matching ToBytes on the same
       // machine; a null buffer or one shorter than two bytes throws, and extra bytes are ignored.
@@ -87,12 +87,12 @@ namespace LH7Device
       return BitConverter.GetBytes((UInt16)source);
     }
     /// <summary>数値からProtectModeへ変換</summary>
-    public static ProtectMode ToCharaType(this Int32 source)
+    public static ProtectMode ToProtectMode(this Int32 source)
     {
       return (ProtectMode)(UInt16)source;
     }
     /// <summary>バッファからProtectModeへ変換</summary>
-    public static ProtectMode ToCharaType(this Byte[] source)
+    public static ProtectMode ToProtectMode(this Byte[] source)
     {
       return (ProtectMode)BitConverter.ToUInt16(source, 0);
     }
@@ -126,12 +126,12 @@ namespace LH7Device
       return BitConverter.GetBytes((UInt16)source);
     }
     /// <summary>数値からResetModeへ変換</summary>
-    public static ResetMode ToCharaType(this Int32 source)
+    public static ResetMode ToResetMode(this Int32 source)
     {
       return (ResetMode)(UInt16)source;
     }
     /// <summary>バッファからResetModeへ変換</summary>
-    public static ResetMode ToCharaType(this Byte[] source)
+    public static ResetMode ToResetMode(this Byte[] source)
     {
       return (ResetMode)BitConverter.ToUInt16(source, 0);
     }

@@ -60,7 +60,7 @@ namespace LH7Device
 		/// </summary>
 		/// <param name="source">拡張メソッド適用対象</param>
 		/// <returns>IDSetMethod</returns>
-		public static IDSetMethod ToCharaType(this int source)
+		public static IDSetMethod ToIDSetMethod(this int source)
 		{
 			// Wraps out-of-range input, so -1 gives 65535; the result may be an undefined member.
 			return (IDSetMethod)(ushort)source;
@@ -71,7 +71,7 @@ namespace LH7Device
 		/// </summary>
 		/// <param name="source">拡張メソッド適用対象</param>
 		/// <returns>IDSetMethod</returns>
-		public static IDSetMethod ToCharaType(this byte[] source)
+		public static IDSetMethod ToIDSetMethod(this byte[] source)
 		{
 			// The array must hold at least two bytes or this throws.
 			return (IDSetMethod)BitConverter.ToUInt16(source, 0);

@@ -63,7 +63,7 @@ namespace LH7Device
 		/// </summary>
 		/// <param name="source">拡張メソッド適用対象</param>
 		/// <returns>InitializeType</returns>
-		public static InitializeType ToCharaType(this int source)
+		public static InitializeType ToInitializeType(this int source)
 		{
 			// Values outside 0..65535 wrap before the cast, for example -1 becomes 65535; no check
 			// that the result is a defined member.
@@ -75,7 +75,7 @@ namespace LH7Device
 		/// </summary>
 		/// <param name="source">拡張メソッド適用対象</param>
 		/// <returns>InitializeType</returns>
-		public static InitializeType ToCharaType(this byte[] source)
+		public static InitializeType ToInitializeType(this byte[] source)
 		{
 			// Reads only the first two bytes and needs at least two; a shorter array throws.
 			return (InitializeType)BitConverter.ToUInt16(source, 0);

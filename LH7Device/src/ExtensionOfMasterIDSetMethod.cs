@@ -61,7 +61,7 @@ namespace LH7Device
 		/// </summary>
 		/// <param name="source">拡張メソッド適用対象</param>
 		/// <returns>MasterIDSetMethod</returns>
-		public static MasterIDSetMethod ToCharaType(this int source)
+		public static MasterIDSetMethod ToMasterIDSetMethod(this int source)
 		{
 			// Out-of-range integers wrap modulo 65536, and the result is not checked against
 			// defined members.
@@ -73,7 +73,7 @@ namespace LH7Device
 		/// </summary>
 		/// <param name="source">拡張メソッド適用対象</param>
 		/// <returns>MasterIDSetMethod</returns>
-		public static MasterIDSetMethod ToCharaType(this byte[] source)
+		public static MasterIDSetMethod ToMasterIDSetMethod(this byte[] source)
 		{
 			// Reads the first two bytes only; a shorter array throws.
 			return (MasterIDSetMethod)BitConverter.ToUInt16(source, 0);
