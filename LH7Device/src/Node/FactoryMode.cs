@@ -347,8 +347,8 @@ namespace LH7Device.Node
 				this.AddLog($"Serial [{serial.TrimEnd('\0')}]");
 				this.AddLog("");
 				//Fatory mode on : EEPROM Unprotection
-				var fmton = new ParameterEntry(48052) { Data = new byte[] { 0xaa, 0x55 } };
-				manager.WriteDevice(comm, this.Device.Address, fmton);
+				var factoryModeOn = new ParameterEntry(48052) { Data = new byte[] { 0xaa, 0x55 } };
+				manager.WriteDevice(comm, this.Device.Address, factoryModeOn);
 				this.AddLog("---- FactoryMode ON");
 
 				//EEPROM 영역 초기화
@@ -361,7 +361,7 @@ namespace LH7Device.Node
 				Thread.Sleep(1000);
 
 				//간혹가다 초기화 이후 Unprotection 작동안됨...
-				manager.WriteDevice(comm, this.Device.Address, fmton);
+				manager.WriteDevice(comm, this.Device.Address, factoryModeOn);
 
 				//Model 넣기
 				var parameters = new System.Collections.Generic.List<IParameter>();
@@ -394,10 +394,10 @@ namespace LH7Device.Node
                 this.AddLog("------- Write Parameter"); 
 
 				//Fatory mode off
-				var fmtoff = new ParameterEntry(48052) { Data = new byte[2] };
+				var factoryModeOff = new ParameterEntry(48052) { Data = new byte[2] };
 				// Two zero bytes turn factory mode off. This must follow the batch above so that
 				// all those writes happen while unprotected.
-				manager.WriteDevice(comm, this.Device.Address, fmtoff);
+				manager.WriteDevice(comm, this.Device.Address, factoryModeOff);
 				this.AddLog("---- FactoryMode OFF");
 
 				manager.Parameters.Clear();
