@@ -163,10 +163,10 @@ namespace LH7Device.Node
                 Parameters.AddRange(cell.Parameters);
                 cell.UpdateStyle();
 
-                var wcell = new ParameterNumericTextCell(flexGrid, row.Index, 2) { ReferenceCode = i + 1 };
-                wcell.SetParameterRecord(collection);
-                row[2] = wcell;
-                Parameters.AddRange(wcell.Parameters);
+                var deviceNoCell = new ParameterNumericTextCell(flexGrid, row.Index, 2) { ReferenceCode = i + 1 };
+                deviceNoCell.SetParameterRecord(collection);
+                row[2] = deviceNoCell;
+                Parameters.AddRange(deviceNoCell.Parameters);
             }
         }
 
@@ -222,7 +222,7 @@ namespace LH7Device.Node
         {
             C1.Win.C1FlexGrid.C1FlexGrid flexGrid = this.parameterflexGrid2;
 
-            int? frequecy = null;
+            int? previousUse = null;
             int error = 0;
             foreach (Row row in flexGrid.Rows) {
                 if (row.DataIndex < 0)
@@ -237,12 +237,12 @@ namespace LH7Device.Node
                 // This counts how often the Use value changes between consecutive channel rows.
                 // One change is allowed (one run of values, then another). A second change throws.
                 // For example, 1,1,0,0 passes, but 1,0,1 or 0,1,0 has two changes and is rejected.
-                if (frequecy.HasValue && frequecy.Value != cell.Parameter.DigitValue) {
+                if (previousUse.HasValue && previousUse.Value != cell.Parameter.DigitValue) {
                     error++;
                     if (error > 1)
                         throw new InvalidOperationException(LH7Device.Properties.SettingPanel.Exception_Intermittent);
                 }
-                frequecy = cell.Parameter.DigitValue;
+                previousUse = cell.Parameter.DigitValue;
             }
         }
 
@@ -385,7 +385,7 @@ namespace LH7Device.Node
                 CellRange range = grid.Selection;
 
                 int row = range.TopRow;
-                foreach (string v in rows) {
+                foreach (string line in rows) {
                     if (row >= grid.Rows.Count)
                         break;
                     while (!grid.Rows[row].IsVisible)
@@ -397,9 +397,9 @@ namespace LH7Device.Node
                         continue;
                     }
 
-                    var cols = v.Split(new[] { "\t" }, StringSplitOptions.None);
+                    var cols = line.Split(new[] { "\t" }, StringSplitOptions.None);
                     int col = range.LeftCol;
-                    foreach (string c in cols) {
+                    foreach (string value in cols) {
                         if (col >= grid.Cols.Count)
                             break;
                         while (!grid.Cols[col].IsVisible)
@@ -409,9 +409,9 @@ namespace LH7Device.Node
                         if (grid.Cols[col].AllowEditing) {
                             var cell = grid[row, col] as IParameterControl;
                             if (cell != null)
-                                cell.FromString(c);
+                                cell.FromString(value);
                             else
-                                grid[row, col] = c;
+                                grid[row, col] = value;
                         }
                         col++;
                     }
