@@ -551,24 +551,24 @@ namespace LH7Device
 		private void InitializeParameter()
 		{
 			//通信プロトコル
-			var item4001 = this.Collection[40001];
-			item4001.DataMap = new Dictionary<byte[], string>();
-			item4001.DataMap.Add(ProtocolType.RTU.ToBytes(), ProtocolType.RTU.GetDisplayText());
+			var item40001 = this.Collection[40001];
+			item40001.DataMap = new Dictionary<byte[], string>();
+			item40001.DataMap.Add(ProtocolType.RTU.ToBytes(), ProtocolType.RTU.GetDisplayText());
 
 			//通信速度
-			var item4003 = this.Collection[40003];
-			item4003.DataMap = new Dictionary<byte[], string>();
+			var item40003 = this.Collection[40003];
+			item40003.DataMap = new Dictionary<byte[], string>();
 			foreach (BaudrateType value in Enum.GetValues(typeof(BaudrateType)))
 			{
-				item4003.DataMap.Add(value.ToBytes(), value.GetDisplayText());
+				item40003.DataMap.Add(value.ToBytes(), value.GetDisplayText());
 			}
 
 			//フレーム
-			var item4004 = this.Collection[40004];
-			item4004.DataMap = new Dictionary<byte[], string>();
+			var item40004 = this.Collection[40004];
+			item40004.DataMap = new Dictionary<byte[], string>();
 			foreach (CharaType value in Enum.GetValues(typeof(CharaType)))
 			{
-				item4004.DataMap.Add(value.ToBytes(), value.GetDisplayText());
+				item40004.DataMap.Add(value.ToBytes(), value.GetDisplayText());
 			}
 
 			//ポートモード
