@@ -679,7 +679,7 @@ namespace LH7Device
 
 			try
 			{
-				var sb = string.Empty;
+				var text = string.Empty;
 				var cr = grid.Selection;
 				// Orders the corners so the loops still run when the selection was dragged upward
 				// or leftward.
@@ -695,19 +695,19 @@ namespace LH7Device
 					{
 						if (!grid.Cols[c].IsVisible) continue;
 
-						var text = grid[r, c] as IParameterControl;
+						var cell = grid[r, c] as IParameterControl;
 						// Parameter cells are copied by their text form, other cells by their
 						// displayed value.
-						var value = (text != null) ? text.ToString() : grid.GetDataDisplay(r, c);
+						var value = (cell != null) ? cell.ToString() : grid.GetDataDisplay(r, c);
 						items.Add(value);
 					}
 					// Every row, including the last, ends with a newline.
-					sb += string.Join("\t", items) + Environment.NewLine;
+					text += string.Join("\t", items) + Environment.NewLine;
 				}
 
-				if (!sb.IsNullOrEmpty())
+				if (!text.IsNullOrEmpty())
 				{
-					Clipboard.SetText(sb);
+					Clipboard.SetText(text);
 				}
 			}
 			finally
@@ -721,7 +721,7 @@ namespace LH7Device
 			grid.BeginUpdate();
 			try
 			{
-				var sb = string.Empty;
+				var text = string.Empty;
 				var cr = grid.Selection;
 				cr.Normalize();
 
@@ -734,26 +734,26 @@ namespace LH7Device
 					{
 						if (!grid.Cols[c].IsVisible) continue;
 
-						var text = grid[r, c] as IParameterControl;
-						var value = (text != null) ? text.ToString() : grid.GetDataDisplay(r, c);
+						var cell = grid[r, c] as IParameterControl;
+						var value = (cell != null) ? cell.ToString() : grid.GetDataDisplay(r, c);
 						items.Add(value);
 					}
-					sb += string.Join("\t", items) + Environment.NewLine;
+					text += string.Join("\t", items) + Environment.NewLine;
 				}
 
-				if (!sb.IsNullOrEmpty())
+				if (!text.IsNullOrEmpty())
 				{
-					Clipboard.SetText(sb);
+					Clipboard.SetText(text);
 				}
 
 				for (int r = cr.TopRow; r <= cr.BottomRow; r++)
 				{
 					for (int c = cr.LeftCol; c <= cr.RightCol; c++)
 					{
-						var text = grid[r, c] as IParameterControl;
-						if (text != null)
+						var cell = grid[r, c] as IParameterControl;
+						if (cell != null)
 						{
-							text.Reset();
+							cell.Reset();
 						}
 						else
 						{
@@ -810,12 +810,12 @@ namespace LH7Device
 						if (grid.Cols.Count <= c) break;
 
 						while (!grid.Cols[c].IsVisible) c++;
-						var text2 = grid[r, c] as IParameterControl;
-						if (text2 != null)
+						var cell = grid[r, c] as IParameterControl;
+						if (cell != null)
 						{
 							// Parameter cells parse the text themselves, and other cells take it
 							// as is.
-							text2.FromString(val);
+							cell.FromString(val);
 						}
 						else
 						{
@@ -859,10 +859,10 @@ namespace LH7Device
 				{
 					for (int c = cr.LeftCol; c <= cr.RightCol; c++)
 					{
-						var text = grid[r, c] as IParameterControl;
-						if (text != null)
+						var cell = grid[r, c] as IParameterControl;
+						if (cell != null)
 						{
-							text.Reset();
+							cell.Reset();
 						}
 						else
 						{
@@ -901,10 +901,10 @@ namespace LH7Device
 						// Columns with a negative DataIndex are left untouched.
 						if (col.DataIndex < 0) continue;
 
-						var text = grid[r, col.Index] as IParameterControl;
-						if (text != null)
+						var cell = grid[r, col.Index] as IParameterControl;
+						if (cell != null)
 						{
-							text.Reset();
+							cell.Reset();
 						}
 						else
 						{
