@@ -690,14 +690,14 @@ namespace LH7Device
             {
                 func = func | DeviceFunction.MultiAnalogWrite;
             }
-            var refCode = func.GetRelativeCode(param.ReferenceCode);
+            var relativeCode = func.GetRelativeCode(param.ReferenceCode);
 
             return new byte[]
             {
                 (byte)slave,
                 (byte)func
             }
-            .Concat(BitConverter.GetBytes(refCode).Reverse().ToArray())
+            .Concat(BitConverter.GetBytes(relativeCode).Reverse().ToArray())
             .Concat(BitConverter.GetBytes((short)count).Reverse().ToArray())
             .ToArray();
         }
