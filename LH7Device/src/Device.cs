@@ -305,11 +305,10 @@ namespace LH7Device
 				// The model name is the 7 registers 49551..49557 joined in address order, however
 				// they arrived. Each register's bytes are reversed before ASCII decoding, so data
 				// {0x42, 0x41} yields "AB". Trailing NULs are trimmed.
-				var model = new string(manager.Parameters
+				this.Model = new string(manager.Parameters
 					.Where(r => r.ReferenceCode.IsRanged(49551, 49557))
 					.OrderBy(r => r.ReferenceCode)
 					.SelectMany(r => Encoding.ASCII.GetChars(r.Data.Reverse().ToArray())).ToArray()).Trim('\0');
-				this.Model = model;
 			}
 			finally
 			{
@@ -552,24 +551,24 @@ namespace LH7Device
 		private void InitializeParameter()
 		{
 			//通信プロトコル
-			var item4001 = this.Collection[40001];
-			item4001.DataMap = new Dictionary<byte[], string>();
-			item4001.DataMap.Add(ProtocolType.RTU.ToBytes(), ProtocolType.RTU.GetDisplayText());
+			var item40001 = this.Collection[40001];
+			item40001.DataMap = new Dictionary<byte[], string>();
+			item40001.DataMap.Add(ProtocolType.RTU.ToBytes(), ProtocolType.RTU.GetDisplayText());
 
 			//通信速度
-			var item4003 = this.Collection[40003];
-			item4003.DataMap = new Dictionary<byte[], string>();
+			var item40003 = this.Collection[40003];
+			item40003.DataMap = new Dictionary<byte[], string>();
 			foreach (BaudrateType value in Enum.GetValues(typeof(BaudrateType)))
 			{
-				item4003.DataMap.Add(value.ToBytes(), value.GetDisplayText());
+				item40003.DataMap.Add(value.ToBytes(), value.GetDisplayText());
 			}
 
 			//フレーム
-			var item4004 = this.Collection[40004];
-			item4004.DataMap = new Dictionary<byte[], string>();
+			var item40004 = this.Collection[40004];
+			item40004.DataMap = new Dictionary<byte[], string>();
 			foreach (CharaType value in Enum.GetValues(typeof(CharaType)))
 			{
-				item4004.DataMap.Add(value.ToBytes(), value.GetDisplayText());
+				item40004.DataMap.Add(value.ToBytes(), value.GetDisplayText());
 			}
 
 			//ポートモード
@@ -656,11 +655,10 @@ namespace LH7Device
 				this.BeginUpdate();
 				this.ReadDevice(manager.Parameters);
 
-				var model = new string(manager.Parameters
+				this.Model = new string(manager.Parameters
 					.Where(r => r.ReferenceCode.IsRanged(49551, 49557))
 					.OrderBy(r => r.ReferenceCode)
 					.SelectMany(r => Encoding.ASCII.GetChars(r.Data.Reverse().ToArray())).ToArray()).Trim('\0');
-				this.Model = model;
 			}
 			catch (Exception ex)
 			{
@@ -681,7 +679,7 @@ namespace LH7Device
 
 			try
 			{
-				var sb = string.Empty;
+				var text = string.Empty;
 				var cr = grid.Selection;
 				// Orders the corners so the loops still run when the selection was dragged upward
 				// or leftward.
@@ -697,19 +695,19 @@ namespace LH7Device
 					{
 						if (!grid.Cols[c].IsVisible) continue;
 
-						var text = grid[r, c] as IParameterControl;
+						var cell = grid[r, c] as IParameterControl;
 						// Parameter cells are copied by their text form, other cells by their
 						// displayed value.
-						var value = (text != null) ? text.ToString() : grid.GetDataDisplay(r, c);
+						var value = (cell != null) ? cell.ToString() : grid.GetDataDisplay(r, c);
 						items.Add(value);
 					}
 					// Every row, including the last, ends with a newline.
-					sb += string.Join("\t", items) + Environment.NewLine;
+					text += string.Join("\t", items) + Environment.NewLine;
 				}
 
-				if (!sb.IsNullOrEmpty())
+				if (!text.IsNullOrEmpty())
 				{
-					Clipboard.SetText(sb);
+					Clipboard.SetText(text);
 				}
 			}
 			finally
@@ -723,7 +721,7 @@ namespace LH7Device
 			grid.BeginUpdate();
 			try
 			{
-				var sb = string.Empty;
+				var text = string.Empty;
 				var cr = grid.Selection;
 				cr.Normalize();
 
@@ -736,26 +734,26 @@ namespace LH7Device
 					{
 						if (!grid.Cols[c].IsVisible) continue;
 
-						var text = grid[r, c] as IParameterControl;
-						var value = (text != null) ? text.ToString() : grid.GetDataDisplay(r, c);
+						var cell = grid[r, c] as IParameterControl;
+						var value = (cell != null) ? cell.ToString() : grid.GetDataDisplay(r, c);
 						items.Add(value);
 					}
-					sb += string.Join("\t", items) + Environment.NewLine;
+					text += string.Join("\t", items) + Environment.NewLine;
 				}
 
-				if (!sb.IsNullOrEmpty())
+				if (!text.IsNullOrEmpty())
 				{
-					Clipboard.SetText(sb);
+					Clipboard.SetText(text);
 				}
 
 				for (int r = cr.TopRow; r <= cr.BottomRow; r++)
 				{
 					for (int c = cr.LeftCol; c <= cr.RightCol; c++)
 					{
-						var text = grid[r, c] as IParameterControl;
-						if (text != null)
+						var cell = grid[r, c] as IParameterControl;
+						if (cell != null)
 						{
-							text.Reset();
+							cell.Reset();
 						}
 						else
 						{
@@ -812,12 +810,12 @@ namespace LH7Device
 						if (grid.Cols.Count <= c) break;
 
 						while (!grid.Cols[c].IsVisible) c++;
-						var text2 = grid[r, c] as IParameterControl;
-						if (text2 != null)
+						var cell = grid[r, c] as IParameterControl;
+						if (cell != null)
 						{
 							// Parameter cells parse the text themselves, and other cells take it
 							// as is.
-							text2.FromString(val);
+							cell.FromString(val);
 						}
 						else
 						{
@@ -861,10 +859,10 @@ namespace LH7Device
 				{
 					for (int c = cr.LeftCol; c <= cr.RightCol; c++)
 					{
-						var text = grid[r, c] as IParameterControl;
-						if (text != null)
+						var cell = grid[r, c] as IParameterControl;
+						if (cell != null)
 						{
-							text.Reset();
+							cell.Reset();
 						}
 						else
 						{
@@ -903,10 +901,10 @@ namespace LH7Device
 						// Columns with a negative DataIndex are left untouched.
 						if (col.DataIndex < 0) continue;
 
-						var text = grid[r, col.Index] as IParameterControl;
-						if (text != null)
+						var cell = grid[r, col.Index] as IParameterControl;
+						if (cell != null)
 						{
-							text.Reset();
+							cell.Reset();
 						}
 						else
 						{

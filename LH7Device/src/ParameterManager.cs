@@ -178,9 +178,7 @@ namespace LH7Device
 
                     foreach (var command in writeCommands)
                     {
-                        var refCode = command.Key;
-                        var send = command.Value;
-                        comm.Write(send);
+                        comm.Write(command.Value);
 
                         // No reply is awaited, so a 20 ms gap is left between frames for the
                         // device to take each one.
@@ -317,7 +315,7 @@ namespace LH7Device
 
             var relativeCode = func.GetRelativeCode(refCode);
 
-            result.AddRange(BitConverter.GetBytes((ushort)relativeCode).Reverse());
+            result.AddRange(BitConverter.GetBytes(relativeCode).Reverse());
             if (func == DeviceFunction.MultiAnalogWrite)
             {
                 result.AddRange(BitConverter.GetBytes((ushort)count).Reverse());
@@ -692,14 +690,14 @@ namespace LH7Device
             {
                 func = func | DeviceFunction.MultiAnalogWrite;
             }
-            var refCode = func.GetRelativeCode(param.ReferenceCode);
+            var relativeCode = func.GetRelativeCode(param.ReferenceCode);
 
             return new byte[]
             {
                 (byte)slave,
                 (byte)func
             }
-            .Concat(BitConverter.GetBytes(refCode).Reverse().ToArray())
+            .Concat(BitConverter.GetBytes(relativeCode).Reverse().ToArray())
             .Concat(BitConverter.GetBytes((short)count).Reverse().ToArray())
             .ToArray();
         }
