@@ -77,7 +77,7 @@ namespace Common.Parameter
         public List<ParameterRecord> Parameters { get; private set; } = new List<ParameterRecord>();
 
         [Browsable(false)]
-        public IEnumerable<ParameterRecord> Records { get { return Parameters.Cast<ParameterRecord>(); } }
+        public IEnumerable<ParameterRecord> Records { get { return Parameters; } }
 
         public bool Enable { get; set; } = true;
 
@@ -300,14 +300,14 @@ namespace Common.Parameter
                     // Validation is done against the whole combined value on the first record
                     // before anything is stored.
                     this.Parameter.Validate((double)source);
-                    buffer = BitConverter.GetBytes((UInt16)source);
+                    buffer = BitConverter.GetBytes(source);
                     this.Parameter.Data = buffer;
                 }
                 else if (Count == 2)
                 {
                     var source = UInt32.Parse(data, System.Globalization.NumberStyles.AllowHexSpecifier);
                     this.Parameter.Validate((double)source);
-                    buffer = BitConverter.GetBytes((UInt32)source);
+                    buffer = BitConverter.GetBytes(source);
                     this.Parameter.Data = buffer;
                 }
                 else if (Count == 4)

@@ -66,7 +66,7 @@ namespace Common.Parameter
                 return;
             }
 
-            var param = record as ParameterRecord;
+            var param = record;
 
             // record has static type ParameterRecord, so this branch runs only for a null record
             // and would throw.
