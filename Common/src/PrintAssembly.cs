@@ -188,9 +188,8 @@ namespace Common
                 // 60 to 80.
                 Rectangle header = new Rectangle(bound.X, bound.Y - ContentsHeight - 20, bound.Width, ContentsHeight);
 
-                string fmt = Resources.Print_DateTimeFormat;
                 e.Graphics.DrawString(node_name, Font, TextBrush, header.Location);
-                e.Graphics.DrawString(string.Format("{0}", PrintTime.ToString(fmt)), Font, TextBrush, header, headerFormat);
+                e.Graphics.DrawString(string.Format("{0}", PrintTime.ToString(Resources.Print_DateTimeFormat)), Font, TextBrush, header, headerFormat);
             }
             node.Print(e);
 

@@ -353,8 +353,7 @@ namespace Common.Parameter
             // Each register's bytes are reversed and the registers are listed in ascending order,
             // so the text reads as one number per register.
             var hex = Parameters.SelectMany(r1 => r1.Data.Reverse().Select(r2 => r2.ToString("X2")));
-            var val = "0x" + string.Concat(hex);
-            return val;
+            return "0x" + string.Concat(hex);
         }
 
         #region Event Handler

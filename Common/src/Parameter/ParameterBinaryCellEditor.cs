@@ -88,16 +88,14 @@ namespace Common.Parameter
                 return;
 
             _mode = ConfirmMode.Round;
-            var cell = _cell;
             this.Font = (Font)editorAttributes["Font"];
             // Shown as the reverse of Data, so the highest register comes first.
-            this.Text = string.Concat(cell.Data.Reverse().Select(r => r.ToString("X2")));
+            this.Text = string.Concat(_cell.Data.Reverse().Select(r => r.ToString("X2")));
         }
 
         public bool C1EditorKeyDownFinishEdit(KeyEventArgs e)
         {
-            var result = new Keys[] { Keys.Return, Keys.Enter, Keys.Tab };
-            if (result.Contains(e.KeyData))
+            if (new Keys[] { Keys.Return, Keys.Enter, Keys.Tab }.Contains(e.KeyData))
             {
                 // Enter and Tab are checked by C1EditorValueIsValid as leaving the cell is.
                 _mode = ConfirmMode.Enter;

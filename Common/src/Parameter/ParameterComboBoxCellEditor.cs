@@ -127,8 +127,7 @@ namespace Common.Parameter
 
         public bool C1EditorKeyDownFinishEdit(KeyEventArgs e)
         {
-            var result = new Keys[] { Keys.Return, Keys.Enter, Keys.Tab };
-            if (result.Contains(e.KeyData))
+            if (new Keys[] { Keys.Return, Keys.Enter, Keys.Tab }.Contains(e.KeyData))
             {
                 _mode = ConfirmMode.Enter;
                 return true;
@@ -160,8 +159,7 @@ namespace Common.Parameter
                 // The converted value is what gets stored, so it is also the value validated.
                 if (_cell.FromConverter != null)
                 {
-                    var temp = _cell.FromConverter(_cell, value);
-                    _cell.Parameter.Validate(temp);
+                    _cell.Parameter.Validate(_cell.FromConverter(_cell, value));
                 }
                 else
                 {

@@ -583,8 +583,7 @@ namespace Common.Parameter
 
                 if (record != null)
                 {
-                    var work = (double)BitConverter.ToInt16(split.ElementAt(index).Reverse().ToArray(), 0) / Math.Pow(10, this.DecimalPlace);
-                    record.SetValue(work);
+                    record.SetValue((double)BitConverter.ToInt16(split.ElementAt(index).Reverse().ToArray(), 0) / Math.Pow(10, this.DecimalPlace));
                 }
 
                 index++;
