@@ -612,17 +612,17 @@ namespace Common.Parameter
                 if (record.DataMap != null
                     && record.DataMap.Any(r => r.Value == text))
                 {
-                    var messages = record.DataMap.FirstOrDefault(r => r.Value == text);
+                    var entry = record.DataMap.FirstOrDefault(r => r.Value == text);
 
-                    record.Data = messages.Key;
+                    record.Data = entry.Key;
 
                     record.OnValueChanged();
                 }
                 else if (this.DataMap != null
                     && this.DataMap.Any(r => r.Value == text))
                 {
-                    var messages = this.DataMap.FirstOrDefault(r => r.Value == text);
-                    this.Value = messages.Key;
+                    var entry = this.DataMap.FirstOrDefault(r => r.Value == text);
+                    this.Value = entry.Key;
                 }
                 else
                 {

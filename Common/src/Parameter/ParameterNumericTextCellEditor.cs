@@ -97,16 +97,16 @@ namespace Common.Parameter
 
         public void C1EditorInitialize(object value, IDictionary editorAttributes)
         {
-            ParameterNumericTextCell param = value as ParameterNumericTextCell;
+            ParameterNumericTextCell cell = value as ParameterNumericTextCell;
 
-            if (param == null)
+            if (cell == null)
             {
                 _cell = null;
                 return;
             }
 
             this._mode = ConfirmMode.Round;
-            this._cell = param;
+            this._cell = cell;
 
             this.Font = (Font)editorAttributes["Font"];
 
