@@ -1,3 +1,5 @@
+using RalveTor.Communicator;
+
 namespace Common.Device
 {
 	/// <summary>
@@ -10,7 +12,7 @@ namespace Common.Device
 		/// </summary>
 		/// <param name="referenceCode">NO値。</param>
 		public ParameterEntry(int referenceCode)
-			: this(referenceCode, 0x03, 0x06)
+			: this(referenceCode, (byte)DeviceFunction.AnalogConfigRead, (byte)DeviceFunction.AnalogConfigWrite)
 		{
 		}
 
