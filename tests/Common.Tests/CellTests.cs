@@ -8,7 +8,7 @@ using Xunit;
 namespace Common.Tests
 {
 	/// <summary>
-	/// Editing parameter cells in a grid with 004's editors.
+	/// Editing parameter cells in a grid with Common's editors.
 	/// </summary>
 	public class CellTests
 	{
