@@ -762,11 +762,11 @@ namespace CyvoNex
         /// </summary>
         private void AlartStateButton_Click(object sender, EventArgs e)
         {
-            bool boo = (bool)this.alartStateButton.Tag;
+            bool shown = (bool)this.alartStateButton.Tag;
 
-            this.alartStateButton.Tag = !boo;
-            this.alartStateButton.Image = boo ? Resources.collapse : Resources.expand;
-            this.alartPanel.Visible = !boo;
+            this.alartStateButton.Tag = !shown;
+            this.alartStateButton.Image = shown ? Resources.collapse : Resources.expand;
+            this.alartPanel.Visible = !shown;
         }
 
         /// <summary>
@@ -1037,8 +1037,8 @@ namespace CyvoNex
                     var value = (ushort)ev.Value.DigitValue;
                     // This is true when 49564 holds 1, the entry mapped to °F below. The allowed
                     // range depends on it.
-                    var isc = this.Collection[49564].DigitValue == 1;
-                    var range = ((InputType)value).GetRange(isc);
+                    var isFahrenheit = this.Collection[49564].DigitValue == 1;
+                    var range = ((InputType)value).GetRange(isFahrenheit);
 
                     // The raw range for the selected input type is scaled down by the record's
                     // decimal places. A raw maximum of 5000 with DecimalPlace 1 becomes 500.0. The
@@ -1072,8 +1072,8 @@ namespace CyvoNex
             {
                 var r = sender as ParameterRecord;
                 var value = (ushort)ev.Value.DigitValue;
-                var isc = this.Collection[49564].DigitValue == 1;
-                var range = ((InputType)value).GetRange(isc);
+                var isFahrenheit = this.Collection[49564].DigitValue == 1;
+                var range = ((InputType)value).GetRange(isFahrenheit);
 
                 r.Maximum = range.Maximum / Math.Pow(10, r.DecimalPlace);
                 r.Minimum = range.Minimum / Math.Pow(10, r.DecimalPlace);
@@ -1151,10 +1151,10 @@ namespace CyvoNex
             rec.ValueChanged += (sender, ev) =>
             {
                 var r = sender as ParameterRecord;
-                var r2 = this.Collection[40065];
+                var characterRecord = this.Collection[40065];
                 var val = r.DigitValue;
 
-                r2.DataMap.Clear();
+                characterRecord.DataMap.Clear();
 
                 foreach (CharaType item in Enum.GetValues(typeof(CharaType)))
                 {
@@ -1167,13 +1167,13 @@ namespace CyvoNex
                         }
                     }
                     var bytes = BitConverter.GetBytes((ushort)item);
-                    r2.DataMap.Add(bytes, item.GetDisplayText());
+                    characterRecord.DataMap.Add(bytes, item.GetDisplayText());
                 }
 
                 // Changing 40061 rebuilds the choices for 40065 and resets its selection: 4 when
                 // 40061 is 0, otherwise 0. The same 7-data-bit filter is applied at first build
                 // below, so both places must stay in step.
-                r2.Value = val == 0 ? 4 : 0;
+                characterRecord.Value = val == 0 ? 4 : 0;
             };
 
             #endregion
