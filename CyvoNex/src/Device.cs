@@ -379,13 +379,11 @@ namespace CyvoNex
                 // order the reads came back in. Each register's bytes are reversed before ASCII
                 // decoding, so data { 0x42, 0x41 } becomes "AB". Padding NULs are trimmed from
                 // both ends.
-                string name = new string(pm.Parameters
+                this.Model = new string(pm.Parameters
                         .Where(r => r.ReferenceCode.IsRanged(49551, 49557))
                         .OrderBy(r => r.ReferenceCode)
                         .SelectMany(r => Encoding.ASCII.GetChars(r.Data.Reverse().ToArray()))
                         .ToArray()).Trim('\0');
-
-                this.Model = name;
             }
             finally
             {
@@ -1023,12 +1021,10 @@ namespace CyvoNex
                 var r = sender as ParameterRecord;
                 var toSet = this.Collection[r.ReferenceCode + 1];
 
-                var before = r.Value;
-
                 // This keeps the record at the next reference code at least one display step above
                 // this value. With DecimalPlace 1 the step is 0.1, so a value of 100.0 sets the
                 // next record's minimum to 100.1.
-                toSet.Minimum = before + (1 / Math.Pow(10, toSet.DecimalPlace));
+                toSet.Minimum = r.Value + (1 / Math.Pow(10, toSet.DecimalPlace));
             };
 
             rec.StatusChanged += (sender, ev) =>
@@ -1060,12 +1056,10 @@ namespace CyvoNex
                 var r = sender as ParameterRecord;
                 var toSet = this.Collection[r.ReferenceCode - 1];
 
-                var before = r.Value;
-
                 // This mirrors the rule above for the record at the previous reference code: its
                 // maximum goes one display step below this value. A value of 50.0 with
                 // DecimalPlace 1 gives a maximum of 49.9.
-                toSet.Maximum = before - (1 / Math.Pow(10, toSet.DecimalPlace));
+                toSet.Maximum = r.Value - (1 / Math.Pow(10, toSet.DecimalPlace));
             };
 
             rec.StatusChanged += (sender, ev) =>
@@ -1091,9 +1085,7 @@ namespace CyvoNex
                 var r = sender as ParameterRecord;
                 var toSet = this.Collection[r.ReferenceCode + 1];
 
-                var before = r.Value;
-
-                toSet.Minimum = before + (1 / Math.Pow(10, toSet.DecimalPlace));
+                toSet.Minimum = r.Value + (1 / Math.Pow(10, toSet.DecimalPlace));
             };
 
             this.Collection[40210].ValueChanged += (sender, ev) =>
@@ -1101,9 +1093,7 @@ namespace CyvoNex
                 var r = sender as ParameterRecord;
                 var toSet = this.Collection[r.ReferenceCode - 1];
 
-                var before = r.Value;
-
-                toSet.Maximum = before - (1 / Math.Pow(10, toSet.DecimalPlace));
+                toSet.Maximum = r.Value - (1 / Math.Pow(10, toSet.DecimalPlace));
             };
 
             #endregion
@@ -1517,13 +1507,11 @@ namespace CyvoNex
                 this.BeginUpdate();
                 this.ReadDevice(pm.Parameters);
 
-                string name = new string(pm.Parameters
+                this.Model = new string(pm.Parameters
                         .Where(r => r.ReferenceCode.IsRanged(49551, 49557))
                         .OrderBy(r => r.ReferenceCode)
                         .SelectMany(r => Encoding.ASCII.GetChars(r.Data.Reverse().ToArray()))
                         .ToArray()).Trim('\0');
-
-                this.Model = name;
 
                 // The periodic timer starts only after this first full read has succeeded. If any
                 // read above throws, the catch stops monitoring and the timer is never started.

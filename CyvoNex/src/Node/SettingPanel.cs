@@ -240,9 +240,8 @@ namespace CyvoNex.Node
                 // 49557, taken in code order. Each record's data bytes are reversed before ASCII
                 // decoding, and the characters are joined. For example, data { 0x42, 0x41 }
                 // becomes "AB". Null padding is trimmed from both ends.
-                string modelStr = new string(mng.Parameters.Where(r => r.ReferenceCode.IsRanged(49551, 49557)).OrderBy(r => r.ReferenceCode)
+                this.Device.Model = new string(mng.Parameters.Where(r => r.ReferenceCode.IsRanged(49551, 49557)).OrderBy(r => r.ReferenceCode)
                                             .SelectMany(r => Encoding.ASCII.GetChars(r.Data.Reverse().ToArray())).ToArray()).Trim('\0');
-                this.Device.Model = modelStr;
             }
             finally
             {
@@ -277,9 +276,8 @@ namespace CyvoNex.Node
                 // during device I/O. The finally block always restores them.
                 this.BeginUpdate();
                 this.Device.ReadDevice(mng.Parameters);
-                string modelStr = new string(mng.Parameters.Where(r => r.ReferenceCode.IsRanged(49551, 49557)).OrderBy(r => r.ReferenceCode)
+                this.Device.Model = new string(mng.Parameters.Where(r => r.ReferenceCode.IsRanged(49551, 49557)).OrderBy(r => r.ReferenceCode)
                                             .SelectMany(r => System.Text.Encoding.ASCII.GetChars(r.Data.Reverse().ToArray())).ToArray()).Trim('\0');
-                this.Device.Model = modelStr;
             }
             finally
             {
