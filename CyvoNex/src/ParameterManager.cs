@@ -419,7 +419,7 @@ namespace CyvoNex
 
             try
             {
-                for (var remainCount = count; 0 < remainCount; remainCount -= comm.MaxDataCount, currentRefCode += (int)comm.MaxDataCount)
+                for (var remainCount = count; 0 < remainCount; remainCount -= comm.MaxDataCount, currentRefCode += comm.MaxDataCount)
                 {
                     // Codes not yet in Parameters get a temporary entry carrying readFunc, so that
                     // a read frame can still be built for them.
@@ -529,7 +529,7 @@ namespace CyvoNex
                     // The next chunk starts a full MaxDataCount past this one, even when this
                     // chunk was shorter.
                     remainCount -= comm.MaxDataCount;
-                    currentRefCode += (int)comm.MaxDataCount;
+                    currentRefCode += comm.MaxDataCount;
                 }
 
                 return readResult;
