@@ -363,14 +363,14 @@ namespace CyvoNex
                 referenceParam = null;
             }
 
-            foreach (var cell in readReference)
+            foreach (var block in readReference)
             {
                 if (getCancel != null && getCancel())
                 {
                     throw new OperationCanceledException();
                 }
 
-                var readCommand = GetReadCommand(cell.Item1, slave, cell.Item2);
+                var readCommand = GetReadCommand(block.Item1, slave, block.Item2);
 
                 if (readCommand != null && readCommand.Any())
                 {
@@ -386,7 +386,7 @@ namespace CyvoNex
                         // CommProc would throw here.
                         if (receive[0] == slave)
                         {
-                            Transelate(cell.Item1.ReferenceCode, receive);
+                            Transelate(block.Item1.ReferenceCode, receive);
                             break;
                         }
 
@@ -395,8 +395,8 @@ namespace CyvoNex
 
                     if (progressAction != null)
                     {
-                        nowCount += cell.Item2;
-                        progressAction(nowCount, string.Format("{0}...", cell.Item1.ReferenceCode));
+                        nowCount += block.Item2;
+                        progressAction(nowCount, string.Format("{0}...", block.Item1.ReferenceCode));
                     }
                 }
             }
