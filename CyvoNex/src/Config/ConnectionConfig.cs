@@ -271,7 +271,7 @@ namespace CyvoNex.Config
 
 				// Engineer ports range from 1 to 255, wider than the 1..99 range of
 				// SerialCommConfig.
-				int tmp = value.RoundingRange(1, 255);
+				int clamped = value.RoundingRange(1, 255);
 				// Only the first edit since the last Commit saves the old value, so Revert goes
 				// back to the committed value and not to an intermediate one.
 				if (!_oldPortNo.HasValue)
@@ -279,7 +279,7 @@ namespace CyvoNex.Config
 					_oldPortNo = _portNo;
 				}
 
-				_portNo = tmp;
+				_portNo = clamped;
 				PortNoChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
@@ -324,13 +324,13 @@ namespace CyvoNex.Config
 			{
 				if (_retryCount == value) return;
 
-				int tmp = value.RoundingRange(0, 99);
+				int clamped = value.RoundingRange(0, 99);
 				if (!_oldRetryCount.HasValue)
 				{
 					_oldRetryCount = _retryCount;
 				}
 
-				_retryCount = tmp;
+				_retryCount = clamped;
 				RetryCountChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
@@ -365,13 +365,13 @@ namespace CyvoNex.Config
 			{
 				if (_timeout == value) return;
 
-				int tmp = value.RoundingRange(200, 99999);
+				int clamped = value.RoundingRange(200, 99999);
 				if (!_oldTimeout.HasValue)
 				{
 					_oldTimeout = _timeout;
 				}
 
-				_timeout = tmp;
+				_timeout = clamped;
 				TimeoutChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
@@ -500,13 +500,13 @@ namespace CyvoNex.Config
 			{
 				if (_portNo == value) return;
 
-				int tmp = value.RoundingRange(1, 99);
+				int clamped = value.RoundingRange(1, 99);
 				if (!_oldPortNo.HasValue)
 				{
 					_oldPortNo = _portNo;
 				}
 
-				_portNo = tmp;
+				_portNo = clamped;
 				PortNoChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
@@ -685,13 +685,13 @@ namespace CyvoNex.Config
 			{
 				if (_retryCount == value) return;
 
-				int tmp = value.RoundingRange(0, 99);
+				int clamped = value.RoundingRange(0, 99);
 				if (!_oldRetryCount.HasValue)
 				{
 					_oldRetryCount = _retryCount;
 				}
 
-				_retryCount = tmp;
+				_retryCount = clamped;
 				RetryCountChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
@@ -737,13 +737,13 @@ namespace CyvoNex.Config
 			{
 				if (_timeout == value) return;
 
-				int tmp = value.RoundingRange(200, 99999);
+				int clamped = value.RoundingRange(200, 99999);
 				if (!_oldTimeout.HasValue)
 				{
 					_oldTimeout = _timeout;
 				}
 
-				_timeout = tmp;
+				_timeout = clamped;
 				TimeoutChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
