@@ -838,12 +838,10 @@ namespace CyvoNex.Config
 		{
 			// The protocol, baud rate and framing all come from the enum mappings, so the port
 			// opens with exactly what the grid shows.
-			var serial = new Serial(Protocol.GetProtocol(), this.PortName, Baudrate.GetBaudrate(), Character.GetParity(), Character.GetDataBits(), Character.GetStopBits(), Timeout, RetryCount)
+			return new Serial(Protocol.GetProtocol(), this.PortName, Baudrate.GetBaudrate(), Character.GetParity(), Character.GetDataBits(), Character.GetStopBits(), Timeout, RetryCount)
 			{
 				MaxDataCount = 64
 			};
-
-			return serial;
 		}
 	}
 }
