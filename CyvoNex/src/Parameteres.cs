@@ -55,18 +55,18 @@ namespace CyvoNex
                 // missing key gives a null name, not an error.
                 pr.DataName = ParameterResources.ResourceManager.GetString(string.Format("PARAM_{0}", pr.ReferenceCode));  //设置名称
                 pr.StatusReference = arg[10].IsNullOrEmpty() ? null : new int?(int.Parse(arg[10]));    //状态字地址
-                double? d = arg[3].IsNullOrEmpty() ? null : new double?(double.Parse(arg[3], CultureInfo.InvariantCulture));  //默认值
+                double? defaultValue = arg[3].IsNullOrEmpty() ? null : new double?(double.Parse(arg[3], CultureInfo.InvariantCulture));  //默认值
                 // A comparison with a null default is false, so only the range bounds can then set
                 // AllowMinus. E.g. "40211" has a default of -100 and a range of -100 to -0.1, so
                 // it is true.
-                pr.AllowMinus = d < 0 || pr.Maximum < 0 || pr.Minimum < 0; //是否有负数
-                if (d != null)
+                pr.AllowMinus = defaultValue < 0 || pr.Maximum < 0 || pr.Minimum < 0; //是否有负数
+                if (defaultValue != null)
                 {
                     // The value is scaled to an integer by 10^DecimalPlace, and the cast drops any
                     // fraction. Negative values become Int16 and others UInt16, both two bytes in
                     // machine byte order. E.g. 800 with 1 decimal gives 8000, and -100 with 1
                     // decimal gives -1000. 34335 with 0 decimals still fits UInt16.
-                    pr.DefaultData = d < 0 ? BitConverter.GetBytes((Int16)(d.Value * Math.Pow(10, pr.DecimalPlace))) : BitConverter.GetBytes((UInt16)(d.Value * Math.Pow(10, pr.DecimalPlace))); //设置默认值转换成byte值
+                    pr.DefaultData = defaultValue < 0 ? BitConverter.GetBytes((Int16)(defaultValue.Value * Math.Pow(10, pr.DecimalPlace))) : BitConverter.GetBytes((UInt16)(defaultValue.Value * Math.Pow(10, pr.DecimalPlace))); //设置默认值转换成byte值
                     // Data starts as the same array instance as DefaultData.
                     pr.Data = pr.DefaultData;
                 }
