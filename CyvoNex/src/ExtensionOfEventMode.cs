@@ -72,7 +72,7 @@ public static class ExtensionOfEventMode
     /// </summary>
     /// <param name="source"><see cref="EventMode"/> の値</param>
     /// <returns>変換された2byte配列</returns>
-    public static byte[] ToByte(this EventMode source) => BitConverter.GetBytes((short)source);
+    public static byte[] ToBytes(this EventMode source) => BitConverter.GetBytes((short)source);
 
     /// <summary>
     /// <see cref="short"/> から<see cref="EventMode"/> に変換する

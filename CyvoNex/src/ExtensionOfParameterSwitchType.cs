@@ -42,7 +42,7 @@ public static class ExtensionOfParameterSwitchType
     /// </summary>
     /// <param name="source"><see cref="ushort"/> に変換する<see cref="ParameterSwitchType"/> の値</param>
     /// <returns>変換された値</returns>
-    public static ushort ToInt16(this ParameterSwitchType source) => (ushort)source;
+    public static ushort ToUInt16(this ParameterSwitchType source) => (ushort)source;
 
     /// <summary>
     /// <see cref="ParameterSwitchType"/> を2byte値配列に変換する
