@@ -379,13 +379,11 @@ namespace CyvoNex
                 // order the reads came back in. Each register's bytes are reversed before ASCII
                 // decoding, so data { 0x42, 0x41 } becomes "AB". Padding NULs are trimmed from
                 // both ends.
-                string name = new string(pm.Parameters
+                this.Model = new string(pm.Parameters
                         .Where(r => r.ReferenceCode.IsRanged(49551, 49557))
                         .OrderBy(r => r.ReferenceCode)
                         .SelectMany(r => Encoding.ASCII.GetChars(r.Data.Reverse().ToArray()))
                         .ToArray()).Trim('\0');
-
-                this.Model = name;
             }
             finally
             {
@@ -762,11 +760,11 @@ namespace CyvoNex
         /// </summary>
         private void AlartStateButton_Click(object sender, EventArgs e)
         {
-            bool boo = (bool)this.alartStateButton.Tag;
+            bool shown = (bool)this.alartStateButton.Tag;
 
-            this.alartStateButton.Tag = !boo;
-            this.alartStateButton.Image = boo ? Resources.collapse : Resources.expand;
-            this.alartPanel.Visible = !boo;
+            this.alartStateButton.Tag = !shown;
+            this.alartStateButton.Image = shown ? Resources.collapse : Resources.expand;
+            this.alartPanel.Visible = !shown;
         }
 
         /// <summary>
@@ -1023,12 +1021,10 @@ namespace CyvoNex
                 var r = sender as ParameterRecord;
                 var toSet = this.Collection[r.ReferenceCode + 1];
 
-                var before = r.Value;
-
                 // This keeps the record at the next reference code at least one display step above
                 // this value. With DecimalPlace 1 the step is 0.1, so a value of 100.0 sets the
                 // next record's minimum to 100.1.
-                toSet.Minimum = before + (1 / Math.Pow(10, toSet.DecimalPlace));
+                toSet.Minimum = r.Value + (1 / Math.Pow(10, toSet.DecimalPlace));
             };
 
             rec.StatusChanged += (sender, ev) =>
@@ -1037,8 +1033,8 @@ namespace CyvoNex
                     var value = (ushort)ev.Value.DigitValue;
                     // This is true when 49564 holds 1, the entry mapped to °F below. The allowed
                     // range depends on it.
-                    var isc = this.Collection[49564].DigitValue == 1;
-                    var range = ((InputType)value).GetRange(isc);
+                    var isFahrenheit = this.Collection[49564].DigitValue == 1;
+                    var range = ((InputType)value).GetRange(isFahrenheit);
 
                     // The raw range for the selected input type is scaled down by the record's
                     // decimal places. A raw maximum of 5000 with DecimalPlace 1 becomes 500.0. The
@@ -1060,20 +1056,18 @@ namespace CyvoNex
                 var r = sender as ParameterRecord;
                 var toSet = this.Collection[r.ReferenceCode - 1];
 
-                var before = r.Value;
-
                 // This mirrors the rule above for the record at the previous reference code: its
                 // maximum goes one display step below this value. A value of 50.0 with
                 // DecimalPlace 1 gives a maximum of 49.9.
-                toSet.Maximum = before - (1 / Math.Pow(10, toSet.DecimalPlace));
+                toSet.Maximum = r.Value - (1 / Math.Pow(10, toSet.DecimalPlace));
             };
 
             rec.StatusChanged += (sender, ev) =>
             {
                 var r = sender as ParameterRecord;
                 var value = (ushort)ev.Value.DigitValue;
-                var isc = this.Collection[49564].DigitValue == 1;
-                var range = ((InputType)value).GetRange(isc);
+                var isFahrenheit = this.Collection[49564].DigitValue == 1;
+                var range = ((InputType)value).GetRange(isFahrenheit);
 
                 r.Maximum = range.Maximum / Math.Pow(10, r.DecimalPlace);
                 r.Minimum = range.Minimum / Math.Pow(10, r.DecimalPlace);
@@ -1091,9 +1085,7 @@ namespace CyvoNex
                 var r = sender as ParameterRecord;
                 var toSet = this.Collection[r.ReferenceCode + 1];
 
-                var before = r.Value;
-
-                toSet.Minimum = before + (1 / Math.Pow(10, toSet.DecimalPlace));
+                toSet.Minimum = r.Value + (1 / Math.Pow(10, toSet.DecimalPlace));
             };
 
             this.Collection[40210].ValueChanged += (sender, ev) =>
@@ -1101,9 +1093,7 @@ namespace CyvoNex
                 var r = sender as ParameterRecord;
                 var toSet = this.Collection[r.ReferenceCode - 1];
 
-                var before = r.Value;
-
-                toSet.Maximum = before - (1 / Math.Pow(10, toSet.DecimalPlace));
+                toSet.Maximum = r.Value - (1 / Math.Pow(10, toSet.DecimalPlace));
             };
 
             #endregion
@@ -1151,10 +1141,10 @@ namespace CyvoNex
             rec.ValueChanged += (sender, ev) =>
             {
                 var r = sender as ParameterRecord;
-                var r2 = this.Collection[40065];
+                var characterRecord = this.Collection[40065];
                 var val = r.DigitValue;
 
-                r2.DataMap.Clear();
+                characterRecord.DataMap.Clear();
 
                 foreach (CharaType item in Enum.GetValues(typeof(CharaType)))
                 {
@@ -1167,13 +1157,13 @@ namespace CyvoNex
                         }
                     }
                     var bytes = BitConverter.GetBytes((ushort)item);
-                    r2.DataMap.Add(bytes, item.GetDisplayText());
+                    characterRecord.DataMap.Add(bytes, item.GetDisplayText());
                 }
 
                 // Changing 40061 rebuilds the choices for 40065 and resets its selection: 4 when
                 // 40061 is 0, otherwise 0. The same 7-data-bit filter is applied at first build
                 // below, so both places must stay in step.
-                r2.Value = val == 0 ? 4 : 0;
+                characterRecord.Value = val == 0 ? 4 : 0;
             };
 
             #endregion
@@ -1517,13 +1507,11 @@ namespace CyvoNex
                 this.BeginUpdate();
                 this.ReadDevice(pm.Parameters);
 
-                string name = new string(pm.Parameters
+                this.Model = new string(pm.Parameters
                         .Where(r => r.ReferenceCode.IsRanged(49551, 49557))
                         .OrderBy(r => r.ReferenceCode)
                         .SelectMany(r => Encoding.ASCII.GetChars(r.Data.Reverse().ToArray()))
                         .ToArray()).Trim('\0');
-
-                this.Model = name;
 
                 // The periodic timer starts only after this first full read has succeeded. If any
                 // read above throws, the catch stops monitoring and the timer is never started.

@@ -363,14 +363,14 @@ namespace CyvoNex
                 referenceParam = null;
             }
 
-            foreach (var cell in readReference)
+            foreach (var block in readReference)
             {
                 if (getCancel != null && getCancel())
                 {
                     throw new OperationCanceledException();
                 }
 
-                var readCommand = GetReadCommand(cell.Item1, slave, cell.Item2);
+                var readCommand = GetReadCommand(block.Item1, slave, block.Item2);
 
                 if (readCommand != null && readCommand.Any())
                 {
@@ -386,7 +386,7 @@ namespace CyvoNex
                         // CommProc would throw here.
                         if (receive[0] == slave)
                         {
-                            Transelate(cell.Item1.ReferenceCode, receive);
+                            Transelate(block.Item1.ReferenceCode, receive);
                             break;
                         }
 
@@ -395,8 +395,8 @@ namespace CyvoNex
 
                     if (progressAction != null)
                     {
-                        nowCount += cell.Item2;
-                        progressAction(nowCount, string.Format("{0}...", cell.Item1.ReferenceCode));
+                        nowCount += block.Item2;
+                        progressAction(nowCount, string.Format("{0}...", block.Item1.ReferenceCode));
                     }
                 }
             }
@@ -419,7 +419,7 @@ namespace CyvoNex
 
             try
             {
-                for (var remainCount = count; 0 < remainCount; remainCount -= comm.MaxDataCount, currentRefCode += (int)comm.MaxDataCount)
+                for (var remainCount = count; 0 < remainCount; remainCount -= comm.MaxDataCount, currentRefCode += comm.MaxDataCount)
                 {
                     // Codes not yet in Parameters get a temporary entry carrying readFunc, so that
                     // a read frame can still be built for them.
@@ -529,7 +529,7 @@ namespace CyvoNex
                     // The next chunk starts a full MaxDataCount past this one, even when this
                     // chunk was shorter.
                     remainCount -= comm.MaxDataCount;
-                    currentRefCode += (int)comm.MaxDataCount;
+                    currentRefCode += comm.MaxDataCount;
                 }
 
                 return readResult;
