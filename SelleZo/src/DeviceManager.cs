@@ -27,8 +27,8 @@ namespace SelleZo
 			}
 
 			// Sorted by name as Windows lists them, so the first device is the same on every system.
-			var assemblies = loadInfo.GetFiles("*.dll", option).OrderBy(r => r.FullName, StringComparer.OrdinalIgnoreCase);
-			foreach (var assemblyFile in assemblies)
+			var assemblyFiles = loadInfo.GetFiles("*.dll", option).OrderBy(r => r.FullName, StringComparer.OrdinalIgnoreCase);
+			foreach (var assemblyFile in assemblyFiles)
 			{
 				try
 				{
@@ -37,11 +37,11 @@ namespace SelleZo
 					var types = assembly.GetTypes().
 						Where(type => type.IsClass && type.IsPublic && !type.IsAbstract);
 
-					var os = types.
+					var deviceTypes = types.
 						Where(type => type.GetInterface(typeof(IDeviceInfo).FullName) != null);
 
 					Devices.AddRange(
-						os.Select(r => (IDeviceInfo)assembly.CreateInstance(r.FullName)));
+						deviceTypes.Select(r => (IDeviceInfo)assembly.CreateInstance(r.FullName)));
 
 					// An assembly is kept if it has any public concrete class, even when none
 					// implements IDeviceInfo.

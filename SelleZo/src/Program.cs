@@ -92,11 +92,11 @@ namespace SelleZo
 					RegistChannel(portName, objName, form);
 
 					// Keeps the splash visible for at least three seconds in total; when loading
-					// already took longer, t is zero or negative and no wait happens.
-					var t = 3000 - (int)sw.ElapsedMilliseconds;
-					if (0 < t)
+					// already took longer, remaining is zero or negative and no wait happens.
+					var remaining = 3000 - (int)sw.ElapsedMilliseconds;
+					if (0 < remaining)
 					{
-						System.Threading.Thread.Sleep(t);
+						System.Threading.Thread.Sleep(remaining);
 					}
 					splashWindow.CloseThread();
 					Application.Run(form);
@@ -131,7 +131,7 @@ namespace SelleZo
 			// A "/" switch matching a series code takes priority over an opened file's extension;
 			// the fallback is the "LH1" series, and null is returned when no device carries that
 			// code.
-			IDeviceInfo rv = DeviceManager.Devices.FirstOrDefault(r => args.Any(r1 => r1.Equals($"/{r.SeriesCode}", StringComparison.CurrentCultureIgnoreCase)));
+			IDeviceInfo rv = DeviceManager.Devices.FirstOrDefault(r => args.Any(arg => arg.Equals($"/{r.SeriesCode}", StringComparison.CurrentCultureIgnoreCase)));
 			if (rv == null)
 			{
 				// Only arguments that do not start with "/" and name an existing file are treated
@@ -200,13 +200,13 @@ namespace SelleZo
 				var seriesCode = remoteObject.GetSeriesCode();
 				// The same series was requested again, so the user is told it is already running
 				// and the arguments are still forwarded.
-				if (_args.Any(r1 => r1.Equals($"/{seriesCode}", StringComparison.CurrentCultureIgnoreCase)))
+				if (_args.Any(arg => arg.Equals($"/{seriesCode}", StringComparison.CurrentCultureIgnoreCase)))
 				{
 					Trace.WriteLine(Resources.General_Started);
 					MessageBox.Show(Resources.General_Started, Resources.General_ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 					remoteObject.Wakeup(args);
 				}
-				else if (_args.Any(r1 => r1.Equals($".{seriesCode}", StringComparison.CurrentCultureIgnoreCase)))
+				else if (_args.Any(arg => arg.Equals($".{seriesCode}", StringComparison.CurrentCultureIgnoreCase)))
 				{
 					remoteObject.Wakeup(args);
 				}
