@@ -352,7 +352,7 @@ namespace SelleZo
         private void InitializeConnector()
         {
             // コネクタ
-            var communs = DeviceManager.Devices
+            var communicationTypes = DeviceManager.Devices
                 .SelectMany(r => r.ValidCommunication())
                 .Distinct();
 
@@ -361,7 +361,7 @@ namespace SelleZo
             // ConnectorMenuItem_Click cast it.
             this.connectorStripMenuItem.DropDownItems.Clear();
 
-            foreach (var communicationType in communs)
+            foreach (var communicationType in communicationTypes)
             {
                 var item = new ToolStripMenuItem(communicationType.GetDisplayName());
                 item.Tag = communicationType;
@@ -1081,10 +1081,10 @@ namespace SelleZo
                     return;
                 }
 
-                using (var old = new PrintAssembly())
+                using (var printAssembly = new PrintAssembly())
                 {
-                    old.Nodes.AddRange(nodes);
-                    old.ShowDialog(this, true);
+                    printAssembly.Nodes.AddRange(nodes);
+                    printAssembly.ShowDialog(this, true);
                 }
             }
             catch (Exception ex)
@@ -1202,17 +1202,17 @@ namespace SelleZo
         {
             try
             {
-                var devMan = DeviceManager.Devices.FirstOrDefault();
-                if (devMan == null)
+                var devInfo = DeviceManager.Devices.FirstOrDefault();
+                if (devInfo == null)
                 {
                     return;
                 }
 
-                using (var form = devMan.GetConfigForm(Resources.General_ProductName))
+                using (var form = devInfo.GetConfigForm(Resources.General_ProductName))
                 {
                     form.ShowDialog(this).DoOK(() =>
                     {
-                        devMan.Save(new DirectoryInfo(DirectoryHierarchy.ConfigDirectory));
+                        devInfo.Save(new DirectoryInfo(DirectoryHierarchy.ConfigDirectory));
                     });
                 }
             }
@@ -1376,10 +1376,10 @@ namespace SelleZo
                     control.Dock = DockStyle.Fill;
                 }
 
-                var p = (node as IParameterPanel);
-                if (p != null)
+                var parameterPanel = node as IParameterPanel;
+                if (parameterPanel != null)
                 {
-                    p.Start();
+                    parameterPanel.Start();
                 }
 
                 // The help pane jumps to the node's anchor in the help file.

@@ -737,10 +737,10 @@ namespace SelleZo
                     return;
                 }
 
-                using (var old = new PrintAssembly())
+                using (var printAssembly = new PrintAssembly())
                 {
-                    old.Nodes.AddRange(nodes);
-                    old.ShowDialog(this, true);
+                    printAssembly.Nodes.AddRange(nodes);
+                    printAssembly.ShowDialog(this, true);
                 }
             }
             catch (Exception ex)

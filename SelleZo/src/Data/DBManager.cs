@@ -127,10 +127,10 @@ namespace SelleZo.Data
                         device.Model = model;
                         // The address just read from the file selects the parameter rows, so it
                         // must be assigned before this query.
-                        foreach (var reader2 in DBManager.SelectRecords(conn, device))
+                        foreach (var recordReader in DBManager.SelectRecords(conn, device))
                         {
-                            var referenceCode = Convert.ToInt32(reader2["ReferenceCode"]);
-                            var data = reader2["Data"] as byte[];
+                            var referenceCode = Convert.ToInt32(recordReader["ReferenceCode"]);
+                            var data = recordReader["Data"] as byte[];
                             // Stored records whose reference code the device no longer has are
                             // ignored. Codes missing from the file keep their current data.
                             if (device.Collection.ContainsKey(referenceCode))
@@ -185,10 +185,10 @@ namespace SelleZo.Data
                             // The collection must be initialized before the records are read.
                             // Otherwise ContainsKey finds nothing and all stored data is dropped.
                             d.InitializeCollection();
-                            foreach (var reader2 in DBManager.SelectRecords(conn, d))
+                            foreach (var recordReader in DBManager.SelectRecords(conn, d))
                             {
-                                var referenceCode = Convert.ToInt32(reader2["ReferenceCode"]);
-                                var data = reader2["Data"] as byte[];
+                                var referenceCode = Convert.ToInt32(recordReader["ReferenceCode"]);
+                                var data = recordReader["Data"] as byte[];
                                 if (d.Collection.ContainsKey(referenceCode))
                                 {
                                     // Data is assigned directly here, while LoadDevice goes
