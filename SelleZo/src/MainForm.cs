@@ -335,7 +335,7 @@ namespace SelleZo
                 // Otherwise the first child is selected so its editor appears.
                 if (ws.Devices.Any() && ws.Devices.First().Children.Any())
                 {
-                    this.treeView.SelectedNode = ((INode)ws.Devices.First().Children.First()).Node;
+                    this.treeView.SelectedNode = ws.Devices.First().Children.First().Node;
                 }
             }
         }
@@ -495,8 +495,7 @@ namespace SelleZo
 
             this.treeView.Nodes.Clear();
 
-            var panel = GetCurrentPanel();
-            ClearEditor(panel);
+            ClearEditor(GetCurrentPanel());
 
             this.webBrowser.Navigate("about:blank");
 
@@ -534,8 +533,7 @@ namespace SelleZo
                     {
                         Cursor = Cursors.WaitCursor;
 
-                        var fi = new FileInfo(sfd.FileName);
-                        ws.SaveTo(fi.FullName);
+                        ws.SaveTo(new FileInfo(sfd.FileName).FullName);
                     }
                     else if (result == DialogResult.Cancel)
                     {
@@ -842,8 +840,7 @@ namespace SelleZo
 
                     if (sfd.ShowDialog(this) == DialogResult.OK)
                     {
-                        string filepath = sfd.FileName;
-                        ws.SaveCSV(filepath);
+                        ws.SaveCSV(sfd.FileName);
                     }
                 }
             }
@@ -1366,8 +1363,6 @@ namespace SelleZo
                 {
                     return;
                 }
-
-                var ws = SelectedWorkSpace();
 
                 var control = node as Control;
                 if (control != null)

@@ -32,9 +32,7 @@ namespace SelleZo
 
 		public void Save()
 		{
-			var path = Path.Combine(DirectoryHierarchy.ConfigDirectory, FileName);
-
-			this.Save(path);
+			this.Save(Path.Combine(DirectoryHierarchy.ConfigDirectory, FileName));
 		}
 
 		public void Save(string path)

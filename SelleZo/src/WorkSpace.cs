@@ -400,9 +400,7 @@ namespace SelleZo
 				// The read prompt appears only when the worker finished without error.
 				if (result == DialogResult.OK)
 				{
-					var message1 = Resources.Confirm_ReadAddDevice;
-
-					if (MessageBox.Show(this, message1, Resources.General_ProductName, MessageBoxButtons.YesNo) == DialogResult.Yes)
+					if (MessageBox.Show(this, Resources.Confirm_ReadAddDevice, Resources.General_ProductName, MessageBoxButtons.YesNo) == DialogResult.Yes)
 					{
 						AllReadDevice(device);
 					}
@@ -517,8 +515,7 @@ namespace SelleZo
 
 				if (result == DialogResult.OK)
 				{
-					var message1 = Resources.Confirm_ReadAddDevice;
-					if (MessageBox.Show(this, message1, Resources.General_ProductName, MessageBoxButtons.YesNo) == DialogResult.Yes)
+					if (MessageBox.Show(this, Resources.Confirm_ReadAddDevice, Resources.General_ProductName, MessageBoxButtons.YesNo) == DialogResult.Yes)
 					{
 						this.AllReadDevice(devices);
 					}
@@ -632,7 +629,7 @@ namespace SelleZo
 					}
 				);
 
-				var result = waitDialog.ShowDialog(this);
+				waitDialog.ShowDialog(this);
 			}
 		}
 
@@ -739,7 +736,7 @@ namespace SelleZo
 					}
 				);
 
-				var result = waitDialog.ShowDialog(this);
+				waitDialog.ShowDialog(this);
 			}
 		}
 
@@ -956,8 +953,7 @@ namespace SelleZo
 
 				if (result == DialogResult.OK)
 				{
-					var message1 = Resources.Confirm_ReadAddDevice;
-					if (MessageBox.Show(this, message1, Resources.General_ProductName, MessageBoxButtons.YesNo) == DialogResult.Yes)
+					if (MessageBox.Show(this, Resources.Confirm_ReadAddDevice, Resources.General_ProductName, MessageBoxButtons.YesNo) == DialogResult.Yes)
 					{
 						this.AllReadDevice(this.Devices.ToArray());
 					}

@@ -108,7 +108,6 @@ namespace SelleZo.Data
 
         public static void LoadDevice(string filepath, IDevice device, IDeviceInfo devInfo)
         {
-            var ws = new WorkSpace();
             // With no file or a null devInfo, the device is left untouched.
             if (DBManager.ExistFile(filepath) && devInfo != null)
             {
@@ -241,8 +240,7 @@ namespace SelleZo.Data
 
         public static bool ExistFile(string filepath)
         {
-            var fi = new FileInfo(filepath);
-            return fi.Exists;
+            return new FileInfo(filepath).Exists;
         }
 
         public static void DropTable(SQLiteConnection conn, string tableName)
