@@ -153,7 +153,7 @@ namespace SelleZo
 
 					// Limits work to one action about every 33 ms; below that the loop only
 					// yields.
-					if (elapsed.ElapsedMilliseconds <= 33)
+					if (elapsed.ElapsedMilliseconds <= WorkSpace.PeriodicSpan)
 					{
 						continue;
 					}

@@ -297,13 +297,13 @@ namespace SelleZo
 		private void AddDevice()
 		{
 			// Adding does nothing once the workspace holds two or more devices.
-			if (1 < this.Devices.Count) { return; }
+			if (ConstantValues.MaxDeviceCount < this.Devices.Count) { return; }
 
 			int address = 1;
 
 			// Only address 1 is tried. If it is already taken, the loop runs out and address ends
 			// as 2.
-			for (address = 1; address <= 1; ++address)
+			for (address = 1; address <= ConstantValues.MaxDeviceCount; ++address)
 			{
 				if (!this.Devices.Any(r => r.Address == address)) { break; }
 			}
