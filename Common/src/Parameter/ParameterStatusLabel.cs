@@ -66,11 +66,9 @@ namespace Common.Parameter
                 return;
             }
 
-            var param = record;
-
             // record has static type ParameterRecord, so this branch runs only for a null record
             // and would throw.
-            if (param == null)
+            if (record == null)
             {
                 this.Value = Convert.ToInt16(record.GetValue());
 
@@ -81,11 +79,11 @@ namespace Common.Parameter
             }
             else
             {
-                this.Value = (short)param.DigitValue;
+                this.Value = (short)record.DigitValue;
 
                 if (this.IsDrawValue)
                 {
-                    this.Text = param.ToString(Format);
+                    this.Text = record.ToString(Format);
                 }
             }
         }
